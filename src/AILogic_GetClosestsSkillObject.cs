@@ -1,0 +1,15 @@
+using UnityEngine;
+[CreateAssetMenu(menuName = "IOUtils/AI/Logics/Getter/GetClosestsEnemySkillObject")]
+public class AILogic_GetClosestsSkillObject : AILogic_DataProducer
+{
+    SkillObjeController skillObject;
+    public override void CheckBehaviour(StateData stateData, AIBehaviour outterBehaviour)
+    {
+        skillObject = stateData.GetClosestsSkillObject();
+        // A missing collector is allowed. Then the lookup still runs, but nothing is passed on.
+        if(dataCollector != null)
+        {
+            dataCollector.CheckBehaviour(stateData, outterBehaviour, skillObject);
+        }
+    }
+}

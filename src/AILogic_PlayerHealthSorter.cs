@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class AILogic_PlayerHealthSorter : AILogic_DataProducer
+{
+    
+}

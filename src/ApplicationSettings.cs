@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class ApplicationSettings : MonoBehaviour
+{
+    private void Awake()
+    {
+        Application.targetFrameRate = 60;
+    }
+}

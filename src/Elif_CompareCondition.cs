@@ -1,0 +1,11 @@
+using System;
+
+[Serializable]
+public class Elif_CompareCondition : Elif
+{
+    public CompareCondition condition;
+    /// <summary>
+    /// An int threshold, compared against counts and times.
+    /// </summary>
+    public int requiredCount;
+}

@@ -1,0 +1,82 @@
+using System;
+using System.Collections.Generic;
+
+/// <summary>
+/// Stored shop list: one type and id pair per item.
+/// </summary>
+[Serializable]
+public class HashData
+{
+    public List<TypeAndName> typeAndNames;
+
+    /// <summary>
+    /// Starts with an empty list so the storer can add to it at once.
+    /// </summary>
+    public HashData()
+    {
+        typeAndNames = new List<TypeAndName>();
+    }
+}
+
+[Serializable]
+public class TypeAndName
+{
+    public string type;
+    public string name;
+
+    public TypeAndName(string type, string name)
+    {
+        this.type = type;
+        this.name = name;
+    }
+}
+
+/// <summary>
+/// Serializable wrappers for plain float, int and string lists.
+/// </summary>
+[Serializable]
+public class HashData_Float
+{
+    public List<float> data;
+
+    public HashData_Float()
+    {
+        data = new List<float>();
+    }
+}
+
+[Serializable]
+public class HashData_Int
+{
+    public List<int> data;
+
+    public HashData_Int()
+    {
+        data = new List<int>();
+    }
+}
+
+/// <summary>
+/// Has no behaviour beyond empty Unity callbacks.
+/// </summary>
+public class HashData_RankScores : UnityEngine.MonoBehaviour
+{
+    void Start()
+    {
+    }
+
+    void Update()
+    {
+    }
+}
+
+[Serializable]
+public class HashData_String
+{
+    public List<string> data;
+
+    public HashData_String()
+    {
+        data = new List<string>();
+    }
+}

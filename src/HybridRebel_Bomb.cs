@@ -1,0 +1,6 @@
+/// <summary>
+/// Adds no members of its own; all behaviour comes from Weapon.
+/// </summary>
+public class HybridRebel_Bomb : Weapon
+{
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Adds no members of its own; all behaviour comes from Weapon.
+/// </summary>
+public class HybridRebel_Bow : Weapon
+{
+
+}

@@ -1,0 +1,5 @@
+using UnityEngine;
+public class ImmuneManager : MonoBehaviour
+{
+    public EffectSetter effectSetter;
+}

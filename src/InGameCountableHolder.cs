@@ -1,0 +1,28 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// Oyun içi aldıklarını kaydeden script
+/// </summary>
+public class InGameCountableHolder : MonoBehaviour
+{
+    public GameEvent_Countable addCountableToInventory;
+
+    public List<Countable> countables;
+
+    public void OnCountableGained(Countable countable)
+    {
+        countables.Add(countable);
+    }
+
+    /// <summary>
+    /// The list is not cleared here, so a second call would raise the same items again.
+    /// </summary>
+    public void OnGameEnd()
+    {
+        for (int i = 0; i < countables.Count; i++)
+        {
+            addCountableToInventory.Raise(countables[i]);
+        }
+    }
+}

@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class SkillAnimatorController : MonoBehaviour
+{
+    public SkillObjeController skillObjeController;
+
+    public void DisableObject()
+    {
+        skillObjeController.DestroySkillObject();
+    }
+
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class SkillObjePointer : MonoBehaviour
+{
+  public SkillObjeController skillObjeController;
+  public Effector effector;
+}

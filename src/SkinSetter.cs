@@ -1,0 +1,14 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+[System.Serializable]
+public class SkinType
+{
+    public StringVariable skinType;
+    public List<Skin> skins;
+}
+
+[SerializeField]
+public class SkinSetter : MonoBehaviour
+{
+}

@@ -1,0 +1,15 @@
+using UnityEngine;
+
+/// <summary>
+/// This component currently does nothing.
+/// </summary>
+public class SpawnPlaceShower : MonoBehaviour
+{
+    void Start()
+    {
+    }
+
+    void Update()
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+using UnityEngine.Events;
+
+/// <summary>
+/// A concrete subclass, so a UnityEvent with a Skin parameter can be serialized in the inspector.
+/// </summary>
+[System.Serializable]
+public class UnityEvent_Skin : UnityEvent<Skin> {}
