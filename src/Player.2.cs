@@ -106,7 +106,7 @@ public class Player:IOUtils.Spawnable
                 lifeTime+=Time.deltaTime;
             }
             gameTime+=Time.deltaTime;
-            if(controller.direction!=Vector3.zero)
+            if(controller.direction!=Vector2.zero)
             {
                 degree = Mathf.Atan2(controller.direction.y, controller.direction.x) * Mathf.Rad2Deg;
                 // The body always turns toward the input direction, even when movement is

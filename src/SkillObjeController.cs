@@ -82,7 +82,7 @@ public class SkillObjeController : MonoBehaviour
     effectors = GetComponentsInChildren<Effector>();
     for(int a = 0; a < effectors.Length; a = a+1)
     {
-      effectors[a].SetEffector(player);
+      effectors[a].SetEffector(player, null, null);
     }
   }
 

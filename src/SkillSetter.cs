@@ -311,7 +311,7 @@ public class SkillSetter : MonoBehaviour
 
     public void SelfEffect()
     {
-        EffectUser effectUser = new EffectUser(skill.effectPack, null, player);
+        EffectUser effectUser = new EffectUser(skill.effectPack, null, player, null, null, null);
         player.GetComponent<EffectSetter>().NewEffectPack(effectUser);
     }
 

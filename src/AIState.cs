@@ -1,0 +1,14 @@
+public enum AIState
+{
+    None,
+    Idle,
+    SearchingEnemy,
+    ChasingTheEnemy,
+    Attacking,
+    AttackingAndChasingTheEnemy,
+    Defensing,
+    RunningAway,
+    FarmingPiece,
+    GoingDrop,
+    GettingAwayFromCorner
+}

@@ -1,0 +1,7 @@
+public enum BasedEventType
+{
+    OnTakeDamage,
+    OnKill,
+    OnRespawn,
+    OnHealthLowThan
+}

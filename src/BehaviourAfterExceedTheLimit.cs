@@ -1,0 +1,5 @@
+public enum BehaviourAfterExceedTheLimit
+{
+    PasivateSkillObject,
+    DisableRenderAnimator
+}

@@ -1,0 +1,8 @@
+public enum CompareCondition
+{
+    Equal,
+    Lower,
+    LowerEqual,
+    Greater,
+    GreaterEqual
+}

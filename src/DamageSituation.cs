@@ -1,0 +1,6 @@
+public enum DamageSituation
+{
+    AffectNone,
+    dontTakeDamage,
+    takeRemainFromReflected
+}

@@ -1,0 +1,5 @@
+public enum DirectionType
+{
+    Random,
+    Specific
+}

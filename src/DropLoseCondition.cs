@@ -1,0 +1,6 @@
+public enum DropLoseCondition
+{
+    DropOnDie,
+    RemoveOnDie,
+    RemoveOnUsage
+}

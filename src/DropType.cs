@@ -1,0 +1,5 @@
+public enum DropType
+{
+    InventoryPack,
+    AddInventory_AtEndOfGame
+}

@@ -1,0 +1,5 @@
+public enum EffectTarget
+{
+    Self,
+    Other
+}

@@ -1,0 +1,5 @@
+public enum EffectorType
+{
+    ForEnemies,
+    ForAllies
+}

@@ -1,0 +1,5 @@
+public enum EnviorementObjeType
+{
+    Piece,
+    Build
+}

@@ -1,0 +1,7 @@
+public enum HealType
+{
+    constant,
+    percentage,
+    percentageOfLost,
+    percentageOfRemain
+}

@@ -1,0 +1,5 @@
+public enum HealUsageType
+{
+    instantHeal,
+    healthRegen
+}

@@ -1,0 +1,9 @@
+namespace IOUtils
+{
+    public enum SpawnableType
+    {
+        Player,
+        TargetBuild,
+        EnviorementObje
+    }
+}

@@ -1,0 +1,8 @@
+public enum InventoryItemType
+{
+    Countable,
+    Consumable,
+    Buffer,
+    InstantBuffer,
+    InstantEventFirer
+}

@@ -1,0 +1,5 @@
+public enum League
+{
+    Bronze,
+    Diamond
+}

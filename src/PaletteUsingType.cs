@@ -1,0 +1,5 @@
+public enum PaletteUsingType
+{
+    FillArea,
+    EncloseArea
+}

@@ -1,0 +1,7 @@
+public enum PoisonType
+{
+    Poison,
+    Bleeding,
+    Burning,
+    Freezing
+}

@@ -1,0 +1,6 @@
+public enum PositionType
+{
+    Default,
+    World,
+    Wall
+}

@@ -1,0 +1,5 @@
+public enum SkillBehaviourWhenPlayerDie
+{
+    Continue,
+    DestroyObject
+}

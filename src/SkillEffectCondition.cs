@@ -1,0 +1,6 @@
+public enum SkillEffectCondition
+{
+    None,
+    HitEnemyWithCurrentSkill,
+    KillEnemy
+}

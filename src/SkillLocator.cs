@@ -1,0 +1,8 @@
+public enum SkillLocator
+{
+    ByPlayerPosition,
+    ByPlayerPositionAndRotation,
+    ByPlayerPositionAndRotationContinious,
+    ByPlayerHand,
+    Free
+}

@@ -1,0 +1,7 @@
+public enum SkillUsageType
+{
+    SelfUsage,
+    CreateObjeInTarget,
+    BothCreateObjeAndSelf,
+    BothEventRaiserAndSelf
+}

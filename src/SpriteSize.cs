@@ -1,0 +1,5 @@
+public enum SpriteSize
+{
+    x64,
+    x128
+}

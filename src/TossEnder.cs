@@ -1,0 +1,5 @@
+public enum TossEnder
+{
+    ByDistance,
+    ByTime
+}

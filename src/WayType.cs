@@ -1,0 +1,5 @@
+public enum WayType
+{
+    Direction,
+    Point
+}

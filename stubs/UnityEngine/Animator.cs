@@ -1,0 +1,101 @@
+// Stand-in for the Unity engine: the Animator. It keeps triggers, bools and the current state; a
+// RuntimeAnimatorController holds each state's length and animation events, and the events are
+// sent to the animator's GameObject as the state's time passes them, as Unity's animation events are.
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public class AnimationEvent
+    {
+        public float time;
+        public string functionName;
+        public object parameter;
+    }
+
+    public class AnimatorState
+    {
+        public string name;
+        public float length = 1f;
+        public bool loop;
+        /// <summary>The state played when this one ends; none keeps the last frame.</summary>
+        public string next;
+        public readonly List<AnimationEvent> events = new List<AnimationEvent>();
+    }
+
+    public class RuntimeAnimatorController : Object
+    {
+        public readonly List<AnimatorState> states = new List<AnimatorState>();
+        /// <summary>For a trigger or a bool set true: the state it leads to.</summary>
+        public readonly Dictionary<string, string> transitions = new Dictionary<string, string>();
+        public string defaultState;
+
+        public AnimatorState Find(string stateName) { return states.Find(s => s.name == stateName); }
+    }
+
+    public class Animator : Behaviour
+    {
+        public RuntimeAnimatorController runtimeAnimatorController;
+        public float speed = 1f;
+        readonly Dictionary<string, bool> bools = new Dictionary<string, bool>();
+        readonly Dictionary<string, float> floats = new Dictionary<string, float>();
+        readonly Dictionary<string, int> ints = new Dictionary<string, int>();
+        AnimatorState current;
+        float stateTime;
+
+        public string currentStateName { get { return current != null ? current.name : null; } }
+
+        public void SetTrigger(string name) { Transition(name); }
+        public void ResetTrigger(string name) { }
+        public void SetBool(string name, bool value) { bools[name] = value; if (value) Transition(name); }
+        public bool GetBool(string name) { return bools.TryGetValue(name, out bool v) && v; }
+        public void SetFloat(string name, float value) { floats[name] = value; }
+        public float GetFloat(string name) { return floats.TryGetValue(name, out float v) ? v : 0f; }
+        public void SetInteger(string name, int value) { ints[name] = value; }
+        public int GetInteger(string name) { return ints.TryGetValue(name, out int v) ? v : 0; }
+
+        public void Play(string stateName) { Play(stateName, -1, 0f); }
+
+        public void Play(string stateName, int layer, float normalizedTime)
+        {
+            AnimatorState state = runtimeAnimatorController != null ? runtimeAnimatorController.Find(stateName) : null;
+            if (state == null) return;
+            current = state;
+            stateTime = normalizedTime * state.length;
+            if (stateTime <= 0f) Fire(-1f, 0f);
+        }
+
+        void Transition(string parameter)
+        {
+            if (runtimeAnimatorController == null) return;
+            if (runtimeAnimatorController.transitions.TryGetValue(parameter, out string target)) Play(target);
+            else if (runtimeAnimatorController.Find(parameter) != null) Play(parameter);
+        }
+
+        void Fire(float from, float to)
+        {
+            foreach (AnimationEvent e in current.events.ToArray())
+                if (e.time > from && e.time <= to) gameObject.SendMessage(e.functionName, e.parameter);
+        }
+
+        internal static void UpdateAll(float dt)
+        {
+            foreach (Animator animator in FindObjectsOfType<Animator>())
+                if (animator.enabled) animator.Advance(dt * animator.speed);
+        }
+
+        void Advance(float dt)
+        {
+            if (current == null && runtimeAnimatorController != null && runtimeAnimatorController.defaultState != null)
+                Play(runtimeAnimatorController.defaultState);
+            if (current == null || dt <= 0f) return;
+            AnimatorState state = current;
+            float from = stateTime;
+            stateTime += dt;
+            Fire(from, Math.Min(stateTime, state.length));
+            if (current != state || stateTime < state.length) return;
+            if (state.loop) { stateTime -= state.length; Fire(-1f, stateTime); }
+            else if (state.next != null) Play(state.next);
+        }
+    }
+}
