@@ -62,6 +62,19 @@ namespace UnityEngine.SceneManagement
     public struct Scene
     {
         public string name { get; set; }
+
+        public GameObject[] GetRootGameObjects()
+        {
+            System.Collections.Generic.List<GameObject> roots = new System.Collections.Generic.List<GameObject>();
+            foreach (GameObject go in Engine.AllGameObjects())
+                if (go.transform.parent == null && !go.outsideScene) roots.Add(go);
+            return roots.ToArray();
+        }
+    }
+
+    public static class SceneManager
+    {
+        public static Scene GetActiveScene() { return new Scene { name = "Main" }; }
     }
 }
 

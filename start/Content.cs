@@ -1,0 +1,162 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// The data assets that the scene's objects share, in their plainest working form. Names and
+/// types are StringVariable assets compared by reference, so each exists once.
+/// </summary>
+public class Content
+{
+    public readonly StringVariable gold, essence, experience, potion, shield;
+    public readonly StringVariable bodyType, weaponType;
+    public readonly StringVariable earth, fire, water, wind;
+    public readonly StringVariable titleKey, nameKey, bodySkinKey, weaponSkinKey, elementKey, levelKey;
+
+    public readonly Countable goldItem, essenceItem, experienceItem, potionItem, shieldItem;
+    public readonly Skin bodyDefault, bodyKnight, weaponDefault, weaponAxe;
+    public readonly Title rookie, champion;
+
+    public readonly CollectableGameData allData;
+    public readonly Inventory inventory;
+    public readonly AchievementData achievementData;
+    public readonly List<StringVariable> modeNames = new List<StringVariable>();
+    public readonly LevelData levels;
+    public readonly LevelEmbargos embargos;
+    public readonly ShopData allShopData, currentShopList;
+    public readonly PlayerProfile humanProfile;
+    public readonly FloatVariable shopRefreshTime;
+
+    public Content()
+    {
+        gold = Text("Gold");
+        essence = Text("Essence");
+        experience = Text("Experience");
+        potion = Text("Potion");
+        shield = Text("Shield");
+        bodyType = Text("Body");
+        weaponType = Text("Weapon");
+        earth = Text("Earth");
+        fire = Text("Fire");
+        water = Text("Water");
+        wind = Text("Wind");
+        titleKey = Text("PlayerTitle");
+        nameKey = Text("PlayerName");
+        bodySkinKey = Text("PlayerBodySkin");
+        weaponSkinKey = Text("PlayerWeaponSkin");
+        elementKey = Text("PlayerElement");
+        levelKey = Text("PlayerLevel");
+
+        goldItem = Item(gold, InventoryItemType.Countable, true);
+        essenceItem = Item(essence, InventoryItemType.Countable, true);
+        experienceItem = Item(experience, InventoryItemType.Countable, false);
+        potionItem = Item(potion, InventoryItemType.Consumable, true);
+        shieldItem = Item(shield, InventoryItemType.Buffer, true);
+
+        bodyDefault = MakeSkin(bodyType, "Plain");
+        bodyKnight = MakeSkin(bodyType, "Knight");
+        weaponDefault = MakeSkin(weaponType, "Stick");
+        weaponAxe = MakeSkin(weaponType, "Axe");
+
+        rookie = MakeTitle("Rookie");
+        champion = MakeTitle("Champion");
+
+        allData = Asset<CollectableGameData>("AllData");
+        allData.countables.AddRange(new[] { goldItem, essenceItem, experienceItem, potionItem, shieldItem });
+        allData.skinRoots.Add(Root(bodyType, bodyDefault, bodyKnight));
+        allData.skinRoots.Add(Root(weaponType, weaponDefault, weaponAxe));
+        allData.titles.AddRange(new[] { rookie, champion });
+
+        // The player's inventory starts as the asset does in the editor: every skin root with its
+        // default skin first, which first login keeps.
+        inventory = Asset<Inventory>("PlayerInventory");
+        inventory.skinRoots.Add(Root(bodyType, bodyDefault, bodyKnight));
+        inventory.skinRoots.Add(Root(weaponType, weaponDefault, weaponAxe));
+
+        achievementData = Asset<AchievementData>("AchievementData");
+        foreach (string mode in new[] { "Solo_Arena", "Solo_IO", "Solo_Mining", "Boss_HRS", "Team_IOHR" })
+        {
+            StringVariable modeName = Text(mode);
+            modeNames.Add(modeName);
+            ModeAchievements achievements = new ModeAchievements { modeName = modeName, modeDisplayName = mode.Replace('_', ' '), roots = new List<AchievementRoot>() };
+            achievements.roots.Add(AchievementRoot(Text("Kills")));
+            achievements.roots.Add(AchievementRoot(Text("Wins")));
+            achievementData.modes.Add(achievements);
+        }
+
+        levels = new LevelData { elementName = Text("Main"), levelPoints = new List<int> { 100, 200, 300, 400, 500 } };
+        embargos = new LevelEmbargos { levelEmbargo = new List<LevelEmbargo> { new LevelEmbargo { level = 3, eventName = "BossDefeated" } } };
+
+        allShopData = Asset<ShopData>("AllShopData");
+        currentShopList = Asset<ShopData>("CurrentShopList");
+        shopRefreshTime = Asset<FloatVariable>("ShopRefreshTime");
+        shopRefreshTime.value = 3600f;
+
+        humanProfile = Asset<PlayerProfile>("HumanProfile");
+        humanProfile.name = "Player";
+        humanProfile.weaponType = weaponType;
+        humanProfile.bodySkin = bodyDefault;
+        humanProfile.weaponSkin = weaponDefault;
+    }
+
+    public static T Asset<T>(string name) where T : ScriptableObject
+    {
+        T asset = ScriptableObject.CreateInstance<T>();
+        asset.name = name;
+        return asset;
+    }
+
+    public static StringVariable Text(string value)
+    {
+        StringVariable variable = Asset<StringVariable>(value);
+        variable.value = value;
+        variable.defaultValue = value;
+        return variable;
+    }
+
+    private static Countable Item(StringVariable type, InventoryItemType itemType, bool showInInventory)
+    {
+        Countable item = Asset<Countable>(type.value);
+        item.collectableType = type;
+        item.idNo = type.value;
+        item.itemType = itemType;
+        item.sprite = new Sprite { name = type.value + "Icon" };
+        item.description = type.value;
+        item.stackable = true;
+        item.showInInventory = showInInventory;
+        item.count = 1;
+        return item;
+    }
+
+    private static Skin MakeSkin(StringVariable type, string name)
+    {
+        Skin skin = Asset<Skin>(name);
+        skin.collectableType = type;
+        skin.idNo = name;
+        skin.skinType = type;
+        skin.skinName = name;
+        skin.sprite = new Sprite { name = name + "Icon" };
+        skin.skinBirdviewImage = skin.sprite;
+        return skin;
+    }
+
+    private static Title MakeTitle(string name)
+    {
+        Title title = Asset<Title>(name);
+        title.title = Text(name);
+        return title;
+    }
+
+    private static SkinRoot Root(StringVariable type, params Skin[] skins)
+    {
+        SkinRoot root = new SkinRoot(type);
+        root.skins.AddRange(skins);
+        return root;
+    }
+
+    private static AchievementRoot AchievementRoot(StringVariable type)
+    {
+        AchievementRoot root = Asset<AchievementRoot>(type.value);
+        root.type = type;
+        return root;
+    }
+}

@@ -1,0 +1,115 @@
+using System;
+using System.Globalization;
+using System.IO;
+using System.Text;
+using TMPro;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+
+/// <summary>
+/// The host's part: a fresh scene over a data folder, and the typed commands that a player's
+/// hands would give it (wait, click, type, key, mouse, release, screen).
+/// </summary>
+public class Session
+{
+    public readonly GameScene scene;
+    private readonly TextWriter output;
+
+    public Session(string dataFolder, TextWriter output)
+    {
+        this.output = output;
+        Engine.Reset();
+        Debug.output = output;
+        Application.SetDataPath(dataFolder);
+        scene = new GameScene();
+        scene.Build();
+        Engine.Step();
+    }
+
+    public void Execute(string line)
+    {
+        string[] words = line.Trim().Split(' ');
+        switch (words[0])
+        {
+            case "":
+                return;
+            case "wait":
+                Engine.Run(float.Parse(words[1], CultureInfo.InvariantCulture));
+                return;
+            case "click":
+                Click(words[1], words.Length > 2 ? int.Parse(words[2]) : 1);
+                break;
+            case "type":
+                string[] parts = line.Trim().Split(new[] { ' ' }, 3);
+                Type(parts[1], parts.Length > 2 ? parts[2] : "");
+                break;
+            case "key":
+                Input.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), words[1], true));
+                break;
+            case "mouse":
+                Input.HoldMouse(new Vector2(float.Parse(words[1], CultureInfo.InvariantCulture), float.Parse(words[2], CultureInfo.InvariantCulture)));
+                break;
+            case "release":
+                Input.ReleaseMouse();
+                break;
+            case "screen":
+                output.Write(Show());
+                return;
+            default:
+                output.WriteLine("Unknown command: " + words[0]);
+                return;
+        }
+        Engine.Step();
+    }
+
+    private void Click(string name, int n)
+    {
+        Button button = Find<Button>(name, n);
+        if (button == null) output.WriteLine("No button " + name);
+        else button.Press();
+    }
+
+    private void Type(string name, string text)
+    {
+        TMP_InputField field = Find<TMP_InputField>(name, 1);
+        if (field == null) output.WriteLine("No text field " + name);
+        else field.Type(text);
+    }
+
+    /// <summary>The n-th active GameObject called name, in hierarchy order, that holds a T.</summary>
+    private static T Find<T>(string name, int n) where T : Component
+    {
+        foreach (GameObject root in SceneManager.GetActiveScene().GetRootGameObjects())
+        {
+            foreach (Transform t in root.GetComponentsInChildren<Transform>())
+            {
+                if (t.name != name) continue;
+                T found = t.GetComponent<T>();
+                if (found != null && --n == 0) return found;
+            }
+        }
+        return null;
+    }
+
+    /// <summary>Every active text, bar, field and button, in hierarchy order.</summary>
+    public string Show()
+    {
+        StringBuilder sb = new StringBuilder();
+        foreach (GameObject root in SceneManager.GetActiveScene().GetRootGameObjects())
+        {
+            foreach (Transform t in root.GetComponentsInChildren<Transform>())
+            {
+                foreach (Component c in t.GetComponents<Component>())
+                {
+                    if (c is TMP_Text text && text.enabled) sb.AppendLine("text " + t.name + ": " + text.text);
+                    else if (c is TMP_InputField field && field.enabled) sb.AppendLine("field " + t.name + ": " + field.text);
+                    else if (c is Slider slider && slider.enabled) sb.AppendLine("bar " + t.name + ": " + slider.value + "/" + slider.maxValue);
+                    else if (c is Image image && image.enabled && image.type == Image.Type.Filled) sb.AppendLine("bar " + t.name + ": " + image.fillAmount.ToString("0.00", CultureInfo.InvariantCulture));
+                    else if (c is Button button && button.enabled) sb.AppendLine("button " + t.name + (button.interactable ? "" : " (locked)"));
+                }
+            }
+        }
+        return sb.ToString();
+    }
+}

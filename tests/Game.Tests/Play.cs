@@ -1,0 +1,37 @@
+using System;
+using System.IO;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// Starts the game as the start does, over a data folder of the test's own, and types commands.
+/// </summary>
+public sealed class Play : IDisposable
+{
+    public readonly string folder = Path.Combine(Path.GetTempPath(), "arena-test-" + Guid.NewGuid().ToString("N"));
+    public Session session;
+    public StringWriter output;
+
+    public Session Start(params string[] commands)
+    {
+        output = new StringWriter();
+        session = new Session(folder, output);
+        foreach (string command in commands)
+            session.Execute(command);
+        return session;
+    }
+
+    public Content Content { get { return session.scene.content; } }
+
+    public int Count(StringVariable type)
+    {
+        CountableUser owned = Content.inventory.countables.Find(c => c.collectableType == type);
+        return owned == null ? 0 : owned.count;
+    }
+
+    public void Dispose()
+    {
+        if (Directory.Exists(folder)) Directory.Delete(folder, true);
+    }
+}

@@ -1,0 +1,80 @@
+using System.IO;
+using Xunit;
+
+public class StartTests
+{
+    [Fact]
+    public void FirstStartWritesTheDefaultsAndShowsTheMenu()
+    {
+        using (Play play = new Play())
+        {
+            Session session = play.Start("wait 3");
+
+            GameStarter starter = session.scene.gameStarter;
+            Assert.True(starter.inventoryDataLoaded && starter.achievementDataLoaded && starter.backPackDataLoaded
+                && starter.levelEmbargoDataLoaded && starter.shopDataLoaded);
+            foreach (string file in new[] { "InventoryCountables.dat", "InventorySkins.dat", "InventoryTitles.dat", "BackPack.dat",
+                "LevelEmbargos.dat", "Solo_Arena.achievement", "Team_IOHR.achievement", "PlayerPrefs.txt" })
+            {
+                Assert.True(File.Exists(Path.Combine(play.folder, file)), file);
+            }
+            Assert.Same(session.scene.menuStage, session.scene.stageManager.currentStage);
+            Assert.Contains("text LevelText: Level 1\ntext PlayerName: Player\ntext Element: Fire", session.Show().Replace("\r", ""));
+            Assert.DoesNotContain("Splash", session.Show());
+        }
+    }
+
+    [Fact]
+    public void LaterStartLoadsWhatTheLastRunSaved()
+    {
+        using (Play play = new Play())
+        {
+            play.Start("type AdminConsole Get_Countable_Gold_500", "type AdminConsole Get_Skin_Body_Knight");
+            Session later = play.Start("wait 1");
+
+            Assert.Equal(500, play.Count(play.Content.gold));
+            Assert.Contains(play.Content.allData.skinRoots[0].skins[1], play.Content.inventory.skinRoots[0].skins);
+            Assert.Contains("text Count: 500", later.Show());
+            Assert.DoesNotContain("Achievement Initialized", play.output.ToString());
+        }
+    }
+
+    [Fact]
+    public void AdminConsoleGrantsWhatItNames()
+    {
+        using (Play play = new Play())
+        {
+            play.Start("type AdminConsole Get_Countable_Potion_3", "type AdminConsole Get_Countable_Potion_2",
+                "type AdminConsole Get_Title_Champion", "type AdminConsole Get_Skin_Weapon_Axe");
+            Content content = play.Content;
+
+            Assert.Equal(5, play.Count(content.potion));
+            Assert.Equal(new[] { content.champion }, content.inventory.titles);
+            Assert.Contains(content.weaponAxe, content.inventory.skinRoots[1].skins);
+
+            play.session.Execute("type AdminConsole Get_All");
+            Assert.Equal(new[] { content.champion, content.rookie }, content.inventory.titles);
+            Assert.Equal(2, content.inventory.skinRoots[0].skins.Count);
+        }
+    }
+
+    [Fact]
+    public void AdminConsoleIgnoresUnknownWordsAndMissingParts()
+    {
+        using (Play play = new Play())
+        {
+            play.Start("type AdminConsole Get_Countable_Gold_7");
+
+            foreach (string sentence in new[] { "Bogus_Countable_Gold_5", "Get_Countable_Gold", "Get_Countable_Diamond_5",
+                "Get_Skin_Body", "Get_Skin_Body_Golden", "Get_Title_Nobody", "Get", "" })
+            {
+                play.session.Execute("type AdminConsole " + sentence);
+            }
+
+            Assert.Equal(7, play.Count(play.Content.gold));
+            Assert.Single(play.Content.inventory.countables);
+            Assert.Empty(play.Content.inventory.titles);
+            Assert.Single(play.Content.inventory.skinRoots[0].skins);
+        }
+    }
+}
