@@ -351,38 +351,12 @@ public class GameScene
         listener.Response.AddPersistentListener(response);
     }
 
-    public void Listen(GameEvent_CountableUser gameEvent, UnityAction<CountableUser> response)
+    /// <summary>A payload listener: the game's GameEventListener_X for the event's payload type.</summary>
+    public void Listen<T>(GameEvent<T> gameEvent, UnityAction<T> response)
     {
-        GameEventListener_CountableUser listener = ListenerHost(gameEvent).AddComponent<GameEventListener_CountableUser>();
-        listener.Event = gameEvent;
-        listener.Response.AddPersistentListener(response);
-    }
-
-    public void Listen(GameEvent_Skin gameEvent, UnityAction<Skin> response)
-    {
-        GameEventListener_Skin listener = ListenerHost(gameEvent).AddComponent<GameEventListener_Skin>();
-        listener.Event = gameEvent;
-        listener.Response.AddPersistentListener(response);
-    }
-
-    public void Listen(GameEvent_Title gameEvent, UnityAction<Title> response)
-    {
-        GameEventListener_Title listener = ListenerHost(gameEvent).AddComponent<GameEventListener_Title>();
-        listener.Event = gameEvent;
-        listener.Response.AddPersistentListener(response);
-    }
-
-    public void Listen(GameEvent_string gameEvent, UnityAction<string> response)
-    {
-        GameEventListener_string listener = ListenerHost(gameEvent).AddComponent<GameEventListener_string>();
-        listener.Event = gameEvent;
-        listener.Response.AddPersistentListener(response);
-    }
-
-    public void Listen(GameEvent_StringVariable gameEvent, UnityAction<StringVariable> response)
-    {
-        GameEventListener_StringVariable listener = ListenerHost(gameEvent).AddComponent<GameEventListener_StringVariable>();
-        listener.Event = gameEvent;
-        listener.Response.AddPersistentListener(response);
+        Type type = Array.Find(typeof(GameEventListener<T>).Assembly.GetTypes(), t => t.BaseType == typeof(GameEventListener<T>));
+        Component listener = ListenerHost(gameEvent).AddComponent(type);
+        type.GetField("Event").SetValue(listener, gameEvent);
+        ((UnityEventBase)type.GetField("Response").GetValue(listener)).AddPersistentListener(response);
     }
 }
