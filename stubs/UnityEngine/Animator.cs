@@ -38,21 +38,13 @@ namespace UnityEngine
         public RuntimeAnimatorController runtimeAnimatorController;
         public float speed = 1f;
         readonly Dictionary<string, bool> bools = new Dictionary<string, bool>();
-        readonly Dictionary<string, float> floats = new Dictionary<string, float>();
-        readonly Dictionary<string, int> ints = new Dictionary<string, int>();
         AnimatorState current;
         float stateTime;
 
         public string currentStateName { get { return current != null ? current.name : null; } }
 
         public void SetTrigger(string name) { Transition(name); }
-        public void ResetTrigger(string name) { }
         public void SetBool(string name, bool value) { bools[name] = value; if (value) Transition(name); }
-        public bool GetBool(string name) { return bools.TryGetValue(name, out bool v) && v; }
-        public void SetFloat(string name, float value) { floats[name] = value; }
-        public float GetFloat(string name) { return floats.TryGetValue(name, out float v) ? v : 0f; }
-        public void SetInteger(string name, int value) { ints[name] = value; }
-        public int GetInteger(string name) { return ints.TryGetValue(name, out int v) ? v : 0; }
 
         public void Play(string stateName) { Play(stateName, -1, 0f); }
 

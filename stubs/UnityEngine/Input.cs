@@ -1,5 +1,5 @@
-// Stand-in for the Unity engine: Input, fed by the host (keys, the mouse, touches), and the
-// orthographic Camera's screen/world conversions.
+// Stand-in for the Unity engine: Input, fed by the host (keys and the mouse; no touches on this
+// platform), and the orthographic Camera's screen/world conversions.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -16,7 +16,6 @@ namespace UnityEngine
     {
         public Vector2 position { get; set; }
         public TouchPhase phase { get; set; }
-        public int fingerId { get; set; }
     }
 
     public static class Input
@@ -57,12 +56,6 @@ namespace UnityEngine
         {
             if (mouseHeld) mouseUp = true;
             mouseHeld = false;
-        }
-
-        public static void SetTouches(params Touch[] current)
-        {
-            touches.Clear();
-            touches.AddRange(current);
         }
 
         internal static void EndFrame()

@@ -18,7 +18,6 @@ namespace UnityEngine
             set { objectName = value ?? ""; }
         }
 
-        public int GetInstanceID() { return instanceId; }
 
         public override string ToString() { return name + " (" + GetType().Name + ")"; }
 
@@ -53,7 +52,6 @@ namespace UnityEngine
         public static void Destroy(Object obj) { Engine.Destroy(obj, 0f); }
         public static void Destroy(Object obj, float t) { Engine.Destroy(obj, t); }
         public static void DestroyImmediate(Object obj) { Engine.DestroyNow(obj); }
-        public static void DontDestroyOnLoad(Object target) { }
 
         public static T[] FindObjectsOfType<T>() where T : Object { return Engine.FindObjects<T>().ToArray(); }
         public static T FindObjectOfType<T>() where T : Object

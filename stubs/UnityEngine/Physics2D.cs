@@ -16,7 +16,6 @@ namespace UnityEngine
         public float angularVelocity;
         public float mass = 1f;
         public float drag;
-        public float gravityScale = 1f;
         public bool simulated = true;
         public RigidbodyType2D bodyType = RigidbodyType2D.Dynamic;
         internal Vector2? movePosition;
@@ -63,10 +62,8 @@ namespace UnityEngine
         internal Vector2 Center { get { return transform.TransformPoint(offset); } }
 
         internal virtual bool Overlaps(Collider2D other) { return false; }
-        internal virtual bool OverlapPoint(Vector2 p) { return false; }
         internal virtual float RayDistance(Vector2 origin, Vector2 dir) { return -1f; }
 
-        public bool IsTouching(Collider2D other) { return Physics2D.Touching(this, other); }
     }
 
     public class CircleCollider2D : Collider2D
@@ -81,8 +78,6 @@ namespace UnityEngine
                 return radius * Mathf.Max(Mathf.Abs(s.x), Mathf.Abs(s.y));
             }
         }
-
-        internal override bool OverlapPoint(Vector2 p) { return (p - Center).sqrMagnitude <= WorldRadius * WorldRadius; }
 
         internal override bool Overlaps(Collider2D other)
         {
@@ -123,12 +118,6 @@ namespace UnityEngine
             Vector2 d = p - Center;
             Vector2 right = transform.right, up = transform.up;
             return new Vector2(Vector2.Dot(d, right), Vector2.Dot(d, up));
-        }
-
-        internal override bool OverlapPoint(Vector2 p)
-        {
-            Vector2 l = ToLocal(p), h = HalfExtents;
-            return Mathf.Abs(l.x) <= h.x && Mathf.Abs(l.y) <= h.y;
         }
 
         internal override bool Overlaps(Collider2D other)
@@ -219,11 +208,6 @@ namespace UnityEngine
             return list;
         }
 
-        internal static bool Touching(Collider2D a, Collider2D b)
-        {
-            return contacts.Contains((a, b)) || contacts.Contains((b, a));
-        }
-
         /// <summary>Moves the bodies, then sends Enter, Stay and Exit messages for the pairs that touch.</summary>
         internal static void Simulate(float dt)
         {
@@ -298,24 +282,6 @@ namespace UnityEngine
             return Raycast(start, end - start, Vector2.Distance(start, end), layerMask);
         }
 
-        public static Collider2D[] OverlapCircleAll(Vector2 point, float radius, int layerMask = DefaultRaycastLayers)
-        {
-            List<Collider2D> found = new List<Collider2D>();
-            foreach (Collider2D c in LiveColliders())
-            {
-                if (!InMask(c, layerMask)) continue;
-                if (c is CircleCollider2D circle ? (circle.Center - point).magnitude <= circle.WorldRadius + radius : c.OverlapPoint(point))
-                    found.Add(c);
-            }
-            return found.ToArray();
-        }
-
-        public static Collider2D OverlapPoint(Vector2 point, int layerMask = DefaultRaycastLayers)
-        {
-            foreach (Collider2D c in LiveColliders())
-                if (InMask(c, layerMask) && c.OverlapPoint(point)) return c;
-            return null;
-        }
     }
 }
 

@@ -4,31 +4,9 @@ using System;
 
 namespace UnityEngine
 {
-    public class Sprite : Object
-    {
-        public Rect rect;
-        public Texture2D texture;
-    }
+    public class Sprite : Object { }
 
-    public class Texture : Object
-    {
-        public int width, height;
-    }
-
-    public class Texture2D : Texture
-    {
-        Color[] pixels;
-
-        public Texture2D(int width, int height)
-        {
-            this.width = width;
-            this.height = height;
-            pixels = new Color[width * height];
-        }
-
-        public Color GetPixel(int x, int y) { return pixels[y * width + x]; }
-        public void SetPixel(int x, int y, Color color) { pixels[y * width + x] = color; }
-    }
+    public class Texture2D : Object { }
 
     public class Material : Object
     {
@@ -62,7 +40,6 @@ namespace UnityEngine
     {
         public Sprite sprite;
         public Color color = Color.white;
-        public bool flipX, flipY;
     }
 
     public class ParticleSystem : Component
