@@ -10,6 +10,7 @@ public class Content
     public readonly StringVariable gold, essence, experience, potion, shield;
     public readonly StringVariable bodyType, weaponType;
     public readonly StringVariable earth, fire, water, wind;
+    public readonly StringVariable shopCountableType, shopSkinType;
     public readonly StringVariable titleKey, nameKey, bodySkinKey, weaponSkinKey, elementKey, levelKey;
 
     public readonly Countable goldItem, essenceItem, experienceItem, potionItem, shieldItem;
@@ -39,6 +40,8 @@ public class Content
         fire = Text("Fire");
         water = Text("Water");
         wind = Text("Wind");
+        shopCountableType = Text("Countable");
+        shopSkinType = Text("Skin");
         titleKey = Text("PlayerTitle");
         nameKey = Text("PlayerName");
         bodySkinKey = Text("PlayerBodySkin");
@@ -87,6 +90,14 @@ public class Content
         embargos = new LevelEmbargos { levelEmbargo = new List<LevelEmbargo> { new LevelEmbargo { level = 3, eventName = "BossDefeated" } } };
 
         allShopData = Asset<ShopData>("AllShopData");
+        ShopItem_Countable potionOffer = Offer<ShopItem_Countable>("PotionOffer", shopCountableType, 50, 3f);
+        potionOffer.countable = potionItem;
+        ShopItem_Countable essenceOffer = Offer<ShopItem_Countable>("EssenceOffer", shopCountableType, 80, 2f);
+        essenceOffer.countable = essenceItem;
+        ShopItem_Skin knightOffer = Offer<ShopItem_Skin>("KnightOffer", shopSkinType, 200, 1f);
+        knightOffer.skin = bodyKnight;
+        allShopData.countableData.AddRange(new[] { potionOffer, essenceOffer });
+        allShopData.skinData.Add(knightOffer);
         currentShopList = Asset<ShopData>("CurrentShopList");
         shopRefreshTime = Asset<FloatVariable>("ShopRefreshTime");
         shopRefreshTime.value = 3600f;
@@ -144,6 +155,20 @@ public class Content
         Title title = Asset<Title>(name);
         title.title = Text(name);
         return title;
+    }
+
+    /// <summary>A shop table entry that costs gold.</summary>
+    private T Offer<T>(string id, StringVariable type, int goldCost, float rate) where T : ShopItem
+    {
+        T offer = Asset<T>(id);
+        offer.idNo = id;
+        offer.type = type;
+        offer.requirement = new Requirement { levelRequirement = 1 };
+        Countable cost = Item(gold, InventoryItemType.Countable, true);
+        cost.count = goldCost;
+        offer.costs.Add(cost);
+        offer.marketOccureRate = rate;
+        return offer;
     }
 
     private static SkinRoot Root(StringVariable type, params Skin[] skins)

@@ -135,8 +135,8 @@ public class GameScene
         shopFiller.currentList = c.currentShopList;
         shopFiller.currentShopPath = "/Shop.dat";
         shopFiller.onShopListLoaded = shopLoaded;
-        shopFiller.countableType = Content.Text("Countable");
-        shopFiller.skinType = Content.Text("Skin");
+        shopFiller.countableType = c.shopCountableType;
+        shopFiller.skinType = c.shopSkinType;
 
         PlayerPreferencesStorer preferencesStorer = saving.AddComponent<PlayerPreferencesStorer>();
         preferencesStorer.titleExtension = c.titleKey;
