@@ -10,7 +10,7 @@ using UnityEngine.UI;
 /// Awake or OnEnable runs before the fields are set; GameStarter comes last so that its listeners
 /// are registered when its Awake raises the first events.
 /// </summary>
-public class GameScene
+public partial class GameScene
 {
     public readonly Content content = new Content();
     public GameObject root, managers, canvas;
@@ -20,6 +20,22 @@ public class GameScene
     public GameStarter gameStarter;
     public InventorySetter inventorySetter;
     public Hack_AdminMode admin;
+    public InventoryDataStorer inventoryStorer;
+    public InventoryFiller inventoryFiller;
+    public AchievementStorer achievementStorer;
+    public AchievementDataFiller achievementFiller;
+    public BackPackInterface backPack;
+    public BackPackStorer backPackStorer;
+    public BackPackFiller backPackFiller;
+    public ExpGainSetter expGainSetter;
+    public ShopFiller shopFiller;
+    public PlayerPreferencesStorer preferencesStorer;
+    public PlayerPreferencesSetter preferencesSetter;
+    public MainLevelSetter mainLevelSetter;
+    public ShopTimer shopTimer;
+    public InventoryUISetter inventoryUI;
+    public MenuPlayerSkinChanger skinChanger;
+    public FirstImage firstImage;
 
     // Events shared between the objects, as the scene's event assets.
     public readonly GameEvent onAllDataLoaded = Event("OnAllDataLoaded"), startScene = Event("StartScene"),
@@ -86,8 +102,8 @@ public class GameScene
         inventorySetter.onExpChanged = expChanged;
         inventorySetter.expType = c.experience;
 
-        InventoryDataStorer inventoryStorer = saving.AddComponent<InventoryDataStorer>();
-        InventoryFiller inventoryFiller = saving.AddComponent<InventoryFiller>();
+        inventoryStorer = saving.AddComponent<InventoryDataStorer>();
+        inventoryFiller = saving.AddComponent<InventoryFiller>();
         foreach (InventoryIO io in new InventoryIO[] { inventoryStorer, inventoryFiller })
         {
             io.playerInventory = c.inventory;
@@ -99,8 +115,8 @@ public class GameScene
         inventoryFiller.allData = c.allData;
         inventoryFiller.onInventoryDataLoaded = inventoryLoaded;
 
-        AchievementStorer achievementStorer = saving.AddComponent<AchievementStorer>();
-        AchievementDataFiller achievementFiller = saving.AddComponent<AchievementDataFiller>();
+        achievementStorer = saving.AddComponent<AchievementStorer>();
+        achievementFiller = saving.AddComponent<AchievementDataFiller>();
         foreach (AchievementIO io in new AchievementIO[] { achievementStorer, achievementFiller })
         {
             io.achievementData = c.achievementData;
@@ -109,11 +125,11 @@ public class GameScene
         achievementStorer.onAchievementInitialized = achievementInitialized;
         achievementFiller.onAchievementDataLoaded = achievementLoaded;
 
-        BackPackInterface backPack = saving.AddComponent<BackPackInterface>();
+        backPack = saving.AddComponent<BackPackInterface>();
         backPack.onBackPackCurrentPackChanged = backPackChanged;
         backPack.maxCount = 5;
-        BackPackStorer backPackStorer = saving.AddComponent<BackPackStorer>();
-        BackPackFiller backPackFiller = saving.AddComponent<BackPackFiller>();
+        backPackStorer = saving.AddComponent<BackPackStorer>();
+        backPackFiller = saving.AddComponent<BackPackFiller>();
         foreach (BackPackIO io in new BackPackIO[] { backPackStorer, backPackFiller })
         {
             io.backPackInterface = backPack;
@@ -123,14 +139,14 @@ public class GameScene
         backPackFiller.allData = c.allData;
         backPackFiller.backPackDataLoaded = backPackLoaded;
 
-        ExpGainSetter expGainSetter = saving.AddComponent<ExpGainSetter>();
+        expGainSetter = saving.AddComponent<ExpGainSetter>();
         expGainSetter.levelEmbargoDataLoaded = embargoLoaded;
         expGainSetter.levelEmbargonDataInitialized = embargoInitialized;
         expGainSetter.levelEmbargos = c.embargos;
         expGainSetter.embargoDataPath = "/LevelEmbargos.dat";
         inventorySetter.expGainSetter = expGainSetter;
 
-        ShopFiller shopFiller = saving.AddComponent<ShopFiller>();
+        shopFiller = saving.AddComponent<ShopFiller>();
         shopFiller.allShopData = c.allShopData;
         shopFiller.currentList = c.currentShopList;
         shopFiller.currentShopPath = "/Shop.dat";
@@ -138,7 +154,7 @@ public class GameScene
         shopFiller.countableType = c.shopCountableType;
         shopFiller.skinType = c.shopSkinType;
 
-        PlayerPreferencesStorer preferencesStorer = saving.AddComponent<PlayerPreferencesStorer>();
+        preferencesStorer = saving.AddComponent<PlayerPreferencesStorer>();
         preferencesStorer.titleExtension = c.titleKey;
         preferencesStorer.nameExtension = c.nameKey;
         preferencesStorer.bodySkinExtension = c.bodySkinKey;
@@ -150,7 +166,7 @@ public class GameScene
         preferencesStorer.weaponDefaultSkin = c.weaponDefault;
         preferencesStorer.defaultElement = c.fire;
 
-        MainLevelSetter mainLevelSetter = saving.AddComponent<MainLevelSetter>();
+        mainLevelSetter = saving.AddComponent<MainLevelSetter>();
         mainLevelSetter.expGainSetter = expGainSetter;
         mainLevelSetter.playerCurrentLevelExtension = c.levelKey;
         mainLevelSetter.onCountableChanged = countableChanged;
@@ -193,7 +209,7 @@ public class GameScene
         Listen(playerNameChanged, preferencesStorer.OnNameChanged);
         Listen(elementChanged, preferencesStorer.OnElementChanged);
 
-        PlayerPreferencesSetter preferencesSetter = saving.AddComponent<PlayerPreferencesSetter>();
+        preferencesSetter = saving.AddComponent<PlayerPreferencesSetter>();
         preferencesSetter.playerInventory = c.inventory;
         preferencesSetter.titleExtension = c.titleKey;
         preferencesSetter.nameExtension = c.nameKey;
@@ -211,7 +227,7 @@ public class GameScene
         preferencesSetter.waterElement = c.water;
         preferencesSetter.windElement = c.wind;
 
-        ShopTimer shopTimer = saving.AddComponent<ShopTimer>();
+        shopTimer = saving.AddComponent<ShopTimer>();
         shopTimer.shopRefreshTime = c.shopRefreshTime;
         shopTimer.refreshShopPage = refreshShopPage;
 
@@ -228,7 +244,7 @@ public class GameScene
         Content c = content;
         GameObject menu = menuStage.gameObject;
 
-        FirstImage firstImage = managers.AddComponent<FirstImage>();
+        firstImage = managers.AddComponent<FirstImage>();
         firstImage.obje = Child(canvas, "Splash", typeof(RectTransform));
         firstImage.obje.AddComponent<TextMeshProUGUI>().text = "Loading";
 
@@ -240,7 +256,7 @@ public class GameScene
         TextMeshProUGUI title = Child(menu, "Title", typeof(RectTransform)).AddComponent<TextMeshProUGUI>();
         Listen(titleChanged, t => title.text = t.title.value);
 
-        MenuPlayerSkinChanger skinChanger = managers.AddComponent<MenuPlayerSkinChanger>();
+        skinChanger = managers.AddComponent<MenuPlayerSkinChanger>();
         skinChanger.playerProfile = c.humanProfile;
         foreach (StringVariable type in new[] { c.bodyType, c.weaponType })
         {
@@ -248,7 +264,7 @@ public class GameScene
         }
         Listen(playerSkinChanged, skinChanger.OnPlayerSkinChanged);
 
-        InventoryUISetter inventoryUI = managers.AddComponent<InventoryUISetter>();
+        inventoryUI = managers.AddComponent<InventoryUISetter>();
         inventoryUI.playerInventory = c.inventory;
         inventoryUI.parentObject = Child(Child(menu, "Inventory", typeof(RectTransform)), "InventoryViewport", typeof(RectTransform));
         inventoryUI.rowObject = InventoryRow(4);
