@@ -62,12 +62,13 @@ public class Hack_AdminMode : MonoBehaviour
     }
 
     private void ModeLoader() {
-        if (words.Length <= 1) {
+        if (words.Length <= 2) {
             return;
         }
-        // Strips everything outside printable ASCII, such as trailing newlines or control
-        // characters from text input, before comparing against names.
-        modeName = Regex.Replace(words[1], @"[^\u0020-\u007E]", string.Empty);
+        // Mode names contain one underscore, so they are rejoined from two words. Strips
+        // everything outside printable ASCII, such as trailing newlines or control characters
+        // from text input, before comparing against names.
+        modeName = Regex.Replace(words[1] + "_" + words[2], @"[^\u0020-\u007E]", string.Empty);
 
         for (int i = 0; i < modeNames.Count; i++) {
             if (modeNames[i].value == modeName) {
