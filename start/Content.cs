@@ -124,7 +124,7 @@ public class Content
         return variable;
     }
 
-    private static Countable Item(StringVariable type, InventoryItemType itemType, bool showInInventory)
+    public static Countable Item(StringVariable type, InventoryItemType itemType, bool showInInventory)
     {
         Countable item = Asset<Countable>(type.value);
         item.collectableType = type;
@@ -132,6 +132,7 @@ public class Content
         item.itemType = itemType;
         item.sprite = new Sprite { name = type.value + "Icon" };
         item.description = type.value;
+        item.displayColor = Asset<ColorVariable>(type.value + "Colour");
         item.stackable = true;
         item.showInInventory = showInInventory;
         item.count = 1;
