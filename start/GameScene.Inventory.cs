@@ -71,9 +71,8 @@ public partial class GameScene
         Listen(addCountableToBackPack, backPack.AddItemToPack);
         Listen(removeCountableFromBackPack, backPack.RemoveItemFromPack);
         Listen(backPackChanged, packDisplayer.OnBackPackInventoryChanged);
-        // The pack is shown once the saved one is loaded.
+        // Once the saved pack is loaded, the menu stage's activation redraws the pack slots.
         Listen(onAllDataLoaded, packDisplayer.GameStarted);
-        Listen(onAllDataLoaded, packDisplayer.OnBackPackInventoryChanged);
     }
 
     /// <summary>The name, description and image of an item view, and the objects it acts through.</summary>
