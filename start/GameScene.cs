@@ -72,6 +72,7 @@ public partial class GameScene
         BuildMenu();
         BuildAdmin();
         BuildInventory();
+        BuildExtras();
         BuildMatch();
         BuildStarter();
         root.SetActive(true);
