@@ -159,7 +159,7 @@ public class DiceSetter : MonoBehaviour
 
         while (true)
         {
-            if (afterStopCounter < necessaryIterationToStop) {
+            if (!stopped || afterStopCounter < necessaryIterationToStop) {
                 displayers[index].Bright(brightColor, current_brightTime);
             } else {
                 // After the extra turns the wheel ends only on the prize cell and only once it has
