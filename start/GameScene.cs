@@ -71,6 +71,7 @@ public partial class GameScene
         BuildSaving();
         BuildMenu();
         BuildAdmin();
+        BuildWheel();
         BuildStarter();
         root.SetActive(true);
     }

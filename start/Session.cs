@@ -92,7 +92,7 @@ public class Session
         return null;
     }
 
-    /// <summary>Every active text, bar, field and button, in hierarchy order.</summary>
+    /// <summary>Every active text, bar, field, pictured image and button, in hierarchy order.</summary>
     public string Show()
     {
         StringBuilder sb = new StringBuilder();
@@ -103,9 +103,11 @@ public class Session
                 foreach (Component c in t.GetComponents<Component>())
                 {
                     if (c is TMP_Text text && text.enabled) sb.AppendLine("text " + t.name + ": " + text.text);
+                    else if (c is Text label && label.enabled) sb.AppendLine("text " + t.name + ": " + label.text);
                     else if (c is TMP_InputField field && field.enabled) sb.AppendLine("field " + t.name + ": " + field.text);
                     else if (c is Slider slider && slider.enabled) sb.AppendLine("bar " + t.name + ": " + slider.value + "/" + slider.maxValue);
                     else if (c is Image image && image.enabled && image.type == Image.Type.Filled) sb.AppendLine("bar " + t.name + ": " + image.fillAmount.ToString("0.00", CultureInfo.InvariantCulture));
+                    else if (c is Image icon && icon.enabled && icon.sprite != null) sb.AppendLine("image " + t.name + ": " + icon.sprite.name);
                     else if (c is Button button && button.enabled) sb.AppendLine("button " + t.name + (button.interactable ? "" : " (locked)"));
                 }
             }
