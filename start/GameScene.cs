@@ -73,6 +73,7 @@ public partial class GameScene
         BuildAdmin();
         BuildInventory();
         BuildExtras();
+        BuildWheel();
         BuildMatch();
         BuildStarter();
         root.SetActive(true);
