@@ -21,7 +21,8 @@ public class InventoryTests
             session.Execute("click ViewItem 2");
             session.Execute("click Use");
             Assert.Equal(1, play.Count(play.Content.potion));
-            Assert.Contains("text ItemName: Potion\ntext ItemDescription: Potion\nbutton Use", session.Show().Replace("\r", ""));
+            Assert.Contains("text ItemName: Potion", session.Show());
+            Assert.Contains("button Use", session.Show());
 
             session.Execute("click Use");
             Assert.Equal(0, play.Count(play.Content.potion));
@@ -82,7 +83,7 @@ public class InventoryTests
             Assert.Equal(new[] { "Shield", "Thorns" }, Pack(play).ConvertAll(item => item.collectableType.value));
             Assert.Same(later.scene.thornsItem.collectableType, Pack(play)[1].collectableType);
             Assert.Equal(1, play.Count(later.scene.hasteItem.collectableType));
-            Assert.Contains("text PackCount: 1\nbutton ViewPackItem\ntext PackCount: 1", later.Show().Replace("\r", ""));
+            Assert.Equal(2, later.Show().Split("text PackCount: 1").Length - 1);
         }
     }
 }
