@@ -29,7 +29,7 @@ public class ShopDisplayer_Countable : ShopDisplayer
 
         for (var i = 0; i < countableItem.costs.Count; i++)
         {
-            costTexts[i].text = countableItem.costs[i].count + " " + countableItem.costs[i].collectableType;
+            costTexts[i].text = countableItem.costs[i].count + " " + countableItem.costs[i].collectableType.value;
         }
         SetCostColors();
     }

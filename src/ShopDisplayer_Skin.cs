@@ -53,7 +53,7 @@ public class ShopDisplayer_Skin : ShopDisplayer
         }
         for (var i = 0; i < skinItem.costs.Count; i++)
         {
-            costTexts[i].text = skinItem.costs[i].count + " " + skinItem.costs[i].collectableType;
+            costTexts[i].text = skinItem.costs[i].count + " " + skinItem.costs[i].collectableType.value;
         }
 
         // skinFeatures needs at least as many entries as the skin has effects.

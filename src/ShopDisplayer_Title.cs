@@ -54,7 +54,7 @@ public class ShopDisplayer_Title : ShopDisplayer
 
         for (var i = 0; i < titleItem.costs.Count; i++)
         {
-            costTexts[i].text = titleItem.costs[i].count + " " + titleItem.costs[i].collectableType;
+            costTexts[i].text = titleItem.costs[i].count + " " + titleItem.costs[i].collectableType.value;
         }
 
 

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using TMPro;
 using UnityEngine;
 
 /// <summary>
@@ -16,6 +17,7 @@ public class Content
     public readonly Countable goldItem, essenceItem, experienceItem, potionItem, shieldItem;
     public readonly Skin bodyDefault, bodyKnight, weaponDefault, weaponAxe;
     public readonly Title rookie, champion;
+    public readonly ColorVariable plainColor;
 
     public readonly CollectableGameData allData;
     public readonly Inventory inventory;
@@ -62,6 +64,16 @@ public class Content
 
         rookie = MakeTitle("Rookie");
         champion = MakeTitle("Champion");
+
+        // The colour the displayers paint names with.
+        plainColor = Asset<ColorVariable>("PlainColor");
+        plainColor.color = Color.white;
+        foreach (Collectable item in new Collectable[] { goldItem, essenceItem, experienceItem, potionItem, shieldItem, bodyDefault, bodyKnight, weaponDefault, weaponAxe })
+        {
+            item.displayColor = plainColor;
+        }
+        rookie.titleColor = plainColor;
+        champion.titleColor = plainColor;
 
         allData = Asset<CollectableGameData>("AllData");
         allData.countables.AddRange(new[] { goldItem, essenceItem, experienceItem, potionItem, shieldItem });
@@ -154,6 +166,10 @@ public class Content
     {
         Title title = Asset<Title>(name);
         title.title = Text(name);
+        // The title's badge on a menu: a prefab holding its name.
+        title.titleCanvasObject = new GameObject(name + "Badge", typeof(RectTransform));
+        Engine.KeepOutsideScene(title.titleCanvasObject);
+        title.titleCanvasObject.AddComponent<TextMeshProUGUI>().text = name;
         return title;
     }
 

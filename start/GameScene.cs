@@ -71,6 +71,7 @@ public partial class GameScene
         BuildSaving();
         BuildMenu();
         BuildAdmin();
+        BuildShop();
         BuildStarter();
         root.SetActive(true);
     }
