@@ -74,6 +74,7 @@ public partial class GameScene
         BuildInventory();
         BuildExtras();
         BuildWheel();
+        BuildShop();
         BuildMatch();
         BuildStarter();
         root.SetActive(true);
