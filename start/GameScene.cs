@@ -71,6 +71,7 @@ public partial class GameScene
         BuildSaving();
         BuildMenu();
         BuildAdmin();
+        BuildProgress();
         BuildStarter();
         root.SetActive(true);
     }
