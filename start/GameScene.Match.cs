@@ -12,7 +12,6 @@ using UnityEngine.Events;
 public partial class GameScene
 {
     public Game game;
-    public GameRuleInterface gameRuleInterface;
     public EnviorementSetterInterface enviorementInterface;
     public PlayerSpawnerInterface playerSpawnerInterface;
     public GlobalStateManager globalStateManager;
@@ -23,7 +22,6 @@ public partial class GameScene
 
     public readonly GameEvent gameEnd = Event("GameEnd"), spawnPlayers = Event("SpawnPlayers"),
         matchStarted = Event("MatchStarted"), timeIsUp = Event("TimeIsUp");
-    public readonly GameEvent_float timerStarted = Content.Asset<GameEvent_float>("TimerStarted");
     public readonly GameEvent_TwoObject playerDied = Content.Asset<GameEvent_TwoObject>("PlayerDied");
     public readonly GameEvent_Player cameraFocuserChanged = Content.Asset<GameEvent_Player>("CameraFocuserChanged");
     public readonly GameEvent_GameObject gameBackgroundCreated = Content.Asset<GameEvent_GameObject>("GameBackgroundCreated");
@@ -45,15 +43,8 @@ public partial class GameScene
         enviorementInterface = match.AddComponent<EnviorementSetterInterface>();
         enviorementInterface.globalStateManager = globalStateManager;
         playerSpawnerInterface = match.AddComponent<PlayerSpawnerInterface>();
-        gameRuleInterface = match.AddComponent<GameRuleInterface>();
         gameRuleInterface.gameEnd = gameEnd;
-        gameRuleInterface.onTimerStarted = timerStarted;
-        ModeHelperSetter modeHelper = match.AddComponent<ModeHelperSetter>();
-        modeHelper.gameRuleInterface = gameRuleInterface;
-        modeHelper.pathExtension = "Helper";
-        gameRuleInterface.modeHelperSetter = modeHelper;
-        AchievementListenerInterface achievementListener = match.AddComponent<AchievementListenerInterface>();
-        achievementListener.scoreSetter = scoreSetter;
+        achievementListenerInterface.scoreSetter = scoreSetter;
 
         NicknamesManager nicknames = match.AddComponent<NicknamesManager>();
         nicknames.data = Content.Asset<NicknamesData>("Nicknames");
@@ -75,11 +66,11 @@ public partial class GameScene
 
         game = match.AddComponent<Game>();
         typeSelector.gameModerator = game;
-        achievementListener.game = game;
+        achievementListenerInterface.game = game;
         game.gameRuleInterface = gameRuleInterface;
         game.enviorementSetterInterface = enviorementInterface;
         game.playerSpawnerInterface = playerSpawnerInterface;
-        game.achievementListenerInterface = achievementListener;
+        game.achievementListenerInterface = achievementListenerInterface;
         game.nicknameManager = nicknames;
         game.weaponAttacher = weaponAttacher;
         game.scoreSetter = scoreSetter;
@@ -102,7 +93,7 @@ public partial class GameScene
         game.backpackObje = Child(gameStage.gameObject, "MatchBackPack", typeof(RectTransform));
 
         GameMode arena = Mode("Solo_Arena", Content.Asset<GameRule_Arena>("ArenaRule"), 4, 1);
-        arena.achievementListener = Content.Asset<AchievementListener_Arena>("ArenaAchievements");
+        arena.achievementListener = modeAchievementListeners[0];
         game.gameModes.Add(arena);
         typeSelector.modeTypes.Add(new ModeTypes { modeName = arena.modeName, levelForTypes = new List<LevelForTypes> { new LevelForTypes { playerTypes = new List<PlayerTypes> { arena.playerTypes }, compareCondition = CompareCondition.GreaterEqual } } });
 
@@ -110,10 +101,8 @@ public partial class GameScene
         timer.timerText = Child(gameStage.gameObject, "Timer", typeof(RectTransform)).AddComponent<TextMeshProUGUI>();
 
         Listen(openMode, game.OnGameModeSelected);
-        Listen(openMode, modeHelper.OnModeChanged);
         Listen(setGame, game.SetGame);
         Listen(setGame, () => stageManager.Set(gameStage));
-        Listen(setGame, gameRuleInterface.CheckFirstTime);
         Listen(timerStarted, timer.OnTimerStarted);
         Listen(spawnPlayers, playerSpawnerInterface.OnSpawnSet);
         Listen(matchStarted, playerSpawnerInterface.OnGameStarted);

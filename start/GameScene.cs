@@ -75,6 +75,7 @@ public partial class GameScene
         BuildExtras();
         BuildWheel();
         BuildShop();
+        BuildProgress();
         BuildMatch();
         BuildStarter();
         root.SetActive(true);
