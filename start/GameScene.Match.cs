@@ -18,7 +18,11 @@ public partial class GameScene
     public ScoreSetter scoreSetter;
     public DropPooler dropPooler;
     public GameObject playerPrefab;
-    public StringVariable humanType, botType, partBody, partHand, playerTag;
+    public StringVariable humanType, botType, partBody, partHand;
+    public Skill slash;
+    public ElementsLevelData elementLevels;
+    public ActiveSkillsPack slashPack;
+    public readonly GameEvent_GameObject skillObjeCreated = Content.Asset<GameEvent_GameObject>("SkillObjeCreated");
 
     public readonly GameEvent gameEnd = Event("GameEnd"), spawnPlayers = Event("SpawnPlayers"),
         matchStarted = Event("MatchStarted"), timeIsUp = Event("TimeIsUp");
@@ -50,6 +54,14 @@ public partial class GameScene
         nicknames.data = Content.Asset<NicknamesData>("Nicknames");
         nicknames.data.names.AddRange(new[] { "Ash", "Brook", "Cliff", "Dune", "Ember", "Frost", "Gale", "Hollow" });
 
+        elementLevels = Content.Asset<ElementsLevelData>("ElementLevels");
+        foreach (StringVariable element in new[] { c.earth, c.fire, c.water, c.wind })
+        {
+            elementLevels.levelDatas.Add(new LevelData { elementName = element, levelPoints = new List<int> { 4, 8, 12 } });
+        }
+        slash = Slash();
+        slashPack = Content.Asset<ActiveSkillsPack>("SlashPack");
+        slashPack.activeSkillNames.Add(slash.skillName);
         playerPrefab = PlayerPrefab();
         WeaponAttacher weaponAttacher = match.AddComponent<WeaponAttacher>();
         weaponAttacher.humanController = humanType;
@@ -59,7 +71,7 @@ public partial class GameScene
         DropThrowerAttacher dropThrowerAttacher = match.AddComponent<DropThrowerAttacher>();
 
         HumanElementProfile elementProfile = match.AddComponent<HumanElementProfile>();
-        elementProfile.activeSkills = Content.Asset<ActiveSkillsPack>("NoSkills");
+        elementProfile.activeSkills = slashPack;
 
         PlayerTypeSelector typeSelector = match.AddComponent<PlayerTypeSelector>();
         typeSelector.mainLevel = mainLevelSetter.currentLevel;
@@ -104,6 +116,7 @@ public partial class GameScene
         Listen(setGame, game.SetGame);
         Listen(setGame, () => stageManager.Set(gameStage));
         Listen(timerStarted, timer.OnTimerStarted);
+        Listen(skillObjeCreated, globalStateManager.ListenSkillObje);
         Listen(spawnPlayers, playerSpawnerInterface.OnSpawnSet);
         Listen(matchStarted, playerSpawnerInterface.OnGameStarted);
         Listen(timeIsUp, gameRuleInterface.TimeIsUp);
@@ -143,14 +156,14 @@ public partial class GameScene
         mode.enviorementSetter = Content.Asset<EnviorementSetter>(name + "Enviorement");
         mode.enviorementSetter.enviorementObject = Arena(name, teams);
         mode.levelRequirements.AddRange(new[] { Number(10f), Number(30f), Number(60f) });
-        mode.elementLevelRequirements = Content.Asset<ElementsLevelData>(name + "ElementLevels");
+        mode.elementLevelRequirements = elementLevels;
         return mode;
     }
 
     private PlayerType PlayerKind(StringVariable controller)
     {
         PlayerType kind = new PlayerType { controller = controller, race = Content.Text("Human"), weapon = content.weaponType };
-        kind.activeSkillPacks = new List<ActiveSkillsPack> { Content.Asset<ActiveSkillsPack>("NoSkills") };
+        kind.activeSkillPacks = new List<ActiveSkillsPack> { slashPack };
         kind.weaponSkins = new List<Skin> { content.weaponDefault };
         kind.bodySkins = new List<Skin> { content.bodyDefault };
         kind.titles = new List<Title>();
@@ -186,7 +199,14 @@ public partial class GameScene
     {
         WeaponData weapon = Content.Asset<WeaponData>("Staff");
         weapon.type = content.weaponType;
-        weapon.animator = new RuntimeAnimatorController { name = "StaffAnimator" };
+        weapon.animator = new RuntimeAnimatorController { name = "StaffAnimator", defaultState = "Idle" };
+        weapon.animator.states.Add(new AnimatorState { name = "Idle", loop = true });
+        // A skill's animation, named after the skill: its object appears, then the player may act again.
+        AnimatorState slashing = new AnimatorState { name = slash.skillName.value, length = 0.5f, next = "Idle" };
+        slashing.events.Add(new AnimationEvent { time = 0.2f, functionName = "OnSkillObjeCreate" });
+        slashing.events.Add(new AnimationEvent { time = 0.5f, functionName = "OnAnimationEnd" });
+        weapon.animator.states.Add(slashing);
+        weapon.skills.Add(slash);
         GameObject staff = new GameObject("Staff");
         Engine.KeepOutsideScene(staff);
         BodyPart part = staff.AddComponent<BodyPart>();
@@ -227,7 +247,8 @@ public partial class GameScene
             typeof(SkillController), typeof(SkillExtraEffectSetter), typeof(PlayerRespawnEffectFirer), typeof(BackPack),
             typeof(PlayerLevelSetter), typeof(ElementLevelSetter_SingleChase), typeof(PlayerProfileSetter),
             typeof(BodyPartAttacher), typeof(WearableEffector), typeof(TitleAttacher), typeof(PlayerStateSetter),
-            typeof(ShadeSetter)
+            typeof(ShadeSetter), typeof(ElementLevelUI), typeof(ElementLevelUpStatSetter), typeof(LevelUpStatSetter),
+            typeof(LevelUpTextSetter)
         })
         {
             prefab.AddComponent(type);
@@ -248,7 +269,8 @@ public partial class GameScene
         player.bodyWithRotation = bodyObje.transform;
         player.hand = hand.transform;
         player.skillPosition = Child(bodyObje, "SkillPosition").transform;
-        player.animator = bodyObje.AddComponent<Animator>();
+        player.animator = prefab.AddComponent<Animator>();
+        player.skillPrefab = SkillHolder();
         player.onPlayerDie = playerDied;
         player.rotationSpeed = 10f;
         prefab.GetComponent<PlayerProfileSetter>().playerName = Child(prefab, "Name").AddComponent<TextMeshPro>();
@@ -256,10 +278,71 @@ public partial class GameScene
         prefab.GetComponent<TitleAttacher>().titleParent = Child(prefab, "TitleParent").transform;
         prefab.GetComponent<PlayerStateSetter>().stateData = new StateData();
         prefab.GetComponent<ShadeSetter>().playerBody = bodyObje.transform;
+        prefab.GetComponent<ElementLevelUI>().elementColor = Child(prefab, "Element").AddComponent<SpriteRenderer>();
+        prefab.GetComponent<ElementLevelUI>().textMesh = Child(prefab, "ElementLevel").AddComponent<TextMeshPro>();
+        prefab.GetComponent<ElementLevelSetter_SingleChase>().data = elementLevels;
+        prefab.GetComponent<LevelUpTextSetter>().textMesh = Child(prefab, "Level").AddComponent<TextMeshPro>();
         prefab.GetComponent<PlayerRespawnEffectFirer>().respawnEffect = Content.Asset<EffectPack>("RespawnEffect");
 
         WirePrefab(prefab);
         return prefab;
+    }
+
+    /// <summary>A skill that strikes the first enemy in front of its user.</summary>
+    private Skill Slash()
+    {
+        Skill skill = Content.Asset<Skill>("Slash");
+        skill.skillName = Content.Text("Slash");
+        skill.skillElementType = content.fire;
+        skill.cooldown = 1f;
+        skill.usageType = SkillUsageType.CreateObjeInTarget;
+        skill.skillLocator = SkillLocator.Free;
+        skill.prefabPositionOffset = new Vector3(1f, 0f, 0f);
+        skill.poolerObjectCount = 2;
+        skill.activateWeapon.Add(content.weaponType);
+
+        GameObject strike = new GameObject("SlashObje");
+        Engine.KeepOutsideScene(strike);
+        SkillObjeController controller = strike.AddComponent<SkillObjeController>();
+        controller.liveTime = 0.3f;
+        controller.skillObje = strike.transform;
+        strike.AddComponent<CircleCollider2D>().isTrigger = true;
+        strike.GetComponent<CircleCollider2D>().radius = 0.8f;
+        ColliderChecker checker = strike.AddComponent<ColliderChecker>();
+        checker.tags.AddRange(new[] { "Player", "TargetBuild" });
+        OnCollideEffector effector = strike.AddComponent<OnCollideEffector>();
+        effector.colliderCheckers.Add(checker);
+        effector.effectorType = EffectorType.ForEnemies;
+        effector.damageLimitCount = 1;
+        effector.dontEffectIfEffected = true;
+        Damager damager = Content.Asset<Damager>("SlashDamage");
+        damager.damage = 1f;
+        damager.instantEffect = true;
+        effector.data = Pack(damager);
+        strike.AddComponent<SkillObjePointer>();
+        WirePrefab(strike);
+        skill.skillPrefab = strike;
+        return skill;
+    }
+
+    /// <summary>The object a player holds for each of its skills: the skill's setter and its objects' pool.</summary>
+    private GameObject SkillHolder()
+    {
+        GameObject holder = new GameObject("SkillHolder");
+        Engine.KeepOutsideScene(holder);
+        SkillSetter setter = holder.AddComponent<SkillSetter>();
+        setter.pooler = holder.AddComponent<SkillObjePooler>();
+        setter.pooler.onSkillObjeCreated = skillObjeCreated;
+        WirePrefab(holder);
+        return holder;
+    }
+
+    public static EffectPack Pack(params Effect[] effects)
+    {
+        EffectPack pack = Content.Asset<EffectPack>(effects.Length > 0 ? effects[0].name + "Pack" : "EmptyPack");
+        EffectSequence sequence = new EffectSequence { effects = new List<Effect>(effects) };
+        pack.sequences.Add(sequence);
+        return pack;
     }
 
     private static readonly Dictionary<string, float> statDefaults = new Dictionary<string, float>
@@ -276,8 +359,15 @@ public partial class GameScene
     /// Sets what the prefab asset holds: every empty reference to a component of the prefab, and
     /// every empty stat variable to its default (zero where none is listed).
     /// </summary>
-    private static void WirePrefab(GameObject prefab)
+    private void WirePrefab(GameObject prefab)
     {
+        Content c = content;
+        Dictionary<string, StringVariable> names = new Dictionary<string, StringVariable>
+        {
+            { "earth", c.earth }, { "fire", c.fire }, { "water", c.water }, { "wind", c.wind },
+            { "earthElement", c.earth }, { "fireElement", c.fire }, { "waterElement", c.water }, { "windElement", c.wind },
+            { "normal", Content.Text("Normal") }, { "botType", botType }, { "humanType", humanType }
+        };
         Component[] all = prefab.GetComponentsInChildren<Component>(true);
         foreach (Component component in all)
         {
@@ -290,6 +380,14 @@ public partial class GameScene
                     {
                         Component target = Array.Find(all, other => field.FieldType.IsInstanceOfType(other) && other != component);
                         if (target != null) field.SetValue(component, target);
+                    }
+                    else if (field.FieldType == typeof(StringVariable) && names.ContainsKey(field.Name))
+                    {
+                        field.SetValue(component, names[field.Name]);
+                    }
+                    else if (field.FieldType == typeof(Sprite))
+                    {
+                        field.SetValue(component, new Sprite { name = field.Name });
                     }
                     else if (field.FieldType == typeof(FloatVariable) || field.FieldType == typeof(IntVariable))
                     {

@@ -92,6 +92,11 @@ public class Session
         return null;
     }
 
+    private static string Position(Vector3 p)
+    {
+        return "(" + p.x.ToString("0.0", CultureInfo.InvariantCulture) + ", " + p.y.ToString("0.0", CultureInfo.InvariantCulture) + ")";
+    }
+
     /// <summary>Every active text, bar, field, pictured image and button, in hierarchy order.</summary>
     public string Show()
     {
@@ -108,6 +113,7 @@ public class Session
                     else if (c is Slider slider && slider.enabled) sb.AppendLine("bar " + t.name + ": " + slider.value + "/" + slider.maxValue);
                     else if (c is Image image && image.enabled && image.type == Image.Type.Filled) sb.AppendLine("bar " + t.name + ": " + image.fillAmount.ToString("0.00", CultureInfo.InvariantCulture));
                     else if (c is Image icon && icon.enabled && icon.sprite != null) sb.AppendLine("image " + t.name + ": " + icon.sprite.name);
+                    else if (c is Player body) sb.AppendLine("body " + body.name + " at " + Position(body.transform.position) + " health " + body.healthSetter.health + "/" + body.healthSetter.maxHealth);
                     else if (c is Button button && button.enabled) sb.AppendLine("button " + t.name + (button.interactable ? "" : " (locked)"));
                 }
             }
