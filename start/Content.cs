@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using TMPro;
 using UnityEngine;
 
 /// <summary>
@@ -16,6 +17,7 @@ public class Content
     public readonly Countable goldItem, essenceItem, experienceItem, potionItem, shieldItem;
     public readonly Skin bodyDefault, bodyKnight, weaponDefault, weaponAxe;
     public readonly Title rookie, champion;
+    public readonly ColorVariable plainColor;
 
     public readonly CollectableGameData allData;
     public readonly Inventory inventory;
@@ -25,6 +27,7 @@ public class Content
     public readonly LevelEmbargos embargos;
     public readonly ShopData allShopData, currentShopList;
     public readonly PlayerProfile humanProfile;
+    public readonly ActiveSkillsPack earthSkills, fireSkills, waterSkills, windSkills;
     public readonly FloatVariable shopRefreshTime;
 
     public Content()
@@ -62,6 +65,16 @@ public class Content
 
         rookie = MakeTitle("Rookie");
         champion = MakeTitle("Champion");
+
+        // The colour the displayers paint names with.
+        plainColor = Asset<ColorVariable>("PlainColor");
+        plainColor.color = Color.white;
+        foreach (Collectable item in new Collectable[] { goldItem, essenceItem, experienceItem, potionItem, shieldItem, bodyDefault, bodyKnight, weaponDefault, weaponAxe })
+        {
+            item.displayColor = plainColor;
+        }
+        rookie.titleColor = plainColor;
+        champion.titleColor = plainColor;
 
         allData = Asset<CollectableGameData>("AllData");
         allData.countables.AddRange(new[] { goldItem, essenceItem, experienceItem, potionItem, shieldItem });
@@ -107,6 +120,12 @@ public class Content
         humanProfile.weaponType = weaponType;
         humanProfile.bodySkin = bodyDefault;
         humanProfile.weaponSkin = weaponDefault;
+
+        // One active skill pack for each element, picked by the element the player chooses.
+        earthSkills = Asset<ActiveSkillsPack>("EarthSkills");
+        fireSkills = Asset<ActiveSkillsPack>("FireSkills");
+        waterSkills = Asset<ActiveSkillsPack>("WaterSkills");
+        windSkills = Asset<ActiveSkillsPack>("WindSkills");
     }
 
     public static T Asset<T>(string name) where T : ScriptableObject
@@ -154,6 +173,10 @@ public class Content
     {
         Title title = Asset<Title>(name);
         title.title = Text(name);
+        // The title's badge on a menu: a prefab holding its name.
+        title.titleCanvasObject = new GameObject(name + "Badge", typeof(RectTransform));
+        Engine.KeepOutsideScene(title.titleCanvasObject);
+        title.titleCanvasObject.AddComponent<TextMeshProUGUI>().text = name;
         return title;
     }
 

@@ -71,6 +71,7 @@ public partial class GameScene
         BuildSaving();
         BuildMenu();
         BuildAdmin();
+        BuildWardrobe();
         BuildStarter();
         root.SetActive(true);
     }
@@ -233,7 +234,6 @@ public partial class GameScene
 
         Listen(onAllDataLoaded, mainLevelSetter.OnLogin);
         Listen(onAllDataLoaded, shopTimer.OnLogin);
-        Listen(onAllDataLoaded, preferencesSetter.FillPlayerPreferences);
         mainLevelSetter.currentLevelText = Child(menuStage.gameObject, "LevelText", typeof(RectTransform)).AddComponent<TextMeshProUGUI>();
         mainLevelSetter.fillerImage = (RectTransform)Child(menuStage.gameObject, "ExpFiller", typeof(RectTransform)).transform;
     }
@@ -275,6 +275,8 @@ public partial class GameScene
 
         Listen(onAllDataLoaded, inventoryUI.OnLogin);
         Listen(onAllDataLoaded, skinChanger.OnLogin);
+        // After the menu shows the profile's skins, so the remembered ones are put on over them.
+        Listen(onAllDataLoaded, preferencesSetter.FillPlayerPreferences);
         Listen(onAllDataLoaded, firstImage.OnLogin);
     }
 

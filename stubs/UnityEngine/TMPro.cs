@@ -43,6 +43,7 @@ namespace TMPro
         public class SubmitEvent : UnityEvent<string> { }
 
         public string text = "";
+        public TMP_Text textComponent;
         public SubmitEvent onValueChanged = new SubmitEvent();
         public SubmitEvent onEndEdit = new SubmitEvent();
 
@@ -51,6 +52,7 @@ namespace TMPro
         {
             if (!interactable || !isActiveAndEnabled) return;
             text = value;
+            if (textComponent != null) textComponent.text = value;
             onValueChanged.Invoke(value);
             onEndEdit.Invoke(value);
         }
