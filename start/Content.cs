@@ -27,6 +27,7 @@ public class Content
     public readonly LevelEmbargos embargos;
     public readonly ShopData allShopData, currentShopList;
     public readonly PlayerProfile humanProfile;
+    public readonly ActiveSkillsPack earthSkills, fireSkills, waterSkills, windSkills;
     public readonly FloatVariable shopRefreshTime;
 
     public Content()
@@ -119,6 +120,12 @@ public class Content
         humanProfile.weaponType = weaponType;
         humanProfile.bodySkin = bodyDefault;
         humanProfile.weaponSkin = weaponDefault;
+
+        // One active skill pack for each element, picked by the element the player chooses.
+        earthSkills = Asset<ActiveSkillsPack>("EarthSkills");
+        fireSkills = Asset<ActiveSkillsPack>("FireSkills");
+        waterSkills = Asset<ActiveSkillsPack>("WaterSkills");
+        windSkills = Asset<ActiveSkillsPack>("WindSkills");
     }
 
     public static T Asset<T>(string name) where T : ScriptableObject

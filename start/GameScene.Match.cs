@@ -70,8 +70,10 @@ public partial class GameScene
         dropPooler = match.AddComponent<DropPooler>();
         DropThrowerAttacher dropThrowerAttacher = match.AddComponent<DropThrowerAttacher>();
 
-        HumanElementProfile elementProfile = match.AddComponent<HumanElementProfile>();
-        elementProfile.activeSkills = slashPack;
+        foreach (ActiveSkillsPack elementSkills in new[] { c.earthSkills, c.fireSkills, c.waterSkills, c.windSkills })
+        {
+            elementSkills.activeSkillNames.Add(slash.skillName);
+        }
 
         PlayerTypeSelector typeSelector = match.AddComponent<PlayerTypeSelector>();
         typeSelector.mainLevel = mainLevelSetter.currentLevel;
@@ -93,7 +95,7 @@ public partial class GameScene
         game.globalStateManager = globalStateManager;
         game.dropThrowerAttacher = dropThrowerAttacher;
         game.humanProfile = c.humanProfile;
-        game.humanElementProfile = elementProfile;
+        game.humanElementProfile = humanElementProfile;
         game.aiDefaultBehaviour = new AIBehaviour { aiState = AIState.Idle };
         game.gameStarted = matchStarted;
         game.cameraFocuserChanged = cameraFocuserChanged;

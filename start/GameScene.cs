@@ -76,6 +76,7 @@ public partial class GameScene
         BuildWheel();
         BuildShop();
         BuildProgress();
+        BuildWardrobe();
         BuildMatch();
         BuildStarter();
         root.SetActive(true);
@@ -239,7 +240,6 @@ public partial class GameScene
 
         Listen(onAllDataLoaded, mainLevelSetter.OnLogin);
         Listen(onAllDataLoaded, shopTimer.OnLogin);
-        Listen(onAllDataLoaded, preferencesSetter.FillPlayerPreferences);
         mainLevelSetter.currentLevelText = Child(menuStage.gameObject, "LevelText", typeof(RectTransform)).AddComponent<TextMeshProUGUI>();
         mainLevelSetter.fillerImage = (RectTransform)Child(menuStage.gameObject, "ExpFiller", typeof(RectTransform)).transform;
     }
@@ -281,6 +281,8 @@ public partial class GameScene
 
         Listen(onAllDataLoaded, inventoryUI.OnLogin);
         Listen(onAllDataLoaded, skinChanger.OnLogin);
+        // After the menu shows the profile's skins, so the remembered ones are put on over them.
+        Listen(onAllDataLoaded, preferencesSetter.FillPlayerPreferences);
         Listen(onAllDataLoaded, firstImage.OnLogin);
     }
 
