@@ -24,6 +24,9 @@ public abstract class Controller : MonoBehaviour
         ECollectedPiece = new GameEvent();
         player.EOnDie += OnPlayerDie;
         player.EOnSpawn += OnPlayerRespawn;
+        // An element level-up evolves the skills of that element.
+        ElementLevelSetter_SingleChase elementLevelSetter = player.GetComponent<ElementLevelSetter_SingleChase>();
+        elementLevelSetter.EOnElementLevelUp += () => OnElementLevelUp(elementLevelSetter.chasingElementPoint.elementName);
         CreateSkillObjes(player.skills);
     }
     public void ArrivedDestination()

@@ -22,9 +22,8 @@ public class HumanController : Controller
         List<SkillSetter> elementRelatedSkills=FindSettersForElement(elementType);
         for(int i=0;i<elementRelatedSkills.Count;i++)
         {
-            // Invoked without a null check, so there must be at least one subscriber whenever a
-            // matching skill exists.
-            EOnSkillChanged(elementRelatedSkills[i].skill,elementRelatedSkills[i].skill.nextEvolution);
+            // Listeners, if any, hear of each evolution before the setter moves on.
+            EOnSkillChanged?.Invoke(elementRelatedSkills[i].skill,elementRelatedSkills[i].skill.nextEvolution);
             elementRelatedSkills[i].RemoveOldSkillProperties();
             elementRelatedSkills[i].SetSkill(elementRelatedSkills[i].skill.nextEvolution,player);
         }

@@ -119,7 +119,6 @@ public class SkillSetter : MonoBehaviour
         rangeChecker.EOnTriggerEnter -= NewEnemyInRange;
         rangeChecker.EOnTriggerExit -= EnemyLeftRange;
         Destroy(rangeObje);
-        skill = null;
         skillWeapons.Clear();
     }
 

@@ -126,6 +126,7 @@ public partial class GameScene
         Listen(gameEnded, gameRuleInterface.GameEndedWithSituation);
         Listen(gameEnd, gameRuleInterface.OnGameEnd);
         Listen(gameEnd, timer.GameEnd);
+        BuildLevels();
     }
 
     /// <summary>A mode with its rule, its arena, and teams of one human and bots.</summary>
@@ -216,9 +217,17 @@ public partial class GameScene
         part.type = content.weaponType;
         part.partType = Content.Text("StaffPart");
         staff.AddComponent<SpriteRenderer>();
-        Weapon held = staff.AddComponent<Weapon>();
+        Staff held = staff.AddComponent<Staff>();
         held.weaponPartType = content.weaponType;
         held.partType = part.partType;
+        held.essenceActivator = staff.AddComponent<StaffEssenceActivator>();
+        foreach (StringVariable element in new[] { content.earth, content.fire, content.water, content.wind })
+        {
+            GameObject essence = Child(staff, element.value + "Essence");
+            essence.SetActive(false);
+            typeof(StaffEssenceActivator).GetField(element.value.ToLower() + "Essence").SetValue(held.essenceActivator, essence);
+        }
+        WirePrefab(staff);
         weapon.parts.Add(staff);
         return weapon;
     }
@@ -250,7 +259,7 @@ public partial class GameScene
             typeof(PlayerLevelSetter), typeof(ElementLevelSetter_SingleChase), typeof(PlayerProfileSetter),
             typeof(BodyPartAttacher), typeof(WearableEffector), typeof(TitleAttacher), typeof(PlayerStateSetter),
             typeof(ShadeSetter), typeof(ElementLevelUI), typeof(ElementLevelUpStatSetter), typeof(LevelUpStatSetter),
-            typeof(LevelUpTextSetter)
+            typeof(LevelUpTextSetter), typeof(EffectRunnerPooler)
         })
         {
             prefab.AddComponent(type);
@@ -324,6 +333,11 @@ public partial class GameScene
         strike.AddComponent<SkillObjePointer>();
         WirePrefab(strike);
         skill.skillPrefab = strike;
+        skill.rangePrefab = new GameObject("SlashRange");
+        Engine.KeepOutsideScene(skill.rangePrefab);
+        skill.rangePrefab.AddComponent<CircleCollider2D>().isTrigger = true;
+        skill.rangePrefab.GetComponent<CircleCollider2D>().radius = 1.5f;
+        skill.rangePrefab.AddComponent<ColliderChecker>().tags.AddRange(new[] { "Player", "TargetBuild" });
         return skill;
     }
 

@@ -17,7 +17,7 @@ namespace UnityEngine
         static readonly List<Coroutine> coroutines = new List<Coroutine>();
         static readonly List<InvokeEntry> invokes = new List<InvokeEntry>();
         static readonly List<KeyValuePair<float, Object>> destroyQueue = new List<KeyValuePair<float, Object>>();
-        static readonly Dictionary<(Type, string), MethodInfo> methodCache = new Dictionary<(Type, string), MethodInfo>();
+        static readonly Dictionary<(Type, string, Type), MethodInfo> methodCache = new Dictionary<(Type, string, Type), MethodInfo>();
 
         public static int frameCount { get; private set; }
 
@@ -110,7 +110,7 @@ namespace UnityEngine
 
         internal static MethodInfo FindMethod(Type type, string name, Type argType = null)
         {
-            if (methodCache.TryGetValue((type, name + "/" + argType), out MethodInfo cached)) return cached;
+            if (methodCache.TryGetValue((type, name, argType), out MethodInfo cached)) return cached;
             MethodInfo found = null;
             for (Type t = type; t != null && found == null; t = t.BaseType)
             {
@@ -124,7 +124,7 @@ namespace UnityEngine
                     }
                 }
             }
-            methodCache[(type, name + "/" + argType)] = found;
+            methodCache[(type, name, argType)] = found;
             return found;
         }
 

@@ -1,0 +1,29 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class LevelTests
+{
+    [Fact]
+    public void KillsRaiseTheLevelAndTheElementEvolvesTheSkill()
+    {
+        using (Play play = new Play())
+        {
+            Session session = play.Start("wait 1", "type AdminConsole LoadMode_Solo_Arena", "click HelperOk", "wait 2");
+            Player human = Object.FindObjectsOfType<Player>().Single(p => p.controller is HumanController);
+            float attack = human.GetComponent<BaseAttackSetter>().attack;
+
+            human.KilledEnemy();
+            session.Execute("wait 0.1");
+            Assert.Equal(2, human.GetComponent<PlayerLevelSetter>().currentLevel);
+            Assert.Equal(attack + 2f, human.GetComponent<BaseAttackSetter>().attack);
+            Assert.Same(session.scene.slash, human.controller.skillSetters[0].skill);
+
+            human.KilledEnemy();
+            session.Execute("wait 0.1");
+            Assert.Equal(2, human.GetComponent<ElementLevelUI>().level);
+            Assert.Same(session.scene.slashEvolved, human.controller.skillSetters[0].skill);
+            Assert.True(session.scene.content.fire == human.GetComponent<ElementLevelUpStatSetter>().currentElement);
+        }
+    }
+}
