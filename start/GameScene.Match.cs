@@ -127,6 +127,7 @@ public partial class GameScene
         Listen(gameEnd, gameRuleInterface.OnGameEnd);
         Listen(gameEnd, timer.GameEnd);
         BuildLevels();
+        BuildMovement();
     }
 
     /// <summary>A mode with its rule, its arena, and teams of one human and bots.</summary>
