@@ -124,6 +124,7 @@ public partial class GameScene
         Listen(gameEnded, gameRuleInterface.GameEndedWithSituation);
         Listen(gameEnd, gameRuleInterface.OnGameEnd);
         Listen(gameEnd, timer.GameEnd);
+        BuildSkills();
     }
 
     /// <summary>A mode with its rule, its arena, and teams of one human and bots.</summary>
@@ -244,6 +245,7 @@ public partial class GameScene
             typeof(DamageReflectorSetter), typeof(TypeBasedEffectSetter), typeof(HealthBasedEffectSetter),
             typeof(ChanceBasedEffectSetter), typeof(EventBasedEffectSetter), typeof(GlobalEffectSetter), typeof(PoisonSetter),
             typeof(StunSetter), typeof(TossingSetter), typeof(MoveAbilitySetter), typeof(AttackAbilitySetter),
+            typeof(EffectRunnerPooler),
             typeof(SkillController), typeof(SkillExtraEffectSetter), typeof(PlayerRespawnEffectFirer), typeof(BackPack),
             typeof(PlayerLevelSetter), typeof(ElementLevelSetter_SingleChase), typeof(PlayerProfileSetter),
             typeof(BodyPartAttacher), typeof(WearableEffector), typeof(TitleAttacher), typeof(PlayerStateSetter),
@@ -282,6 +284,7 @@ public partial class GameScene
         prefab.GetComponent<ElementLevelUI>().textMesh = Child(prefab, "ElementLevel").AddComponent<TextMeshPro>();
         prefab.GetComponent<ElementLevelSetter_SingleChase>().data = elementLevels;
         prefab.GetComponent<LevelUpTextSetter>().textMesh = Child(prefab, "Level").AddComponent<TextMeshPro>();
+        prefab.GetComponent<TakenDamageCalculator>().threshholdValue = 2f;
         prefab.GetComponent<PlayerRespawnEffectFirer>().respawnEffect = Content.Asset<EffectPack>("RespawnEffect");
 
         WirePrefab(prefab);
@@ -348,6 +351,7 @@ public partial class GameScene
     private static readonly Dictionary<string, float> statDefaults = new Dictionary<string, float>
     {
         { "defaultMaxHealth", 100f }, { "defaultHealth", 100f }, { "defaultAttack", 10f }, { "defaultSpeed", 3f },
+        { "defaultDefense", 10f },
         { "defaultAttackRate", 1f }, { "defaultDefenseRate", 1f }, { "defaultSpeedRate", 1f }, { "defaultHealRate", 1f },
         { "defaultRotationSpeed", 10f }, { "maxRotationSpeed", 20f }, { "defaultCriticalDamage", 1.5f },
         { "defaultCriticChance", 0.1f }, { "maxCooldown", 0.5f }, { "piecePoint", 1f }, { "killPoint", 10f },

@@ -106,17 +106,18 @@ namespace UnityEngine
         public T[] GetComponentsInChildren<T>(bool includeInactive = false)
         {
             List<T> list = new List<T>();
-            Collect(this, includeInactive, list);
+            Collect(this, true, list, includeInactive);
             return list.ToArray();
         }
 
-        static void Collect<T>(GameObject go, bool includeInactive, List<T> list)
+        /// <summary>The object asked is always searched, as Unity's; its children only when active or asked for.</summary>
+        static void Collect<T>(GameObject go, bool searched, List<T> list, bool includeInactive)
         {
-            if (!includeInactive && !go.activeInHierarchy) return;
+            if (!searched && !includeInactive && !go.activeInHierarchy) return;
             foreach (Component c in go.components)
                 if (!c.destroyed && c is T t) list.Add(t);
             foreach (Transform child in go.ownTransform.children)
-                Collect(child.gameObject, includeInactive, list);
+                Collect(child.gameObject, false, list, includeInactive);
         }
 
         public T GetComponentInParent<T>()

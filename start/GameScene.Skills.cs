@@ -1,0 +1,178 @@
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.Events;
+using UnityEngine.UI;
+
+/// <summary>
+/// Skills: the staff's four skills with their animation states, the human's skill pack, and the
+/// game screen's skill buttons that the keys Q W E R and a click both press.
+/// </summary>
+public partial class GameScene
+{
+    public Skill mend, blaze, snare;
+    public ActiveSkillsPack staffPack;
+    public CameraFocuser cameraFocuser;
+    public MouseController mouseController;
+    public readonly List<SkillButton> skillButtons = new List<SkillButton>();
+    public readonly GameEvent activateScoreTable = Event("ActivateScoreTable"), deactivateScoreTable = Event("DeactivateScoreTable");
+
+    private void BuildSkills()
+    {
+        WeaponData staff = game.weaponAttacher.weapons[0];
+        slash.skillButtonSprite = new Sprite { name = "Slash" };
+        mend = Mend();
+        blaze = Blaze();
+        snare = Snare();
+        SkillState(staff, mend, "OnSelfEffect", 0.4f);
+        SkillState(staff, blaze, "OnSkillObjeCreate", 0.5f);
+        SkillState(staff, snare, "OnSkillObjeCreate", 0.5f);
+        staff.skills.AddRange(new[] { mend, blaze, snare });
+
+        // The human holds all four, in key order; bots keep the Slash pack.
+        staffPack = Content.Asset<ActiveSkillsPack>("StaffPack");
+        foreach (Skill skill in staff.skills)
+        {
+            staffPack.activeSkillNames.Add(skill.skillName);
+        }
+        game.humanElementProfile.activeSkills = staffPack;
+
+        GameObject playerButtons = Child(gameStage.gameObject, "SkillButtons", typeof(RectTransform));
+        foreach (string key in new[] { "Q", "W", "E", "R" })
+        {
+            skillButtons.Add(SkillButton(playerButtons, "Skill" + key));
+        }
+        playerButtons.SetActive(false);
+
+        GameObject view = Child(gameStage.gameObject, "MatchCamera");
+        view.tag = "MainCamera";
+        GameObject mouse = Child(gameStage.gameObject, "MouseInput");
+        mouse.SetActive(false);
+        mouseController = mouse.AddComponent<MouseController>();
+        mouseController.skillButtons.AddRange(skillButtons);
+        mouseController.onActivateScoreTable = activateScoreTable;
+        mouseController.onDeactivateScoreTable = deactivateScoreTable;
+
+        cameraFocuser = Child(gameStage.gameObject, "CameraFocuser").AddComponent<CameraFocuser>();
+        cameraFocuser.cam = view.AddComponent<Camera>();
+        cameraFocuser.cameraOffset = new Vector3(0f, 0f, -10f);
+        cameraFocuser.humanType = humanType;
+        cameraFocuser.mouseController = mouseController;
+        cameraFocuser.skillButtons.AddRange(skillButtons);
+        cameraFocuser.playerButtonsParent = playerButtons;
+        cameraFocuser.androidButtons = Child(gameStage.gameObject, "AndroidButtons", typeof(RectTransform));
+        cameraFocuser.androidButtons.SetActive(false);
+        cameraFocuser.scoreboardButton = Child(cameraFocuser.androidButtons, "Scoreboard", typeof(RectTransform));
+        cameraFocuser.leaveDialog = Child(gameStage.gameObject, "LeaveDialog", typeof(RectTransform));
+        cameraFocuser.leaveDialog.SetActive(false);
+
+        Listen(cameraFocuserChanged, cameraFocuser.SetFocus);
+        Listen(gameBackgroundCreated, cameraFocuser.OnGameEnviorementCreated);
+        Listen(matchStarted, mouseController.OnGameStarted);
+    }
+
+    /// <summary>A skill button: its icon, its cooldown fill, and the click that uses its skill.</summary>
+    private SkillButton SkillButton(GameObject parent, string name)
+    {
+        GameObject obje = Child(parent, name, typeof(RectTransform));
+        SkillButton skillButton = obje.AddComponent<SkillButton>();
+        skillButton.buttonColor = obje.AddComponent<Image>();
+        skillButton.button = obje.AddComponent<Button>();
+        skillButton.button.onClick.AddPersistentListener((UnityAction)skillButton.SkillUsed);
+        skillButton.skillImage = Child(obje, name + "Icon", typeof(RectTransform)).AddComponent<Image>();
+        skillButton.cooldownImage = Child(obje, name + "Cooldown", typeof(RectTransform)).AddComponent<Image>();
+        skillButton.cooldownImage.type = Image.Type.Filled;
+        skillButton.fadeColorBright = Color.white;
+        skillButton.fadeColorDark = Color.gray;
+        return skillButton;
+    }
+
+    /// <summary>The skill's animation on the weapon, named after it: its effect, then the player may act again.</summary>
+    private static void SkillState(WeaponData weapon, Skill skill, string effectEvent, float length)
+    {
+        AnimatorState state = new AnimatorState { name = skill.skillName.value, length = length, next = "Idle" };
+        state.events.Add(new AnimationEvent { time = 0.2f, functionName = effectEvent });
+        state.events.Add(new AnimationEvent { time = length, functionName = "OnAnimationEnd" });
+        weapon.animator.states.Add(state);
+    }
+
+    private Skill NewSkill(string name, StringVariable element, float cooldown, SkillUsageType usage)
+    {
+        Skill skill = Content.Asset<Skill>(name);
+        skill.skillName = Content.Text(name);
+        skill.skillButtonSprite = new Sprite { name = name };
+        skill.skillElementType = element;
+        skill.cooldown = cooldown;
+        skill.usageType = usage;
+        skill.activateWeapon.Add(content.weaponType);
+        return skill;
+    }
+
+    /// <summary>A skill its user casts on itself: a heal.</summary>
+    private Skill Mend()
+    {
+        Skill skill = NewSkill("Mend", content.water, 5f, SkillUsageType.SelfUsage);
+        Healer healer = Content.Asset<Healer>("MendHeal");
+        healer.constantHealAmount = 20f;
+        healer.instantEffect = true;
+        skill.effectPack = Pack(healer);
+        return skill;
+    }
+
+    /// <summary>A fire that stays where it was cast and burns the enemies inside it every half second.</summary>
+    private Skill Blaze()
+    {
+        Skill skill = NewSkill("Blaze", content.fire, 4f, SkillUsageType.CreateObjeInTarget);
+        skill.skillLocator = SkillLocator.Free;
+        skill.prefabPositionOffset = new Vector3(2f, 0f, 0f);
+        skill.poolerObjectCount = 1;
+        GameObject fire = SkillObje("BlazeObje", 2f, 1.5f);
+        OnStayEffector effector = fire.AddComponent<OnStayEffector>();
+        effector.colliderCheckers.Add(fire.GetComponent<ColliderChecker>());
+        effector.effectorType = EffectorType.ForEnemies;
+        effector.damageLimitCount = 3;
+        effector.useEffectLoop = true;
+        effector.effectTime = 0.5f;
+        Damager burn = Content.Asset<Damager>("BlazeBurn");
+        burn.damage = 1f;
+        burn.instantEffect = true;
+        effector.data.Add(Pack(burn));
+        WirePrefab(fire);
+        skill.skillPrefab = fire;
+        return skill;
+    }
+
+    /// <summary>A zone around its user that strikes each enemy once as it enters.</summary>
+    private Skill Snare()
+    {
+        Skill skill = NewSkill("Snare", content.earth, 6f, SkillUsageType.CreateObjeInTarget);
+        skill.skillLocator = SkillLocator.ByPlayerPosition;
+        skill.poolerObjectCount = 1;
+        GameObject zone = SkillObje("SnareObje", 3f, 2.5f);
+        EnterExitEffector effector = zone.AddComponent<EnterExitEffector>();
+        effector.colliderCheckers.Add(zone.GetComponent<ColliderChecker>());
+        effector.effectorType = EffectorType.ForEnemies;
+        Damager strike = Content.Asset<Damager>("SnareStrike");
+        strike.damage = 1f;
+        strike.instantEffect = true;
+        effector.effectPack = Pack(strike);
+        WirePrefab(zone);
+        skill.skillPrefab = zone;
+        return skill;
+    }
+
+    /// <summary>A skill object: a trigger circle that lives for a while and sees players and builds.</summary>
+    private static GameObject SkillObje(string name, float liveTime, float radius)
+    {
+        GameObject obje = new GameObject(name);
+        Engine.KeepOutsideScene(obje);
+        SkillObjeController controller = obje.AddComponent<SkillObjeController>();
+        controller.liveTime = liveTime;
+        controller.skillObje = obje.transform;
+        CircleCollider2D circle = obje.AddComponent<CircleCollider2D>();
+        circle.isTrigger = true;
+        circle.radius = radius;
+        obje.AddComponent<ColliderChecker>().tags.AddRange(new[] { "Player", "TargetBuild" });
+        obje.AddComponent<SkillObjePointer>();
+        return obje;
+    }
+}
