@@ -4,12 +4,12 @@ using UnityEngine.Events;
 using UnityEngine.UI;
 
 /// <summary>
-/// Skills: the staff's four skills with their animation states, the human's skill pack, and the
+/// Skills: the staff's four skills (strike, self buff, staying fire, enter zone) with their animation states, the human's skill pack, and the
 /// game screen's skill buttons that the keys Q W E R and a click both press.
 /// </summary>
 public partial class GameScene
 {
-    public Skill mend, blaze, snare;
+    public Skill guard, blaze, snare;
     public ActiveSkillsPack staffPack;
     public CameraFocuser cameraFocuser;
     public MouseController mouseController;
@@ -20,13 +20,13 @@ public partial class GameScene
     {
         WeaponData staff = game.weaponAttacher.weapons[0];
         slash.skillButtonSprite = new Sprite { name = "Slash" };
-        mend = Mend();
+        guard = Guard();
         blaze = Blaze();
         snare = Snare();
-        SkillState(staff, mend, "OnSelfEffect", 0.4f);
+        SkillState(staff, guard, "OnSelfEffect", 0.4f);
         SkillState(staff, blaze, "OnSkillObjeCreate", 0.5f);
         SkillState(staff, snare, "OnSkillObjeCreate", 0.5f);
-        staff.skills.AddRange(new[] { mend, blaze, snare });
+        staff.skills.AddRange(new[] { guard, blaze, snare });
 
         // The human holds all four, in key order; bots keep the Slash pack.
         staffPack = Content.Asset<ActiveSkillsPack>("StaffPack");
@@ -107,14 +107,15 @@ public partial class GameScene
         return skill;
     }
 
-    /// <summary>A skill its user casts on itself: a heal.</summary>
-    private Skill Mend()
+    /// <summary>A skill its user casts on itself: its defense doubled for three seconds.</summary>
+    private Skill Guard()
     {
-        Skill skill = NewSkill("Mend", content.water, 5f, SkillUsageType.SelfUsage);
-        Healer healer = Content.Asset<Healer>("MendHeal");
-        healer.constantHealAmount = 20f;
-        healer.instantEffect = true;
-        skill.effectPack = Pack(healer);
+        Skill skill = NewSkill("Guard", content.water, 5f, SkillUsageType.SelfUsage);
+        Buff buff = Content.Asset<Buff>("GuardBuff");
+        buff.defenseRate = 1f;
+        buff.effectTime = 3f;
+        buff.removeEffetsAfterEffectTime = true;
+        skill.effectPack = Pack(buff);
         return skill;
     }
 

@@ -31,6 +31,24 @@ public class SkillTests
         return player.healthSetter.health;
     }
 
+    private static SkillSetter Setter(Player player, string skill)
+    {
+        return player.controller.skillSetters.Find(s => s.skill.skillName.value == skill);
+    }
+
+    /// <summary>Runs the frame loop in steps and counts the steps in which the body lost health.</summary>
+    private static int Drops(Session session, Player player, int steps, string wait)
+    {
+        int drops = 0;
+        for (int i = 0; i < steps; i++)
+        {
+            float before = Health(player);
+            session.Execute(wait);
+            if (Health(player) < before) drops++;
+        }
+        return drops;
+    }
+
     [Fact]
     public void KeyQSlashesTheEnemyInFrontAndWaitsForItsCooldown()
     {
@@ -53,6 +71,112 @@ public class SkillTests
             session.Execute("key Q");
             session.Execute("wait 0.5");
             Assert.True(Health(enemy) < hit);
+        }
+    }
+
+    [Fact]
+    public void SkillsWaitWhileAttackIsProhibited()
+    {
+        using (Play play = new Play())
+        {
+            Session session = Match(play);
+            Player human = Human();
+
+            // A skill's animation locks the others until it ends.
+            session.Execute("key Q");
+            Assert.Contains("button SkillE (locked)", session.Show());
+            session.Execute("click SkillE");
+            session.Execute("key E");
+            session.Execute("wait 1");
+            Assert.False(Setter(human, "Blaze").onCooldown);
+
+            Prohibitor silence = ScriptableObject.CreateInstance<Prohibitor>();
+            silence.attackProhibitor = true;
+            silence.effectTime = 1f;
+            silence.removeEffetsAfterEffectTime = true;
+            human.effectSetter.NewEffectPack(new EffectUser(GameScene.Pack(silence), null, null, null, null, null));
+            session.Execute("wait 0.1");
+            Assert.Contains("button SkillE (locked)", session.Show());
+            session.Execute("click SkillE");
+            session.Execute("key E");
+            session.Execute("wait 0.5");
+            Assert.False(Setter(human, "Blaze").onCooldown);
+
+            session.Execute("wait 1");
+            session.Execute("click SkillE");
+            session.Execute("wait 0.5");
+            Assert.True(Setter(human, "Blaze").onCooldown);
+        }
+    }
+
+    [Fact]
+    public void SlashHitsNoMoreEnemiesThanItsLimit()
+    {
+        using (Play play = new Play())
+        {
+            Session session = Match(play);
+            Player human = Human();
+            Player[] bots = Bots();
+            InFront(human, bots[0], 1f);
+            InFront(human, bots[1], 1f);
+            bots[0].transform.position += human.body.up * 0.3f;
+            bots[1].transform.position -= human.body.up * 0.3f;
+
+            session.Execute("key Q");
+            session.Execute("wait 1");
+            Assert.Equal(1, bots.Count(b => Health(b) < 100f));
+        }
+    }
+
+    [Fact]
+    public void GuardRaisesItsUsersDefenseForAWhileAndWaitsForItsCooldown()
+    {
+        using (Play play = new Play())
+        {
+            Session session = Match(play);
+            Player human = Human();
+            Player bot = Bots()[0];
+
+            session.Execute("key W");
+            session.Execute("wait 0.5");
+            Assert.Equal(2f, human.GetComponent<DefenseRateSetter>().defenseRate);
+            Assert.Equal(1f, bot.GetComponent<DefenseRateSetter>().defenseRate);
+            Assert.True(Setter(human, "Guard").onCooldown);
+
+            session.Execute("wait 3");
+            Assert.Equal(1f, human.GetComponent<DefenseRateSetter>().defenseRate);
+            session.Execute("click SkillW");
+            session.Execute("wait 0.5");
+            Assert.Equal(1f, human.GetComponent<DefenseRateSetter>().defenseRate);
+
+            session.Execute("wait 1.5");
+            session.Execute("click SkillW");
+            session.Execute("wait 0.5");
+            Assert.Equal(2f, human.GetComponent<DefenseRateSetter>().defenseRate);
+        }
+    }
+
+    [Fact]
+    public void ZonesStrikeWhileEnemiesStayOrAsTheyEnter()
+    {
+        using (Play play = new Play())
+        {
+            Session session = Match(play);
+            Player human = Human();
+            Player enemy = Bots()[0];
+            InFront(human, enemy, 2f);
+
+            // The fire stays two seconds and burns every half second.
+            session.Execute("key E");
+            Assert.Equal(4, Drops(session, enemy, 6, "wait 0.5"));
+
+            // The zone strikes once as an enemy enters, and again only after it left.
+            session.Execute("key R");
+            Assert.Equal(1, Drops(session, enemy, 4, "wait 0.25"));
+            InFront(human, enemy, 5f);
+            session.Execute("wait 0.25");
+            InFront(human, enemy, 0.5f);
+            Assert.Equal(1, Drops(session, enemy, 2, "wait 0.25"));
         }
     }
 }
