@@ -4,8 +4,9 @@ using UnityEngine.Events;
 using UnityEngine.UI;
 
 /// <summary>
-/// Skills: the staff's four skills (strike, self buff, staying fire, enter zone) with their animation states, the human's skill pack, and the
-/// game screen's skill buttons that the keys Q W E R and a click both press.
+/// Skills: the staff's four skills (strike, self guard, staying fire, enter zone) with their
+/// animation states, the human's skill pack, and the game screen's skill buttons that the keys
+/// Q W E R and a click both press.
 /// </summary>
 public partial class GameScene
 {
@@ -39,10 +40,11 @@ public partial class GameScene
         GameObject playerButtons = Child(gameStage.gameObject, "SkillButtons", typeof(RectTransform));
         foreach (string key in new[] { "Q", "W", "E", "R" })
         {
-            skillButtons.Add(SkillButton(playerButtons, "Skill" + key));
+            skillButtons.Add(NewSkillButton(playerButtons, "Skill" + key));
         }
         playerButtons.SetActive(false);
 
+        // The camera focuser hands the focused human's skills to the buttons; the mouse input reads the keys.
         GameObject view = Child(gameStage.gameObject, "MatchCamera");
         view.tag = "MainCamera";
         GameObject mouse = Child(gameStage.gameObject, "MouseInput");
@@ -71,7 +73,7 @@ public partial class GameScene
     }
 
     /// <summary>A skill button: its icon, its cooldown fill, and the click that uses its skill.</summary>
-    private SkillButton SkillButton(GameObject parent, string name)
+    private SkillButton NewSkillButton(GameObject parent, string name)
     {
         GameObject obje = Child(parent, name, typeof(RectTransform));
         SkillButton skillButton = obje.AddComponent<SkillButton>();
