@@ -43,17 +43,8 @@ public partial class GameScene
         GameObject buttons = Child(game, "PlayerButtons", typeof(RectTransform));
         foreach (string key in new[] { "Q", "W", "E", "R", "F" })
         {
-            GameObject obje = Child(buttons, "Skill" + key, typeof(RectTransform));
-            SkillButton skillButton = obje.AddComponent<SkillButton>();
-            skillButton.button = obje.AddComponent<Button>();
-            skillButton.buttonColor = obje.AddComponent<Image>();
-            skillButton.skillImage = Child(obje, "Icon", typeof(RectTransform)).AddComponent<Image>();
-            skillButton.cooldownImage = Child(obje, "Cooldown", typeof(RectTransform)).AddComponent<Image>();
-            skillButton.cooldownImage.type = Image.Type.Filled;
-            skillButton.fadeColorBright = Color.white;
-            skillButton.fadeColorDark = Color.gray;
+            SkillButton skillButton = NewSkillButton(buttons, "Skill" + key);
             skillButton.cameraFocuser = cameraFocuser;
-            skillButton.button.onClick.AddPersistentListener((UnityAction)skillButton.SkillUsed);
             skillButtons.Add(skillButton);
         }
         buttons.SetActive(false);
