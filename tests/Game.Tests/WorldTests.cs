@@ -1,0 +1,156 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class WorldTests
+{
+    private static Session StartMatch(Play play, params string[] before)
+    {
+        Session session = play.Start(before);
+        foreach (string command in new[] { "wait 1", "type AdminConsole LoadMode_Solo_Arena", "click HelperOk", "wait 3" })
+        {
+            session.Execute(command);
+        }
+        return session;
+    }
+
+    private static Player Human()
+    {
+        return Object.FindObjectsOfType<Player>().Single(p => p.controller is HumanController);
+    }
+
+    private static Player[] Bots()
+    {
+        return Object.FindObjectsOfType<Player>().Where(p => p.controller is AIController).ToArray();
+    }
+
+    /// <summary>A deadly blow from another player, as a skill's damage ends in the health setter.</summary>
+    private static void Strike(HealthSetter target, Player striker)
+    {
+        target.OnGotDamage(new EffectRunner { effectorPlayer = striker }, null, 1000f, false);
+    }
+
+    /// <summary>The player steps onto a spot; the next frames' triggers do the rest.</summary>
+    private static void StepOn(Session session, Player player, Vector3 spot)
+    {
+        player.transform.position = spot;
+        session.Execute("wait 0.1");
+    }
+
+    [Fact]
+    public void AnEatenPieceRespawnsElsewhereAndRaisesTheLevelScore()
+    {
+        using (Play play = new Play())
+        {
+            Session session = StartMatch(play);
+            Player human = Human();
+            Piece[] pieces = Object.FindObjectsOfType<Piece>();
+            Assert.Equal(6, pieces.Length);
+            Assert.Equal(6, session.scene.globalStateManager.activePieces.Count);
+            Piece piece = pieces.First(p => pieces.All(o => o == p || Vector3.Distance(o.transform.position, p.transform.position) > 1f));
+            Vector3 spot = piece.transform.position;
+
+            StepOn(session, human, spot);
+
+            Assert.True(piece.gameObject.activeSelf);
+            Assert.NotEqual(spot, piece.transform.position);
+            Assert.True(human.GetComponent<PlayerLevelSetter>().levelScore >= 1f);
+        }
+    }
+
+    [Fact]
+    public void BotLootIsPickedUpUsedAndCarriedOutOfTheMatch()
+    {
+        using (Play play = new Play())
+        {
+            Session session = StartMatch(play, "type AdminConsole Get_Countable_Shield_3", "click ViewItem", "click AddToBackPack", "click AddToBackPack");
+            GameScene scene = session.scene;
+            Player human = Human();
+            foreach (Player bot in Bots().Take(2))
+            {
+                Strike(bot.healthSetter, human);
+                session.Execute("wait 0.5");
+                Drop loot = scene.dropPooler.activeObjects.Last();
+                Assert.True(loot.gameObject.activeSelf);
+                StepOn(session, human, loot.transform.position);
+                Assert.False(loot.gameObject.activeSelf);
+            }
+
+            // The carried shields fill the first slot, the two potions stack in the next.
+            session.Execute("click BackPack");
+            string screen = session.Show();
+            Assert.Contains("image SlotImage: ShieldIcon\ntext SlotCount: 2", screen.Replace("\r", ""));
+            Assert.Contains("image SlotImage: PotionIcon\ntext SlotCount: 2", screen.Replace("\r", ""));
+            session.Execute("click UseSlot");
+            session.Execute("click UseSlot 2");
+            Assert.Equal(1, human.backPack.inventoryItems.Single().dropData.dropItem.count);
+            Assert.Equal(1, human.backPack.drops.Single().dropData.dropItem.count);
+
+            int potions = play.Count(play.Content.potion);
+            session.Execute("wait 180");
+            Assert.Equal(potions + 1, play.Count(play.Content.potion));
+            Assert.Equal(1, scene.backPack.currentPack.inventoryItems.Single().count);
+            Assert.DoesNotContain("SlotImage", session.Show());
+        }
+    }
+
+    [Fact]
+    public void ADestroyedLodeGivesPointsAndItsChestAndComesBackForItsTeam()
+    {
+        using (Play play = new Play())
+        {
+            Session session = StartMatch(play);
+            GameScene scene = session.scene;
+            Player human = Human();
+            Lode lode = Object.FindObjectsOfType<Lode>()[0];
+            // Lodes stand for a team no player is in, so every player's skills reach them.
+            Assert.Contains(lode, scene.globalStateManager.activeBuilds[4]);
+            float score = human.GetComponent<PlayerLevelSetter>().levelScore;
+
+            Strike(lode.healthSetter, human);
+            Assert.False(lode.gameObject.activeSelf);
+            Assert.DoesNotContain(lode, scene.globalStateManager.activeBuilds[4]);
+            Assert.Equal(score + 5f, human.GetComponent<PlayerLevelSetter>().levelScore);
+
+            Drop chest = scene.dropPooler.activeObjects.Single();
+            session.Execute("wait 0.5");
+            StepOn(session, human, chest.transform.position);
+            Assert.Empty(human.backPack.drops);
+            Assert.Equal(10, Assert.Single(scene.inGameCountables.countables).count);
+
+            session.Execute("wait 15");
+            Assert.True(lode.gameObject.activeSelf);
+            Assert.Equal(lode.healthSetter.maxHealth, lode.healthSetter.health);
+            Assert.Contains(lode, scene.globalStateManager.activeBuilds[4]);
+        }
+    }
+
+    [Fact]
+    public void DeathThrowsDropOnDieLootForgetsRemoveOnDieAndKeepsTheCarriedPack()
+    {
+        using (Play play = new Play())
+        {
+            Session session = StartMatch(play, "type AdminConsole Get_Countable_Shield_1", "click ViewItem", "click AddToBackPack");
+            GameScene scene = session.scene;
+            Player human = Human();
+            Player bot = Bots()[0];
+            Strike(bot.healthSetter, human);
+            session.Execute("wait 0.5");
+            StepOn(session, human, scene.dropPooler.activeObjects.Single().transform.position);
+            // Gold lying in the arena: picked up, and laid again elsewhere.
+            Drop gold = Object.FindObjectsOfType<Drop>().First(d => d.enviorementObje);
+            Vector3 spot = gold.transform.position;
+            StepOn(session, human, spot);
+            Assert.True(gold.gameObject.activeSelf);
+            Assert.NotEqual(spot, gold.transform.position);
+            Assert.Equal(2, human.backPack.drops.Count);
+
+            Strike(human.healthSetter, Bots().First(p => p != bot));
+
+            Assert.Empty(human.backPack.drops);
+            Assert.Single(human.backPack.inventoryItems);
+            Drop thrown = scene.dropPooler.activeObjects.Single(d => d.gameObject.activeSelf);
+            Assert.Same(play.Content.potion, thrown.dropData.dropItem.collectableType);
+        }
+    }
+}
