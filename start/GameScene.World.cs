@@ -135,7 +135,7 @@ public partial class GameScene
             WallPusher pusher = wall.AddComponent<WallPusher>();
             pusher.rgbd = wall.AddComponent<Rigidbody2D>();
             pusher.rgbd.bodyType = RigidbodyType2D.Kinematic;
-            pusher.pushSpeed = inward * 0.2f;
+            pusher.pushSpeed = inward * 0.1f;
             PrefabListener(wall, wallsClose, pusher.StartPush);
             PrefabListener(wall, wallsStop, pusher.StopPush);
         }

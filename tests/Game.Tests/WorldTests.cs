@@ -91,6 +91,8 @@ public class WorldTests
             Assert.Equal(potions + 1, play.Count(play.Content.potion));
             Assert.Equal(1, scene.backPack.currentPack.inventoryItems.Single().count);
             Assert.DoesNotContain("SlotImage", session.Show());
+            // Near the end the arena's walls closed in from 12 to 10.
+            Assert.All(Object.FindObjectsOfType<Wall>(), wall => Assert.Equal(10f, wall.transform.position.magnitude, 1));
         }
     }
 
