@@ -129,6 +129,7 @@ public partial class GameScene
         BuildLevels();
         BuildMovement();
         BuildSkills();
+        BuildWorld();
     }
 
     /// <summary>A mode with its rule, its arena, and teams of one human and bots.</summary>
