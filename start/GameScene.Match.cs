@@ -124,6 +124,7 @@ public partial class GameScene
         Listen(gameEnded, gameRuleInterface.GameEndedWithSituation);
         Listen(gameEnd, gameRuleInterface.OnGameEnd);
         Listen(gameEnd, timer.GameEnd);
+        BuildRules();
     }
 
     /// <summary>A mode with its rule, its arena, and teams of one human and bots.</summary>
