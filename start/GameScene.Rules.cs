@@ -79,6 +79,15 @@ public partial class GameScene
         healthBar.healthSetter = playerPrefab.GetComponent<HealthSetter>();
         healthBar.defaultMaxHealth = healthBar.healthSetter.defaultMaxHealth;
         healthBar.imageTransform = Child(playerPrefab, "HealthBar", typeof(SpriteRenderer)).transform;
+
+        // A kill's points level the killer up, and the level-up stats run as an effect.
+        playerPrefab.GetComponent<EffectSetter>().effectRunnerPooler = playerPrefab.AddComponent<EffectRunnerPooler>();
+        BaseStat levelUp = Content.Asset<BaseStat>("LevelUpStats");
+        levelUp.baseAttack = 1f;
+        levelUp.permanent = true;
+        playerPrefab.GetComponent<LevelUpStatSetter>().levelUpEffect = levelUp;
+        ElementLevelUpStatSetter elementLevelUp = playerPrefab.GetComponent<ElementLevelUpStatSetter>();
+        elementLevelUp.earthEffect = elementLevelUp.fireEffect = elementLevelUp.waterEffect = elementLevelUp.windEffect = levelUp;
     }
 
     /// <summary>
@@ -91,7 +100,10 @@ public partial class GameScene
         GameMode arena = game.gameModes[0];
         GameRule_Arena arenaRule = (GameRule_Arena)arena.gameRule;
         arenaRule.humanType = humanType;
-        arenaRule.onKillEffect = Pack();
+        BaseStat killStats = Content.Asset<BaseStat>("KillStats");
+        killStats.baseAttack = 2f;
+        killStats.permanent = true;
+        arenaRule.onKillEffect = Pack(killStats);
         arenaRule.endGameEndWithDelay = endGameWithDelay;
         arenaRule.delayTime = Whole(3);
         Listen(endGameWithDelay, gameRuleInterface.EndGameWithDelay);
@@ -124,6 +136,7 @@ public partial class GameScene
         admin.modeNames = new List<StringVariable>(c.modeNames) { testName };
         testMode = Mode("Dev_Test", testRule, 2, 1);
         testMode.modeName = testName;
+        testRule.timerEvents[2].time = 20f;
         testMode.achievementListener = Content.Asset<AchievementListener>("DevTestAchievements");
         testMode.achievementListener.conditionOccured = achievementConditionOccured;
         AddMode(testMode, -1);
@@ -256,11 +269,12 @@ public partial class GameScene
         Listen(gameEnd, scoreboardPositioner.OnSetPosition);
         Listen(gameEnd, () => gameEndPanel.SetActive(true));
 
-        back.onClick.AddPersistentListener((UnityAction)scoreSetter.GivePlayerRewards);
-        back.onClick.AddPersistentListener((UnityAction)boosterManager.DecreaseBoosterCount);
+        // The reward comes once the menu is back, as its inventory shows it.
         back.onClick.AddPersistentListener((UnityAction)scoreboardPositioner.OnPutOldPosition);
         back.onClick.AddPersistentListener((UnityAction)checkAchievements.Raise);
         back.onClick.AddPersistentListener((UnityAction)backToMenu.Raise);
+        back.onClick.AddPersistentListener((UnityAction)scoreSetter.GivePlayerRewards);
+        back.onClick.AddPersistentListener((UnityAction)boosterManager.DecreaseBoosterCount);
 
         Listen(backToMenu, scoreSetter.OnGameEnd);
         Listen(backToMenu, () => gameEndPanel.SetActive(false));

@@ -9,6 +9,12 @@ public class RulesTests
         return Object.FindObjectsOfType<Player>().Single(p => p.controller is HumanController);
     }
 
+    /// <summary>In play: among the players the match counts as alive.</summary>
+    private static bool Alive(Session session, Player player)
+    {
+        return session.scene.globalStateManager.activePlayers[player.teamNo].Contains(player);
+    }
+
     private static Player[] Team(int teamNo)
     {
         return Object.FindObjectsOfType<Player>().Where(p => p.teamNo == teamNo).ToArray();
@@ -42,6 +48,147 @@ public class RulesTests
             Assert.Empty(Object.FindObjectsOfType<Player>());
             Assert.Null(GameObject.Find("Solo_ArenaArena(Clone)"));
             Assert.Equal(0f, ((RectTransform)session.scene.scoreboard.transform).anchoredPosition.x);
+        }
+    }
+
+    [Fact]
+    public void TheBossDyingWinsAndLiftsTheLevelEmbargo()
+    {
+        using (Play play = new Play())
+        {
+            Session session = play.Start("wait 1", "type AdminConsole LoadMode_Boss_HRS", "click HelperOk", "wait 3");
+            Assert.Equal(6, Object.FindObjectsOfType<Player>().Length);
+            Player human = Human();
+            Team(1).Single(p => p.name == "Hybrid Rebel Captain").Die(human);
+            session.Execute("wait 2");
+
+            Assert.Contains("text Result: BossDefeated", session.Show());
+            Assert.True(session.scene.expGainSetter.levelEmbargos.levelEmbargo[0].passed);
+            session.Execute("click BackToMenu");
+            Assert.Equal(300, play.Count(play.Content.gold));
+        }
+    }
+
+    [Fact]
+    public void TheBossSideLosesWhenAllFiveRunOutOfLives()
+    {
+        using (Play play = new Play())
+        {
+            Session session = play.Start("wait 1", "type AdminConsole LoadMode_Boss_HRS", "click HelperOk", "wait 3");
+            Player boss = Team(1).Single();
+            foreach (Player player in Team(0))
+            {
+                player.Die(boss);
+            }
+            session.Execute("wait 11");
+            string board = session.Show();
+            Assert.Contains("text Lives1: 1", board);
+            Assert.DoesNotContain("text Result:", board);
+            Assert.All(Team(0), p => Assert.True(Alive(session, p)));
+
+            foreach (Player player in Team(0))
+            {
+                player.Die(boss);
+            }
+            session.Execute("wait 2");
+            Assert.Contains("text Result: AllLivesLost", session.Show());
+            Assert.False(session.scene.expGainSetter.levelEmbargos.levelEmbargo[0].passed);
+            session.Execute("click BackToMenu");
+            // The boss leads on kills, so the player is second.
+            Assert.Equal(10, play.Count(play.Content.gold));
+        }
+    }
+
+    [Fact]
+    public void InvasionQueuesTheDeadAtTheFountainAndWinsWhenTheEnemiesFallWithDoubleReward()
+    {
+        using (Play play = new Play())
+        {
+            Session session = play.Start("wait 1", "type AdminConsole LoadMode_Team_IOHR", "click HelperOk", "wait 3");
+            Assert.Contains("text EnemiesLeft: 2", session.Show());
+            Player human = Human();
+            Player ally = Team(0).Single(p => p != human);
+            Player[] enemies = Team(1);
+            ally.Die(enemies[0]);
+            session.Execute("wait 0.1");
+            Assert.Contains("text Queued1: " + ally.name, session.Show());
+            session.Execute("wait 3");
+            Assert.DoesNotContain("text Queued1: " + ally.name, session.Show());
+            Assert.True(Alive(session, ally));
+
+            foreach (Player enemy in enemies)
+            {
+                enemy.Die(human);
+            }
+            session.Execute("wait 2");
+            string end = session.Show();
+            Assert.Contains("text EnemiesLeft: 0", end);
+            Assert.Contains("text Result: EnemiesDefeated", end);
+            session.Execute("click DoubleReward");
+            session.Execute("click BackToMenu");
+            Assert.Equal(300, play.Count(play.Content.gold));
+            Assert.Equal(50, play.Count(play.Content.experience));
+        }
+    }
+
+    [Fact]
+    public void InvasionIsLostWhenThePowerSourceFallsOrTheWholeSideIsDead()
+    {
+        using (Play play = new Play())
+        {
+            Session session = play.Start("wait 1", "type AdminConsole LoadMode_Team_IOHR", "click HelperOk", "wait 3");
+            Object.FindObjectsOfType<PowerSource>().Single().OnBuildDestroyed(Team(1)[0]);
+            session.Execute("wait 2");
+            Assert.Contains("text Result: Defeated", session.Show());
+            session.Execute("click BackToMenu");
+            Assert.Empty(Object.FindObjectsOfType<PowerSource>());
+
+            session.Execute("type AdminConsole LoadMode_Team_IOHR");
+            session.Execute("wait 3");
+            Assert.DoesNotContain("text Result:", session.Show());
+            foreach (Player player in Team(0))
+            {
+                player.Die(Team(1)[0]);
+            }
+            session.Execute("wait 2");
+            Assert.Contains("text Result: Defeated", session.Show());
+        }
+    }
+
+    [Fact]
+    public void IODeadComeBackAndTheirKillerIsCounted()
+    {
+        using (Play play = new Play())
+        {
+            Session session = play.Start("wait 1", "type AdminConsole LoadMode_Solo_IO", "click HelperOk", "wait 3");
+            Player human = Human();
+            Player bot = Team(1).Single();
+            bot.Die(human);
+            session.Execute("wait 1");
+            Assert.Contains("text Kills1: 1", session.Show());
+            Assert.False(Alive(session, bot));
+            session.Execute("wait 10");
+            Assert.True(Alive(session, bot));
+        }
+    }
+
+    [Fact]
+    public void TheTestModeRespawnsAtOnceAndGoesStraightBackToTheMenuWithoutRewards()
+    {
+        using (Play play = new Play())
+        {
+            Session session = play.Start("wait 1", "type AdminConsole LoadMode_Dev_Test", "wait 3");
+            Player human = Human();
+            Player bot = Team(1).Single();
+            bot.Die(human);
+            Assert.True(Alive(session, bot));
+            human.healthSetter.SetHealth(-30f);
+            Assert.Equal(0.7f, human.transform.Find("HealthBar").localScale.x, 3);
+
+            session.Execute("wait 18");
+            Assert.Same(session.scene.menuStage, session.scene.stageManager.currentStage);
+            Assert.Empty(Object.FindObjectsOfType<Player>());
+            Assert.Equal(0, play.Count(play.Content.gold));
         }
     }
 }
