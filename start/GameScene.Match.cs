@@ -130,6 +130,7 @@ public partial class GameScene
         BuildMovement();
         BuildSkills();
         BuildWorld();
+        BuildRules();
     }
 
     /// <summary>A mode with its rule, its arena, and teams of one human and bots.</summary>
