@@ -124,6 +124,7 @@ public partial class GameScene
         Listen(gameEnded, gameRuleInterface.GameEndedWithSituation);
         Listen(gameEnd, gameRuleInterface.OnGameEnd);
         Listen(gameEnd, timer.GameEnd);
+        BuildEffects();
     }
 
     /// <summary>A mode with its rule, its arena, and teams of one human and bots.</summary>
@@ -283,6 +284,7 @@ public partial class GameScene
         prefab.GetComponent<ElementLevelSetter_SingleChase>().data = elementLevels;
         prefab.GetComponent<LevelUpTextSetter>().textMesh = Child(prefab, "Level").AddComponent<TextMeshPro>();
         prefab.GetComponent<PlayerRespawnEffectFirer>().respawnEffect = Content.Asset<EffectPack>("RespawnEffect");
+        PlayerEffects(prefab);
 
         WirePrefab(prefab);
         return prefab;

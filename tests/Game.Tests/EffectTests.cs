@@ -1,0 +1,246 @@
+using System;
+using System.Linq;
+using Xunit;
+using Object = UnityEngine.Object;
+
+public class EffectTests
+{
+    private static Session Match(Play play)
+    {
+        return play.Start("wait 1", "type AdminConsole LoadMode_Solo_Arena", "click HelperOk", "wait 3");
+    }
+
+    private static Player Human()
+    {
+        return Object.FindObjectsOfType<Player>().First(p => p.controller is HumanController);
+    }
+
+    private static Player Bot()
+    {
+        return Object.FindObjectsOfType<Player>().First(p => p.controller is AIController);
+    }
+
+    /// <summary>Lands an effect pack from source on target, as a skill object's effector does.</summary>
+    private static void Hit(Player target, Player source, Effect effect)
+    {
+        target.effectSetter.NewEffectPack(new EffectUserPooler().GetEffectUser().SetEffectUser(GameScene.Pack(effect), null, source, null, null, null));
+    }
+
+    /// <summary>A lasting change to the player's own base stats.</summary>
+    private static void Gain(Player player, Action<BaseStat> set)
+    {
+        BaseStat stat = Content.Asset<BaseStat>("Gain");
+        stat.permanent = true;
+        set(stat);
+        player.effectSetter.NewEffect(stat, player, null);
+    }
+
+    private static string[] FloatingTexts(Session session)
+    {
+        return session.Show().Split('\n').Where(line => line.StartsWith("text FloatingText: ")).ToArray();
+    }
+
+    [Fact]
+    public void HitsLowerHealthAndDeathAtZeroReachesTheRule()
+    {
+        using (Play play = new Play())
+        {
+            Session session = Match(play);
+            Player human = Human(), bot = Bot();
+            Hit(human, bot, session.scene.hit);
+            session.Execute("wait 0.1");
+            Assert.InRange(human.healthSetter.health, 85f, 90f); // 10, or 15 on a critical hit
+
+            for (int i = 0; i < 10; i++)
+            {
+                Hit(bot, human, session.scene.hit);
+            }
+            session.Execute("wait 0.1");
+            Assert.Equal(0f, bot.healthSetter.health);
+            Assert.False(bot.playerObje.gameObject.activeSelf);
+            Assert.Equal(15, ((GameRule_Arena)session.scene.game.gameModes[0].gameRule).remainPlayer);
+            Assert.True(human.healthSetter.health > 100f); // the kill's heal and the level it brought
+            Assert.DoesNotContain("Exception", play.output.ToString());
+        }
+    }
+
+    [Fact]
+    public void AHitsNumberRisesAsAFloatingTextAndGoesBackToThePool()
+    {
+        using (Play play = new Play())
+        {
+            Session session = Match(play);
+            Player human = Human();
+            Hit(human, Bot(), session.scene.hit);
+            session.Execute("wait 0.1");
+
+            string lost = (100f - human.healthSetter.health).ToString();
+            Assert.Contains(FloatingTexts(session), line => line == "text FloatingText: " + lost || line == "text FloatingText: Critical " + lost + "!");
+            TextRunner runner = human.GetComponentsInChildren<TextRunner>().Single();
+            float y = runner.transform.position.y;
+            session.Execute("wait 0.5");
+            Assert.True(runner.transform.position.y > y + 0.4f);
+            session.Execute("wait 1");
+            Assert.Empty(FloatingTexts(session));
+            TextPooler pool = human.GetComponentInChildren<TextPooler>();
+            Assert.Single(pool.avaibleTexts);
+            Assert.Empty(pool.unableTexts);
+        }
+    }
+
+    [Fact]
+    public void DefenceCriticalAndDodgeShapeTheDamage()
+    {
+        using (Play play = new Play())
+        {
+            Session session = Match(play);
+            Player human = Human(), bot = Bot();
+            Gain(bot, s => s.criticalChance = -1f);
+            session.Execute("wait 0.1");
+
+            // Attack equal to defence: half the damager's 20.
+            Hit(human, bot, session.scene.hit);
+            session.Execute("wait 0.1");
+            Assert.Equal(90f, human.healthSetter.health);
+
+            // Attack 40 over defence 10 passes the threshold of 2: 20 * (4 - 20/40) / 2.
+            Gain(bot, s => s.baseAttack = 30f);
+            session.Execute("wait 0.1");
+            Hit(human, bot, session.scene.hit);
+            session.Execute("wait 0.1");
+            Assert.Equal(55f, human.healthSetter.health);
+
+            // A sure critical multiplies by 1.5.
+            Gain(bot, s => s.criticalChance = 2f);
+            session.Execute("wait 0.1");
+            Hit(human, bot, session.scene.hit);
+            session.Execute("wait 0.5");
+            Assert.Equal(2.5f, human.healthSetter.health);
+            Assert.Contains("text FloatingText: Critical 52.5!", FloatingTexts(session));
+
+            // A sure dodge lets nothing through.
+            Gain(human, s => s.dodgeChance = 1f);
+            session.Execute("wait 0.1");
+            Hit(human, bot, session.scene.hit);
+            session.Execute("wait 0.1");
+            Assert.Equal(2.5f, human.healthSetter.health);
+        }
+    }
+
+    [Fact]
+    public void PoisonTicksThenEndsAndTheSamePlayersPoisonDoesNotStack()
+    {
+        using (Play play = new Play())
+        {
+            Session session = Match(play);
+            Player human = Human(), bot = Bot();
+            Hit(human, bot, session.scene.poison);
+            Hit(human, bot, session.scene.poison);
+            session.Execute("wait 0.1");
+            Assert.Contains("text FloatingText: Poisoned!", FloatingTexts(session));
+            Assert.Single(human.GetComponent<PoisonSetter>().poisons);
+
+            session.Execute("wait 1");
+            Assert.Equal(95f, human.healthSetter.health);
+            session.Execute("wait 3");
+            Assert.Equal(85f, human.healthSetter.health);
+            Assert.Empty(human.GetComponent<PoisonSetter>().poisons);
+            Assert.Empty(human.effectSetter.runners);
+            session.Execute("wait 2");
+            Assert.Equal(85f, human.healthSetter.health);
+        }
+    }
+
+    [Fact]
+    public void AStunHoldsMovesAndAttacksUntilItLiftsOrIsCleansed()
+    {
+        using (Play play = new Play())
+        {
+            Session session = Match(play);
+            Player human = Human(), bot = Bot();
+            AttackAbilitySetter attack = human.GetComponent<AttackAbilitySetter>();
+            Hit(human, bot, session.scene.stun);
+            session.Execute("wait 0.1");
+            Assert.False(human.enableToMove);
+            Assert.Equal(1, attack.attackProhibitorCount);
+            Assert.Contains("text FloatingText: Stunned!", FloatingTexts(session));
+
+            session.Execute("wait 1");
+            Assert.True(human.enableToMove);
+            Assert.Equal(0, attack.attackProhibitorCount);
+            Assert.Empty(human.GetComponent<StunSetter>().stuns);
+
+            Hit(human, bot, session.scene.stun);
+            session.Execute("wait 0.1");
+            Hit(human, human, session.scene.cleanse);
+            session.Execute("wait 0.1");
+            Assert.True(human.enableToMove);
+            Assert.Equal(0, attack.attackProhibitorCount);
+            Assert.Empty(human.effectSetter.runners);
+        }
+    }
+
+    [Fact]
+    public void ImmunityBlocksDamageAndStunsWhileItLasts()
+    {
+        using (Play play = new Play())
+        {
+            Session session = Match(play);
+            Player human = Human(), bot = Bot();
+            human.effectSetter.NewEffect(session.scene.shield, human, null);
+            session.Execute("wait 0.1");
+            Hit(human, bot, session.scene.hit);
+            Hit(human, bot, session.scene.stun);
+            session.Execute("wait 0.1");
+            Assert.Equal(100f, human.healthSetter.health);
+            Assert.True(human.enableToMove);
+
+            session.Execute("wait 2");
+            Hit(human, bot, session.scene.hit);
+            session.Execute("wait 0.1");
+            Assert.True(human.healthSetter.health < 100f);
+        }
+    }
+
+    [Fact]
+    public void ABuffRaisesTheStatUntilItEndsOrIsRemoved()
+    {
+        using (Play play = new Play())
+        {
+            Session session = Match(play);
+            Player human = Human();
+            AttackRateSetter rate = human.GetComponent<AttackRateSetter>();
+            human.effectSetter.NewEffect(session.scene.rage, human, null);
+            session.Execute("wait 0.1");
+            Assert.Equal(1.5f, rate.attackRate);
+            Assert.Contains("text FloatingText: Attack +%50.0", FloatingTexts(session));
+            session.Execute("wait 3");
+            Assert.Equal(1f, rate.attackRate);
+
+            human.effectSetter.NewEffect(session.scene.rage, human, null);
+            session.Execute("wait 0.1");
+            human.effectSetter.NewEffect(session.scene.cleanse, human, null);
+            session.Execute("wait 0.1");
+            Assert.Equal(1f, rate.attackRate);
+            Assert.Empty(rate.positiveBuffs);
+        }
+    }
+
+    [Fact]
+    public void HealsStopAtMaxHealth()
+    {
+        using (Play play = new Play())
+        {
+            Session session = Match(play);
+            Player human = Human();
+            human.effectSetter.NewEffect(session.scene.poisonTick, Bot(), null);
+            session.Execute("wait 1.1");
+            Assert.Equal(95f, human.healthSetter.health);
+
+            human.effectSetter.NewEffect(session.scene.heal, human, null);
+            session.Execute("wait 0.5");
+            Assert.Equal(100f, human.healthSetter.health);
+            Assert.Contains("text FloatingText: 30", FloatingTexts(session));
+        }
+    }
+}
