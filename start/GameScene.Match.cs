@@ -131,6 +131,7 @@ public partial class GameScene
         BuildSkills();
         BuildWorld();
         BuildRules();
+        BuildEffects();
     }
 
     /// <summary>A mode with its rule, its arena, and teams of one human and bots.</summary>
@@ -264,7 +265,7 @@ public partial class GameScene
             typeof(PlayerLevelSetter), typeof(ElementLevelSetter_SingleChase), typeof(PlayerProfileSetter),
             typeof(BodyPartAttacher), typeof(WearableEffector), typeof(TitleAttacher), typeof(PlayerStateSetter),
             typeof(ShadeSetter), typeof(ElementLevelUI), typeof(ElementLevelUpStatSetter), typeof(LevelUpStatSetter),
-            typeof(LevelUpTextSetter), typeof(EffectRunnerPooler)
+            typeof(LevelUpTextSetter)
         })
         {
             prefab.AddComponent(type);
@@ -300,6 +301,7 @@ public partial class GameScene
         prefab.GetComponent<LevelUpTextSetter>().textMesh = Child(prefab, "Level").AddComponent<TextMeshPro>();
         prefab.GetComponent<TakenDamageCalculator>().threshholdValue = 2f;
         prefab.GetComponent<PlayerRespawnEffectFirer>().respawnEffect = Content.Asset<EffectPack>("RespawnEffect");
+        PlayerEffects(prefab);
 
         WirePrefab(prefab);
         return prefab;

@@ -92,10 +92,6 @@ public partial class GameScene
         GameMode arena = game.gameModes[0];
         GameRule_Arena arenaRule = (GameRule_Arena)arena.gameRule;
         arenaRule.humanType = humanType;
-        BaseStat killStats = Content.Asset<BaseStat>("KillStats");
-        killStats.baseAttack = 2f;
-        killStats.permanent = true;
-        arenaRule.onKillEffect = Pack(killStats);
         arenaRule.endGameEndWithDelay = endGameWithDelay;
         arenaRule.delayTime = Whole(3);
         Listen(endGameWithDelay, gameRuleInterface.EndGameWithDelay);
