@@ -79,7 +79,7 @@ public class SkillObjeController : MonoBehaviour
 
   public void SetEffectors()
   {
-    effectors = GetComponentsInChildren<Effector>();
+    effectors = GetComponentsInChildren<Effector>(true);
     for(int a = 0; a < effectors.Length; a = a+1)
     {
       effectors[a].SetEffector(player, null, null);

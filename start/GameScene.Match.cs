@@ -124,6 +124,7 @@ public partial class GameScene
         Listen(gameEnded, gameRuleInterface.GameEndedWithSituation);
         Listen(gameEnd, gameRuleInterface.OnGameEnd);
         Listen(gameEnd, timer.GameEnd);
+        BuildBots();
     }
 
     /// <summary>A mode with its rule, its arena, and teams of one human and bots.</summary>
@@ -173,6 +174,10 @@ public partial class GameScene
         AI ai = Content.Asset<AI>("IdleAI");
         ai.thinkTime = 0.5f;
         kind.ais = new List<AI> { ai };
+        if (controller == botType)
+        {
+            kind.ais = new List<AI> { arenaFighter };
+        }
         return kind;
     }
 

@@ -1,0 +1,113 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class BotTests
+{
+    /// <summary>The players stand in their spawn areas; the match starts at 1 s.</summary>
+    private static Session StartArena(Play play)
+    {
+        return play.Start("wait 1", "type AdminConsole LoadMode_Solo_Arena", "click HelperOk", "wait 0.8");
+    }
+
+    private static Player Team(int teamNo)
+    {
+        return Object.FindObjectsOfType<Player>().Single(p => p.teamNo == teamNo);
+    }
+
+    [Fact]
+    public void BotChasesTheHumanNearItAndStrikesItWithSlash()
+    {
+        using (Play play = new Play())
+        {
+            Session session = StartArena(play);
+            Player human = Team(0), bot = Team(1);
+            human.transform.position = bot.transform.position + new Vector3(3f, 0f, 0f);
+
+            session.Execute("wait 3");
+
+            Assert.True(Vector3.Distance(bot.transform.position, human.transform.position) <= 1.5f);
+            Assert.True(human.healthSetter.health < 100f);
+            Assert.Contains("body " + human.name + " at", session.Show());
+        }
+    }
+
+    [Fact]
+    public void FighterChasesTheClosestEnemyInItsAreaOnly()
+    {
+        using (Play play = new Play())
+        {
+            StartArena(play);
+            Player human = Team(0), bot = Team(1), other = Team(2), outside = Team(3);
+            AIController ai = (AIController)bot.controller;
+            human.transform.position = bot.transform.position + new Vector3(3f, 1f, 0f);
+            other.transform.position = bot.transform.position + new Vector3(-2f, -2f, 0f);
+            outside.transform.position = bot.transform.position + new Vector3(0f, 10.5f, 0f);
+
+            StateData state = ai.stateSetter.GetStateData(0f, 0f);
+            AIBehaviour chosen = ai.ai.CheckNewState(state);
+
+            Assert.Equal(2, state.enemiesOnArea.Count);
+            Assert.Equal(AIState.ChasingTheEnemy, chosen.aiState);
+            Assert.Same(other, chosen.targetPlayer);
+
+            other.transform.position = bot.transform.position + new Vector3(-3f, -2f, 0f);
+            Assert.Same(human, ai.ai.CheckNewState(ai.stateSetter.GetStateData(0f, 0f)).targetPlayer);
+        }
+    }
+
+    [Fact]
+    public void FighterFleesFromTheClosestEnemyOnlyBelowAThirdOfItsHealth()
+    {
+        using (Play play = new Play())
+        {
+            StartArena(play);
+            Player human = Team(0), bot = Team(1);
+            AIController ai = (AIController)bot.controller;
+            human.transform.position = bot.transform.position + new Vector3(0f, 3f, 0f);
+            Team(2).transform.position = Team(3).transform.position = bot.transform.position + new Vector3(20f, 0f, 0f);
+
+            bot.healthSetter.health = 30f;
+            Assert.Equal(AIState.ChasingTheEnemy, ai.ai.CheckNewState(ai.stateSetter.GetStateData(0f, 0f)).aiState);
+
+            bot.healthSetter.health = 29f;
+            AIBehaviour fleeing = ai.ai.CheckNewState(ai.stateSetter.GetStateData(0f, 0f));
+            Assert.Equal(AIState.RunningAway, fleeing.aiState);
+            Assert.Equal(new Vector3(0f, -1f, 0f), fleeing.targetDirection);
+
+            human.transform.position = bot.transform.position + new Vector3(0f, 10.5f, 0f);
+            Assert.Equal(AIState.Idle, ai.ai.CheckNewState(ai.stateSetter.GetStateData(0f, 0f)).aiState);
+        }
+    }
+
+    [Fact]
+    public void BehaviourLocksRefuseChangesByTheirTypeUntilTheirTimeOrABreak()
+    {
+        Engine.Reset();
+        AIBehaviourController controller = new GameObject("Bot").AddComponent<AIBehaviourController>();
+
+        Assert.True(controller.AttemptToChangeBehaviour(Behaviour(AIState.Idle, 1, LockType.BreakIfPriorityHigher)));
+        Assert.False(controller.AttemptToChangeBehaviour(Behaviour(AIState.Defensing, 1, LockType.Unbreakable)));
+        Assert.True(controller.AttemptToChangeBehaviour(Behaviour(AIState.Defensing, 2, LockType.Unbreakable)));
+
+        Assert.False(controller.AttemptToChangeBehaviour(Behaviour(AIState.RunningAway, 9, LockType.Unbreakable)));
+        controller.lockerTimer = 1f;
+        Assert.True(controller.AttemptToChangeBehaviour(Behaviour(AIState.RunningAway, 0, LockType.BreakForSpecialStates, AIState.Idle)));
+
+        Assert.False(controller.AttemptToChangeBehaviour(Behaviour(AIState.SearchingEnemy, 9, LockType.Unbreakable)));
+        Assert.True(controller.AttemptToChangeBehaviour(Behaviour(AIState.Idle, 0, LockType.Unbreakable)));
+
+        controller.BreakLock();
+        Assert.True(controller.AttemptToChangeBehaviour(Behaviour(AIState.SearchingEnemy, 0, LockType.Unbreakable)));
+        Assert.Equal(AIState.SearchingEnemy, controller.currentBehaviour.aiState);
+    }
+
+    private static AIBehaviour Behaviour(AIState state, int priority, LockType lockType, params AIState[] specialStates)
+    {
+        BehaviourLocker locker = ScriptableObject.CreateInstance<BehaviourLocker>();
+        locker.lockType = lockType;
+        locker.lockTime = 1f;
+        locker.specialStates.AddRange(specialStates);
+        return new AIBehaviour { aiState = state, priority = priority, behaviourLocker = locker };
+    }
+}
