@@ -28,7 +28,7 @@ public class BotTests
 
             Assert.True(Vector3.Distance(bot.transform.position, human.transform.position) <= 1.5f);
             Assert.True(human.healthSetter.health < 100f);
-            Assert.Contains("body " + human.name + " at", session.Show());
+            Assert.Contains("health " + human.healthSetter.health + "/100", session.Show());
         }
     }
 
