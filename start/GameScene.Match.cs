@@ -132,6 +132,7 @@ public partial class GameScene
         BuildWorld();
         BuildRules();
         BuildEffects();
+        BuildBots();
     }
 
     /// <summary>A mode with its rule, its arena, and teams of one human and bots.</summary>
@@ -181,6 +182,10 @@ public partial class GameScene
         AI ai = Content.Asset<AI>("IdleAI");
         ai.thinkTime = 0.5f;
         kind.ais = new List<AI> { ai };
+        if (controller == botType)
+        {
+            kind.ais = new List<AI> { arenaFighter };
+        }
         return kind;
     }
 
@@ -341,11 +346,7 @@ public partial class GameScene
         strike.AddComponent<SkillObjePointer>();
         WirePrefab(strike);
         skill.skillPrefab = strike;
-        skill.rangePrefab = new GameObject("SlashRange");
-        Engine.KeepOutsideScene(skill.rangePrefab);
-        skill.rangePrefab.AddComponent<CircleCollider2D>().isTrigger = true;
-        skill.rangePrefab.GetComponent<CircleCollider2D>().radius = 1.5f;
-        skill.rangePrefab.AddComponent<ColliderChecker>().tags.AddRange(new[] { "Player", "TargetBuild" });
+        skill.rangePrefab = SkillRange("SlashRange", 1.5f);
         return skill;
     }
 

@@ -7,7 +7,10 @@ public class EffectTests
 {
     private static Session Match(Play play)
     {
-        return play.Start("wait 1", "type AdminConsole LoadMode_Solo_Arena", "click HelperOk", "wait 3");
+        play.Start("wait 1", "type AdminConsole LoadMode_Solo_Arena", "click HelperOk");
+        play.HoldBots();
+        play.session.Execute("wait 3");
+        return play.session;
     }
 
     private static Player Human()

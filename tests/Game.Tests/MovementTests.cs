@@ -12,7 +12,9 @@ public class MovementTests
     /// <summary>A started match; the tests hold the mouse up and to the right of the screen centre.</summary>
     private static Player StartMatch(Play play)
     {
-        play.Start("wait 1", "type AdminConsole LoadMode_Solo_Arena", "click HelperOk", "wait 2");
+        play.Start("wait 1", "type AdminConsole LoadMode_Solo_Arena", "click HelperOk");
+        play.HoldBots();
+        play.session.Execute("wait 2");
         return Human();
     }
 

@@ -24,6 +24,15 @@ public sealed class Play : IDisposable
 
     public Content Content { get { return session.scene.content; } }
 
+    /// <summary>Keeps the bots where they stand, for tests of what the human does alone.</summary>
+    public void HoldBots()
+    {
+        foreach (AIController bot in UnityEngine.Object.FindObjectsOfType<AIController>())
+        {
+            bot.enabled = false;
+        }
+    }
+
     public int Count(StringVariable type)
     {
         CountableUser owned = Content.inventory.countables.Find(c => c.collectableType == type);
