@@ -16,6 +16,8 @@ public sealed class Play : IDisposable
     public Session Start(params string[] commands)
     {
         output = new StringWriter();
+        // Every run of a test rolls the same dice.
+        UnityEngine.Random.InitState(7);
         session = new Session(folder, output);
         foreach (string command in commands)
             session.Execute(command);
