@@ -7,10 +7,12 @@ public class WorldTests
     private static Session StartMatch(Play play, params string[] before)
     {
         Session session = play.Start(before);
-        foreach (string command in new[] { "wait 1", "type AdminConsole LoadMode_Solo_Arena", "click HelperOk", "wait 3" })
+        foreach (string command in new[] { "wait 1", "type AdminConsole LoadMode_Solo_Arena", "click HelperOk" })
         {
             session.Execute(command);
         }
+        play.HoldBots();
+        session.Execute("wait 3");
         return session;
     }
 
