@@ -78,6 +78,7 @@ public partial class GameScene
         BuildProgress();
         BuildWardrobe();
         BuildMatch();
+        BuildTools();
         BuildStarter();
         root.SetActive(true);
     }

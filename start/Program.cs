@@ -15,6 +15,7 @@ public static class Program
         {
             session.Execute(line);
         }
+        session.Close();
         return 0;
     }
 }

@@ -27,6 +27,15 @@ public class Session
         Engine.Step();
     }
 
+    /// <summary>The game closes: every object is disabled and destroyed, as on quitting.</summary>
+    public void Close()
+    {
+        foreach (GameObject root in SceneManager.GetActiveScene().GetRootGameObjects())
+        {
+            UnityEngine.Object.DestroyImmediate(root);
+        }
+    }
+
     public void Execute(string line)
     {
         string[] words = line.Trim().Split(' ');
