@@ -13,11 +13,6 @@ public class EffectTests
         return play.session;
     }
 
-    private static Player Human()
-    {
-        return Object.FindObjectsOfType<Player>().First(p => p.controller is HumanController);
-    }
-
     private static Player Bot()
     {
         return Object.FindObjectsOfType<Player>().First(p => p.controller is AIController);
@@ -49,7 +44,7 @@ public class EffectTests
         using (Play play = new Play())
         {
             Session session = Match(play);
-            Player human = Human(), bot = Bot();
+            Player human = Play.Human(), bot = Bot();
             Hit(human, bot, session.scene.hit);
             session.Execute("wait 0.1");
             Assert.InRange(human.healthSetter.health, 85f, 90f); // 10, or 15 on a critical hit
@@ -73,7 +68,7 @@ public class EffectTests
         using (Play play = new Play())
         {
             Session session = Match(play);
-            Player human = Human();
+            Player human = Play.Human();
             Hit(human, Bot(), session.scene.hit);
             session.Execute("wait 0.1");
 
@@ -97,7 +92,7 @@ public class EffectTests
         using (Play play = new Play())
         {
             Session session = Match(play);
-            Player human = Human(), bot = Bot();
+            Player human = Play.Human(), bot = Bot();
             Gain(bot, s => s.criticalChance = -1f);
             session.Execute("wait 0.1");
 
@@ -136,7 +131,7 @@ public class EffectTests
         using (Play play = new Play())
         {
             Session session = Match(play);
-            Player human = Human(), bot = Bot();
+            Player human = Play.Human(), bot = Bot();
             Hit(human, bot, session.scene.poison);
             Hit(human, bot, session.scene.poison);
             session.Execute("wait 0.1");
@@ -160,7 +155,7 @@ public class EffectTests
         using (Play play = new Play())
         {
             Session session = Match(play);
-            Player human = Human(), bot = Bot();
+            Player human = Play.Human(), bot = Bot();
             AttackAbilitySetter attack = human.GetComponent<AttackAbilitySetter>();
             Hit(human, bot, session.scene.stun);
             session.Execute("wait 0.1");
@@ -189,7 +184,7 @@ public class EffectTests
         using (Play play = new Play())
         {
             Session session = Match(play);
-            Player human = Human(), bot = Bot();
+            Player human = Play.Human(), bot = Bot();
             human.effectSetter.NewEffect(session.scene.shield, human, null);
             session.Execute("wait 0.1");
             Hit(human, bot, session.scene.hit);
@@ -211,7 +206,7 @@ public class EffectTests
         using (Play play = new Play())
         {
             Session session = Match(play);
-            Player human = Human();
+            Player human = Play.Human();
             AttackRateSetter rate = human.GetComponent<AttackRateSetter>();
             human.effectSetter.NewEffect(session.scene.rage, human, null);
             session.Execute("wait 0.1");
@@ -235,7 +230,7 @@ public class EffectTests
         using (Play play = new Play())
         {
             Session session = Match(play);
-            Player human = Human();
+            Player human = Play.Human();
             human.effectSetter.NewEffect(session.scene.poisonTick, Bot(), null);
             session.Execute("wait 1.1");
             Assert.Equal(95f, human.healthSetter.health);

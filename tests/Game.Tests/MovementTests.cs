@@ -4,18 +4,13 @@ using Xunit;
 
 public class MovementTests
 {
-    private static Player Human()
-    {
-        return Object.FindObjectsOfType<Player>().Single(p => p.controller is HumanController);
-    }
-
     /// <summary>A started match; the tests hold the mouse up and to the right of the screen centre.</summary>
     private static Player StartMatch(Play play)
     {
         play.Start("wait 1", "type AdminConsole LoadMode_Solo_Arena", "click HelperOk");
         play.HoldBots();
         play.session.Execute("wait 2");
-        return Human();
+        return Play.Human();
     }
 
     [Fact]

@@ -26,6 +26,12 @@ public sealed class Play : IDisposable
 
     public Content Content { get { return session.scene.content; } }
 
+    /// <summary>The match's one human player.</summary>
+    public static Player Human()
+    {
+        return System.Array.Find(UnityEngine.Object.FindObjectsOfType<Player>(), p => p.controller is HumanController);
+    }
+
     /// <summary>Keeps the bots where they stand, for tests of what the human does alone.</summary>
     public void HoldBots()
     {

@@ -4,11 +4,6 @@ using Xunit;
 
 public class RulesTests
 {
-    private static Player Human()
-    {
-        return Object.FindObjectsOfType<Player>().Single(p => p.controller is HumanController);
-    }
-
     /// <summary>In play: among the players the match counts as alive.</summary>
     private static bool Alive(Session session, Player player)
     {
@@ -27,7 +22,7 @@ public class RulesTests
         {
             Session session = play.Start("wait 1", "type AdminConsole LoadMode_Solo_Arena", "click HelperOk", "wait 3");
             Assert.Contains("text NameHeader: Name", session.Show());
-            Player human = Human();
+            Player human = Play.Human();
             foreach (Player bot in Object.FindObjectsOfType<Player>().Where(p => p != human))
             {
                 bot.Die(human);
@@ -58,7 +53,7 @@ public class RulesTests
         {
             Session session = play.Start("wait 1", "type AdminConsole LoadMode_Boss_HRS", "click HelperOk", "wait 3");
             Assert.Equal(6, Object.FindObjectsOfType<Player>().Length);
-            Player human = Human();
+            Player human = Play.Human();
             Team(1).Single(p => p.name == "Hybrid Rebel Captain").Die(human);
             session.Execute("wait 2");
 
@@ -106,7 +101,7 @@ public class RulesTests
         {
             Session session = play.Start("wait 1", "type AdminConsole LoadMode_Team_IOHR", "click HelperOk", "wait 3");
             Assert.Contains("text EnemiesLeft: 2", session.Show());
-            Player human = Human();
+            Player human = Play.Human();
             Player ally = Team(0).Single(p => p != human);
             Player[] enemies = Team(1);
             ally.Die(enemies[0]);
@@ -161,7 +156,7 @@ public class RulesTests
         using (Play play = new Play())
         {
             Session session = play.Start("wait 1", "type AdminConsole LoadMode_Solo_IO", "click HelperOk", "wait 3");
-            Player human = Human();
+            Player human = Play.Human();
             Player bot = Team(1).Single();
             bot.Die(human);
             session.Execute("wait 1");
@@ -178,7 +173,7 @@ public class RulesTests
         using (Play play = new Play())
         {
             Session session = play.Start("wait 1", "type AdminConsole LoadMode_Dev_Test", "wait 3");
-            Player human = Human();
+            Player human = Play.Human();
             Player bot = Team(1).Single();
             bot.Die(human);
             Assert.True(Alive(session, bot));

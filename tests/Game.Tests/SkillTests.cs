@@ -10,11 +10,6 @@ public class SkillTests
         return play.Start("wait 1", "type AdminConsole LoadMode_Solo_Arena", "click HelperOk", "wait 3");
     }
 
-    private static Player Human()
-    {
-        return Object.FindObjectsOfType<Player>().Single(p => p.controller is HumanController);
-    }
-
     private static Player[] Bots()
     {
         return Object.FindObjectsOfType<Player>().Where(p => p.controller is AIController).ToArray();
@@ -56,7 +51,7 @@ public class SkillTests
         {
             Session session = Match(play);
             Player enemy = Bots()[0];
-            InFront(Human(), enemy, 1.5f);
+            InFront(Play.Human(), enemy, 1.5f);
 
             session.Execute("key Q");
             session.Execute("wait 1");
@@ -80,7 +75,7 @@ public class SkillTests
         using (Play play = new Play())
         {
             Session session = Match(play);
-            Player human = Human();
+            Player human = Play.Human();
 
             // A skill's animation locks the others until it ends.
             session.Execute("key Q");
@@ -115,7 +110,7 @@ public class SkillTests
         using (Play play = new Play())
         {
             Session session = Match(play);
-            Player human = Human();
+            Player human = Play.Human();
             Player[] bots = Bots();
             InFront(human, bots[0], 1f);
             InFront(human, bots[1], 1f);
@@ -134,7 +129,7 @@ public class SkillTests
         using (Play play = new Play())
         {
             Session session = Match(play);
-            Player human = Human();
+            Player human = Play.Human();
             Player bot = Bots()[0];
 
             session.Execute("key W");
@@ -162,7 +157,7 @@ public class SkillTests
         using (Play play = new Play())
         {
             Session session = Match(play);
-            Player human = Human();
+            Player human = Play.Human();
             Player enemy = Bots()[0];
             InFront(human, enemy, 2f);
 

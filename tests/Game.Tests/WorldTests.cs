@@ -16,11 +16,6 @@ public class WorldTests
         return session;
     }
 
-    private static Player Human()
-    {
-        return Object.FindObjectsOfType<Player>().Single(p => p.controller is HumanController);
-    }
-
     private static Player[] Bots()
     {
         return Object.FindObjectsOfType<Player>().Where(p => p.controller is AIController).ToArray();
@@ -45,7 +40,7 @@ public class WorldTests
         using (Play play = new Play())
         {
             Session session = StartMatch(play);
-            Player human = Human();
+            Player human = Play.Human();
             Piece[] pieces = Object.FindObjectsOfType<Piece>();
             Assert.Equal(6, pieces.Length);
             Assert.Equal(6, session.scene.globalStateManager.activePieces.Count);
@@ -67,7 +62,7 @@ public class WorldTests
         {
             Session session = StartMatch(play, "type AdminConsole Get_Countable_Shield_3", "click ViewItem", "click AddToBackPack", "click AddToBackPack");
             GameScene scene = session.scene;
-            Player human = Human();
+            Player human = Play.Human();
             foreach (Player bot in Bots().Take(2))
             {
                 Strike(bot.healthSetter, human);
@@ -105,7 +100,7 @@ public class WorldTests
         {
             Session session = StartMatch(play);
             GameScene scene = session.scene;
-            Player human = Human();
+            Player human = Play.Human();
             Lode lode = Object.FindObjectsOfType<Lode>()[0];
             // Lodes stand for a team no player is in, so every player's skills reach them.
             Assert.Contains(lode, scene.globalStateManager.activeBuilds[4]);
@@ -136,7 +131,7 @@ public class WorldTests
         {
             Session session = StartMatch(play, "type AdminConsole Get_Countable_Shield_1", "click ViewItem", "click AddToBackPack");
             GameScene scene = session.scene;
-            Player human = Human();
+            Player human = Play.Human();
             Player bot = Bots()[0];
             Strike(bot.healthSetter, human);
             session.Execute("wait 0.5");
