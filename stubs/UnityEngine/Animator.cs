@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: the Animator. It keeps triggers, bools and the current state; a
+// Stand-in for the Unity engine: the Animator. It keeps the current state, which triggers and Play change; a
 // RuntimeAnimatorController holds each state's length and animation events, and the events are
 // sent to the animator's GameObject as the state's time passes them, as Unity's animation events are.
 using System;
@@ -26,8 +26,6 @@ namespace UnityEngine
     public class RuntimeAnimatorController : Object
     {
         public readonly List<AnimatorState> states = new List<AnimatorState>();
-        /// <summary>For a trigger or a bool set true: the state it leads to.</summary>
-        public readonly Dictionary<string, string> transitions = new Dictionary<string, string>();
         public string defaultState;
 
         public AnimatorState Find(string stateName) { return states.Find(s => s.name == stateName); }
@@ -37,14 +35,12 @@ namespace UnityEngine
     {
         public RuntimeAnimatorController runtimeAnimatorController;
         public float speed = 1f;
-        readonly Dictionary<string, bool> bools = new Dictionary<string, bool>();
         AnimatorState current;
         float stateTime;
 
-        public string currentStateName { get { return current != null ? current.name : null; } }
 
-        public void SetTrigger(string name) { Transition(name); }
-        public void SetBool(string name, bool value) { bools[name] = value; if (value) Transition(name); }
+        /// <summary>A trigger plays the state of the same name, where the controller holds one.</summary>
+        public void SetTrigger(string name) { Play(name); }
 
         public void Play(string stateName) { Play(stateName, -1, 0f); }
 
@@ -55,13 +51,6 @@ namespace UnityEngine
             current = state;
             stateTime = normalizedTime * state.length;
             if (stateTime <= 0f) Fire(-1f, 0f);
-        }
-
-        void Transition(string parameter)
-        {
-            if (runtimeAnimatorController == null) return;
-            if (runtimeAnimatorController.transitions.TryGetValue(parameter, out string target)) Play(target);
-            else if (runtimeAnimatorController.Find(parameter) != null) Play(parameter);
         }
 
         void Fire(float from, float to)

@@ -13,7 +13,6 @@ namespace UnityEngine
         public static float time { get; internal set; }
         public static float deltaTime { get; internal set; } = 0.02f;
         public static float fixedDeltaTime { get; set; } = 0.02f;
-        public static float timeScale { get; set; } = 1f;
     }
 
     public static class Debug
@@ -22,7 +21,6 @@ namespace UnityEngine
         public static TextWriter output = Console.Out;
 
         public static void Log(object message) { output.WriteLine(message); }
-        public static void LogWarning(object message) { output.WriteLine("Warning: " + message); }
         public static void LogError(object message) { output.WriteLine("Error: " + message); }
         public static void LogException(Exception exception) { output.WriteLine("Exception: " + exception); }
     }
@@ -115,10 +113,8 @@ namespace UnityEngine
 
         public static void SetString(string key, string value) { Set(key, value); }
         public static void SetInt(string key, int value) { Set(key, value); }
-        public static void SetFloat(string key, float value) { Set(key, value); }
         public static string GetString(string key, string defaultValue = "") { return values.TryGetValue(key, out object v) && v is string s ? s : defaultValue; }
         public static int GetInt(string key, int defaultValue = 0) { return values.TryGetValue(key, out object v) && v is int i ? i : defaultValue; }
-        public static float GetFloat(string key, float defaultValue = 0f) { return values.TryGetValue(key, out object v) && v is float f ? f : defaultValue; }
     }
 
     public static class Resources
@@ -129,7 +125,6 @@ namespace UnityEngine
 
     public class AsyncOperation : YieldInstruction
     {
-        public bool isDone { get { return true; } }
     }
 
     public static class Screen

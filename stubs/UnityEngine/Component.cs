@@ -50,13 +50,10 @@ namespace UnityEngine
         public Coroutine StartCoroutine(string methodName) { return StartCoroutine((IEnumerator)Engine.FindMethod(GetType(), methodName).Invoke(this, null)); }
         public void StopCoroutine(Coroutine routine) { Engine.StopCoroutine(this, routine); }
         public void StopCoroutine(IEnumerator routine) { Engine.StopCoroutine(this, routine); }
-        public void StopAllCoroutines() { Engine.StopCoroutines(this); }
 
-        public void Invoke(string methodName, float time) { Engine.Invoke(this, methodName, time, -1f); }
-        public void InvokeRepeating(string methodName, float time, float repeatRate) { Engine.Invoke(this, methodName, time, repeatRate); }
+        public void Invoke(string methodName, float time) { Engine.Invoke(this, methodName, time); }
         public void CancelInvoke() { Engine.CancelInvoke(this, null); }
         public void CancelInvoke(string methodName) { Engine.CancelInvoke(this, methodName); }
-        public bool IsInvoking(string methodName) { return Engine.IsInvoking(this, methodName); }
 
         public static void print(object message) { Debug.Log(message); }
     }
@@ -103,7 +100,6 @@ namespace UnityEngine
 
         static float Div(float a, float b) { return b == 0f ? a : a / b; }
 
-        public int GetSiblingIndex() { return parentTransform == null ? 0 : parentTransform.children.IndexOf(this); }
 
         public void SetSiblingIndex(int index)
         {
@@ -113,8 +109,6 @@ namespace UnityEngine
             list.Insert(Mathf.Clamp(index, 0, list.Count), this);
         }
 
-        public void SetAsLastSibling() { SetSiblingIndex(int.MaxValue); }
-        public void SetAsFirstSibling() { SetSiblingIndex(0); }
 
         public Transform Find(string n)
         {
@@ -160,8 +154,6 @@ namespace UnityEngine
             return new Vector3(Div(local.x, s.x), Div(local.y, s.y), Div(local.z, s.z));
         }
 
-        public Vector3 TransformDirection(Vector3 d) { return rotation * d; }
-        public Vector3 InverseTransformDirection(Vector3 d) { return Quaternion.Inverse(rotation) * d; }
 
         public void SetPositionAndRotation(Vector3 p, Quaternion r)
         {

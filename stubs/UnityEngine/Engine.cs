@@ -25,7 +25,7 @@ namespace UnityEngine
         {
             public MonoBehaviour target;
             public string method;
-            public float time, repeat;
+            public float time;
         }
 
         /// <summary>Forgets every object and timer: a fresh, empty scene.</summary>
@@ -410,9 +410,9 @@ namespace UnityEngine
 
         // ---- Invoke ----
 
-        internal static void Invoke(MonoBehaviour target, string method, float time, float repeat)
+        internal static void Invoke(MonoBehaviour target, string method, float time)
         {
-            invokes.Add(new InvokeEntry { target = target, method = method, time = Time.time + time, repeat = repeat });
+            invokes.Add(new InvokeEntry { target = target, method = method, time = Time.time + time });
         }
 
         internal static void CancelInvoke(MonoBehaviour target, string method)
@@ -420,18 +420,12 @@ namespace UnityEngine
             invokes.RemoveAll(i => ReferenceEquals(i.target, target) && (method == null || i.method == method));
         }
 
-        internal static bool IsInvoking(MonoBehaviour target, string method)
-        {
-            return invokes.Exists(i => ReferenceEquals(i.target, target) && i.method == method);
-        }
-
         static void RunInvokes()
         {
             foreach (InvokeEntry entry in invokes.ToArray())
             {
                 if (entry.time > Time.time + 0.0001f || !invokes.Contains(entry)) continue;
-                if (entry.repeat > 0f) entry.time += entry.repeat;
-                else invokes.Remove(entry);
+                invokes.Remove(entry);
                 if (!entry.target.destroyed) CallMessage(entry.target, entry.method);
             }
         }

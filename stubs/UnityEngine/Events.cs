@@ -18,11 +18,9 @@ namespace UnityEngine.Events
         /// <summary>The scene's wiring: a call the inspector would hold.</summary>
         public void AddPersistentListener(Delegate call) { persistent.Add(call); }
 
-        public int GetPersistentEventCount() { return persistent.Count; }
 
         protected void AddCall(Delegate call) { runtime.Add(call); }
         protected void RemoveCall(Delegate call) { runtime.Remove(call); }
-        public void RemoveAllListeners() { runtime.Clear(); }
 
         protected void InvokeAll(params object[] args)
         {

@@ -30,7 +30,6 @@ namespace UnityEngine
         public static Touch GetTouch(int index) { return touches[index]; }
 
         public static bool GetKeyDown(KeyCode key) { return down.Contains(key); }
-        public static bool GetKey(KeyCode key) { return held.Contains(key); }
         public static bool GetKeyUp(KeyCode key) { return up.Contains(key); }
         public static bool GetMouseButtonDown(int button) { return button == 0 && mouseDown; }
         public static bool GetMouseButton(int button) { return button == 0 && mouseHeld; }

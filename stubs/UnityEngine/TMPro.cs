@@ -13,10 +13,7 @@ namespace TMPro
     public enum TextAlignmentOptions { Left, Center, Right }
 
     [Serializable]
-    public struct VertexGradient
-    {
-        public Color topLeft, topRight, bottomLeft, bottomRight;
-    }
+    public struct VertexGradient { }
 
     public class TMP_FontAsset : UnityEngine.Object { }
 
@@ -30,7 +27,6 @@ namespace TMPro
         public FontStyles fontStyle;
         public TextAlignmentOptions alignment;
 
-        public void SetText(string value) { text = value; }
     }
 
     public class TextMeshProUGUI : TMP_Text { }

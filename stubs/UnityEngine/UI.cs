@@ -8,7 +8,6 @@ namespace UnityEngine.UI
     public class Graphic : MonoBehaviour
     {
         public Color color = Color.white;
-        public bool raycastTarget = true;
         public RectTransform rectTransform { get { return transform as RectTransform; } }
     }
 
