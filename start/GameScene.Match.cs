@@ -70,10 +70,6 @@ public partial class GameScene
         dropPooler = match.AddComponent<DropPooler>();
         DropThrowerAttacher dropThrowerAttacher = match.AddComponent<DropThrowerAttacher>();
 
-        foreach (ActiveSkillsPack elementSkills in new[] { c.earthSkills, c.fireSkills, c.waterSkills, c.windSkills })
-        {
-            elementSkills.activeSkillNames.Add(slash.skillName);
-        }
 
         PlayerTypeSelector typeSelector = match.AddComponent<PlayerTypeSelector>();
         typeSelector.mainLevel = mainLevelSetter.currentLevel;
@@ -179,13 +175,7 @@ public partial class GameScene
         kind.inventoryItemPacks = new List<InventoryItemPack>();
         kind.drops = new List<Dice_ItemDropData>();
         kind.dropCounts = new List<Dice_Int>();
-        AI ai = Content.Asset<AI>("IdleAI");
-        ai.thinkTime = 0.5f;
-        kind.ais = new List<AI> { ai };
-        if (controller == botType)
-        {
-            kind.ais = new List<AI> { arenaFighter };
-        }
+        kind.ais = new List<AI> { arenaFighter };
         return kind;
     }
 

@@ -11,7 +11,6 @@ using UnityEngine.UI;
 public partial class GameScene
 {
     public Skill guard, blaze, snare;
-    public ActiveSkillsPack staffPack;
 
     private void BuildSkills()
     {
@@ -26,15 +25,12 @@ public partial class GameScene
         staff.skills.AddRange(new[] { guard, blaze, snare });
 
         // The human holds all four, in key order, whatever its element; bots keep the Slash pack.
-        staffPack = Content.Asset<ActiveSkillsPack>("StaffPack");
-        foreach (Skill skill in new[] { slash, guard, blaze, snare })
-        {
-            staffPack.activeSkillNames.Add(skill.skillName);
-        }
         foreach (ActiveSkillsPack elementSkills in new[] { content.earthSkills, content.fireSkills, content.waterSkills, content.windSkills })
         {
-            elementSkills.activeSkillNames.Clear();
-            elementSkills.activeSkillNames.AddRange(staffPack.activeSkillNames);
+            foreach (Skill skill in new[] { slash, guard, blaze, snare })
+            {
+                elementSkills.activeSkillNames.Add(skill.skillName);
+            }
         }
     }
 
