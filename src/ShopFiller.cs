@@ -20,15 +20,9 @@ public class ShopFiller : ShopIO
 
     private void SetHashLists()
     {
-        // With no saved file the loaded event is raised, and FillData still runs and raises it
-        // again.
         if (FileIO.Exists(currentShopPath))
         {
             shopData = (HashData)FileIO.ReadData(currentShopPath);
-        }
-        else
-        {
-            onShopListLoaded.Raise();
         }
     }
 

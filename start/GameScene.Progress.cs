@@ -182,7 +182,7 @@ public partial class GameScene
         Listen(achievementRewardCollected, achievementStorer.StoreAchievementData);
         Listen(achievementRewardCollected, achievementManager.CheckAchievment);
         Listen(achievementCountableGained, inventorySetter.AddCountable);
-        // Made once a start, before all data loaded flags them (that is raised twice when no shop list is saved).
+        // Made once a start, before all data loaded flags them.
         Listen(achievementLoaded, achievementScene.CreateAchievementButtons);
         Listen(onAllDataLoaded, achievementManager.CheckAchievment);
 

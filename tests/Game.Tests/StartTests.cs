@@ -19,6 +19,7 @@ public class StartTests
                 Assert.True(File.Exists(Path.Combine(play.folder, file)), file);
             }
             Assert.Same(session.scene.menuStage, session.scene.stageManager.currentStage);
+            Assert.Equal(8, session.scene.inventoryUI.existsSlots.Length);
             Assert.Contains("text LevelText: Level 1\ntext PlayerName: Player\ntext Element: Fire", session.Show().Replace("\r", ""));
             Assert.DoesNotContain("Splash", session.Show());
         }
