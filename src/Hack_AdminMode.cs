@@ -127,11 +127,11 @@ public class Hack_AdminMode : MonoBehaviour
             return;
         }
         modeName = words[2] + "_" + words[3];
-        // If no mode or root matches, currentMode and currentAchievementRoot keep their values
-        // from an earlier command, or stay null on the first one.
-        SetMode();
         rootName = words[4];
-        SetAchievementRoot();
+        // A mode or root that matches nothing changes nothing.
+        if (!SetMode() || !SetAchievementRoot()) {
+            return;
+        }
         // A count that fails to parse becomes 0, which raises no conditions but still triggers the
         // check.
         int.TryParse(words[5], out count);
@@ -142,24 +142,26 @@ public class Hack_AdminMode : MonoBehaviour
         checkAchievements.Raise();
     }
 
-    private void SetMode() {
+    private bool SetMode() {
         for (int i = 0; i < achievementData.modes.Count; i++) {
             if (achievementData.modes[i].modeName.value == modeName) {
                 currentMode = achievementData.modes[i];
-                return;
+                return true;
             }
         }
         Debug.Log("<color=red>ERROR: Hack_AdminMode.SetMode() - Mode Couldnt Find</color>");
+        return false;
     }
 
-    private void SetAchievementRoot() {
+    private bool SetAchievementRoot() {
         for (int i = 0; i < currentMode.roots.Count; i++) {
             if (rootName == currentMode.roots[i].type.value) {
                 currentAchievementRoot = currentMode.roots[i];
-                return;
+                return true;
             }
         }
         Debug.Log("<color=red>ERROR: Hack_AdminMode.SetAchievementRoot() - Root Couldnt Find</color>");
+        return false;
     }
 
     /// <summary>

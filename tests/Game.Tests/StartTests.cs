@@ -1,4 +1,5 @@
 using System.IO;
+using System.Linq;
 using Xunit;
 
 public class StartTests
@@ -64,14 +65,18 @@ public class StartTests
     {
         using (Play play = new Play())
         {
-            play.Start("type AdminConsole Get_Countable_Gold_7");
+            play.Start("type AdminConsole Get_Countable_Gold_7", "type AdminConsole Get_Score_Foo_Bar_Kills_3",
+                "type AdminConsole Get_Score_Solo_IO_Wins_2");
 
             foreach (string sentence in new[] { "Bogus_Countable_Gold_5", "Get_Countable_Gold", "Get_Countable_Diamond_5",
-                "Get_Skin_Body", "Get_Skin_Body_Golden", "Get_Title_Nobody", "Get", "" })
+                "Get_Skin_Body", "Get_Skin_Body_Golden", "Get_Title_Nobody", "Get_Score_Solo_Areba_Kills_5",
+                "Get_Score_Solo_IO_Deaths_4", "Get", "" })
             {
                 play.session.Execute("type AdminConsole " + sentence);
             }
 
+            Assert.DoesNotContain("Exception", play.output.ToString());
+            Assert.Equal(2, play.Content.achievementData.modes.Sum(m => m.roots.Sum(r => r.currentScore)));
             Assert.Equal(7, play.Count(play.Content.gold));
             Assert.Single(play.Content.inventory.countables);
             Assert.Empty(play.Content.inventory.titles);
