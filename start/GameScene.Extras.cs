@@ -280,7 +280,7 @@ public partial class GameScene
         return item;
     }
 
-    private static Countable Reward(string name, StringVariable type, int count)
+    private Countable Reward(string name, StringVariable type, int count)
     {
         Countable item = Content.Asset<Countable>(name);
         item.collectableType = type;
@@ -288,6 +288,7 @@ public partial class GameScene
         item.itemType = InventoryItemType.Countable;
         item.sprite = new Sprite { name = type.value + "Icon" };
         item.description = type.value;
+        item.displayColor = content.plainColor;
         item.stackable = true;
         item.showInInventory = true;
         item.count = count;

@@ -10,10 +10,8 @@ public class ExtrasTests
     {
         using (Play play = new Play())
         {
-            play.Start("wait 1", "type AdminConsole Get_Countable_GoldBooster_2");
-            Assert.Equal(2, play.Count(play.session.scene.goldBoosterItem.collectableType));
-            // Using the item, as the inventory's use button does, raises its consume event.
-            play.session.scene.goldBoosterItem.onConsumeEvent.Raise();
+            play.Start("wait 1", "type AdminConsole Get_Countable_GoldBooster_2", "click ViewItem", "click Use");
+            Assert.Equal(1, play.Count(play.session.scene.goldBoosterItem.collectableType));
             Assert.Contains("text GoldBooster: Gold booster", play.session.Show());
 
             Session later = play.Start("wait 1");
