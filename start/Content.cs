@@ -55,7 +55,7 @@ public class Content
         goldItem = Item(gold, InventoryItemType.Countable, true);
         essenceItem = Item(essence, InventoryItemType.Countable, true);
         experienceItem = Item(experience, InventoryItemType.Countable, false);
-        potionItem = Item(potion, InventoryItemType.Consumable, true);
+        potionItem = Item(potion, InventoryItemType.Buffer, true);
         shieldItem = Item(shield, InventoryItemType.Buffer, true);
 
         bodyDefault = MakeSkin(bodyType, "Plain");

@@ -30,7 +30,6 @@ public partial class GameScene
         hasteItem = Content.Item(Content.Text("Haste"), InventoryItemType.Buffer, true);
         thornsItem = Content.Item(Content.Text("Thorns"), InventoryItemType.Buffer, true);
         c.allData.countables.AddRange(new[] { hasteItem, thornsItem });
-        c.potionItem.onConsumeEvent = Event("PotionUsed");
 
         itemView = Child(inventory, "ItemView", typeof(RectTransform)).AddComponent<InventoryItemDisplayer_Inventory>();
         ItemTexts(itemView, "Item");

@@ -13,19 +13,26 @@ public class InventoryTests
     {
         using (Play play = new Play())
         {
-            Session session = play.Start("type AdminConsole Get_Countable_Gold_9", "type AdminConsole Get_Countable_Potion_2", "click ViewItem");
+            Session session = play.Start("type AdminConsole Get_Countable_Gold_9", "type AdminConsole Get_Countable_Potion_2",
+                "type AdminConsole Get_Countable_GoldBooster_2", "click ViewItem");
             Assert.Contains("text ItemName: Gold", session.Show());
             Assert.DoesNotContain("button Use", session.Show());
             Assert.DoesNotContain("button AddToBackPack", session.Show());
 
+            // A potion has no use in the menu: it is carried into a match.
             session.Execute("click ViewItem 2");
+            Assert.DoesNotContain("button Use", session.Show());
+            Assert.Contains("button AddToBackPack", session.Show());
+
+            session.Execute("click ViewItem 3");
             session.Execute("click Use");
-            Assert.Equal(1, play.Count(play.Content.potion));
-            Assert.Contains("text ItemName: Potion", session.Show());
+            Assert.Equal(1, play.Count(session.scene.goldBoosterItem.collectableType));
+            Assert.Contains("text ItemName: GoldBooster", session.Show());
             Assert.Contains("button Use", session.Show());
+            Assert.DoesNotContain("button AddToBackPack", session.Show());
 
             session.Execute("click Use");
-            Assert.Equal(0, play.Count(play.Content.potion));
+            Assert.Equal(2, session.scene.boosterManager.goldBoostersCount);
             Assert.DoesNotContain("ItemName", session.Show());
         }
     }
