@@ -145,6 +145,7 @@ public partial class GameScene
         Listen(advertisementRewardGained, adTimer.StartCooldown);
         Listen(onAllDataLoaded, adTimer.Initialize);
         Listen(startScene, adButtonActivator.OnMenuSceneActivated);
+        Listen(backToMenu, adButtonActivator.OnMenuSceneActivated);
     }
 
     /// <summary>

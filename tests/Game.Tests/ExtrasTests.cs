@@ -1,5 +1,7 @@
+using System;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using UnityEngine;
 using Xunit;
 
@@ -31,9 +33,18 @@ public class ExtrasTests
 
             Assert.Equal(100, play.Count(play.Content.gold));
             Assert.Contains("button WatchAd (locked)", play.session.Show());
-            Session later = play.Start("wait 1", "click WatchAd");
+            // The cooldown reads the real clock: a second and a half of it is left at the next start.
+            PlayerPrefs.SetString("previousAdvertisementStartTime", DateTime.Now.AddSeconds(-1798.5).ToString("o"));
+            Session later = play.Start("click WatchAd");
             Assert.Equal(100, play.Count(play.Content.gold));
             Assert.Contains("button WatchAd (locked)", later.Show());
+
+            // It ends during a match, and the return to the menu offers the ad again.
+            Thread.Sleep(1500);
+            later.Execute("type AdminConsole LoadMode_Dev_Test");
+            later.Execute("wait 21");
+            Assert.Same(later.scene.menuStage, later.scene.stageManager.currentStage);
+            Assert.Contains("button WatchAd\n", later.Show().Replace("\r", ""));
         }
     }
 
