@@ -4,11 +4,11 @@ using UnityEngine.Events;
 using UnityEngine.UI;
 
 /// <summary>
-/// The shop. On login and on the console's Refresh_Shop the shop timer's refreshShopPage picks the
-/// table for the player's level; the shop cooldown (an EventTimer kept in the preferences) then
-/// either rolls a new list from it, stores it and starts again, or shows the list loaded from the
-/// last run. Each offer is a row with a Buy button. The gladiator counter beside it sells a fixed
-/// list of skins and titles.
+/// The shop. On login and on the console's Refresh_Shop the shop timer's refreshShopPage checks the
+/// shop cooldown (an EventTimer kept in the preferences): once it has passed, and whenever it ends
+/// while the game runs, the cooldown starts again and a new list is rolled from the table for the
+/// player's level and stored; otherwise the list loaded from the last run shows. Each offer is a
+/// row with a Buy button. The gladiator counter beside it sells a fixed list of skins and titles.
 /// </summary>
 public partial class GameScene
 {
@@ -119,10 +119,10 @@ public partial class GameScene
         gladiatorShop.shopDisplayer_Title = titleRow.gameObject;
         gladiatorShop.splitter = Child(gladiatorPanel, "GladiatorSplitter", typeof(RectTransform));
 
-        Listen(refreshShopPage, shopListCreator.SetShopData);
-        Listen(onShopDataReady, shopCooldown.Initialize);
+        Listen(refreshShopPage, shopCooldown.Initialize);
         Listen(shopCooldownFinished, shopCooldown.StartCooldown);
-        Listen(shopCooldownStarted, shopListCreator.CreateNewList);
+        Listen(shopCooldownStarted, shopListCreator.SetShopData);
+        Listen(onShopDataReady, shopListCreator.CreateNewList);
         Listen(shopStillCooldown, shopSetter.SetShop);
         Listen(onNewShopListCreated, shopListStorer.StoreList);
         Listen(onNewShopListCreated, shopActiveTimer.OnShopPageRefresh);

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Threading;
 using UnityEngine;
 using Xunit;
 
@@ -108,6 +109,26 @@ public class ShopTests
             Assert.DoesNotContain("PotionOffer", offers);
             Assert.Contains("EssenceOffer", offers);
             Assert.DoesNotContain("text ItemName: Potion", session.Show());
+        }
+    }
+
+    [Fact]
+    public void ARefreshWhileTheGameRunsRollsTheTableForTheLevelReachedSinceLogin()
+    {
+        using (Play play = new Play())
+        {
+            play.Start();
+            // The cooldown reads the real clock: a second and a half of it is left at the next start.
+            PlayerPrefs.SetString("previousShopStartTime", DateTime.Now.AddSeconds(-3598.5).ToString("o"));
+            Session later = play.Start("type AdminConsole Get_Countable_Experience_100", "wait 2.5");
+            Assert.Equal(2, later.scene.mainLevelSetter.currentLevel.value);
+            Assert.Equal(new[] { "PotionOffer", "PotionOffer", "PotionOffer" }, Offers(play));
+
+            // The open shop's timer finds the cooldown over.
+            Thread.Sleep(1500);
+            later.Execute("click Shop");
+            Assert.DoesNotContain("PotionOffer", Offers(play));
+            Assert.Contains("EssenceOffer", Offers(play));
         }
     }
 }
