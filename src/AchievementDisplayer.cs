@@ -63,6 +63,8 @@ public class AchievementDisplayer : MonoBehaviour
         ClearRewards();
         if (iterator != newAchievements.Count)
         {
+            description.gameObject.SetActive(true);
+            rewardParent.gameObject.SetActive(true);
             description.text = newAchievements[iterator].description;
                     
             for (int i = 0; i < newAchievements[iterator].reward.skins.Count; i++)

@@ -31,6 +31,7 @@ public class AchievementListener_Mining : AchievementListener
         player.EOnLootCollected += OnLootCollected;
         player.EOnSpawn += OnSpawn;
         player.EOnDie += OnPlayerDie;
+        player.EOnLodeDestroyed += OnLodeDestroyed;
         player.GetComponent<PlayerLevelSetter>().EOnPlayerLevelUp += OnPlayerLevelUp;
 
         ClearStats();
@@ -42,6 +43,7 @@ public class AchievementListener_Mining : AchievementListener
         player.EOnLootCollected -= OnLootCollected;
         player.EOnSpawn -= OnSpawn;
         player.EOnDie -= OnPlayerDie;
+        player.EOnLodeDestroyed -= OnLodeDestroyed;
         player.GetComponent<PlayerLevelSetter>().EOnPlayerLevelUp -= OnPlayerLevelUp;
 
         player = null;
@@ -103,6 +105,17 @@ public class AchievementListener_Mining : AchievementListener
             conditionOccured.Raise(reachLevel3);
         else if (level == 5)
             conditionOccured.Raise(reachLevel5);
+    }
+
+    /// <summary>
+    /// Lodes count from 0 per life, so the fifth in one life raises destroy5Lode.
+    /// </summary>
+    public void OnLodeDestroyed(Player source)
+    {
+        destroyedLode++;
+        conditionOccured.Raise(destroyLode);
+        if (destroyedLode == 5)
+            conditionOccured.Raise(destroy5Lode);
     }
 
     /// <summary>

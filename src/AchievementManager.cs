@@ -18,6 +18,8 @@ public class AchievementManager : MonoBehaviour
     public GameEvent_StringVariable thereIsAchievementForMode;
     public GameEvent_StringVariable thereIsNoAchievementForMode;
 
+    public GameEvent_Achievement achievementGained;
+
     private AchievementRoot root;
 
     private bool globalEventFired;
@@ -40,7 +42,7 @@ public class AchievementManager : MonoBehaviour
 
     /// <summary>
     /// Every root in the active mode whose type matches gets one point, so duplicate types all
-    /// score.
+    /// score. The point that brings a root to its current tier's score raises that tier as gained.
     /// </summary>
     public void AchievementConditionOccured(StringVariable rootType)
     {
@@ -50,6 +52,10 @@ public class AchievementManager : MonoBehaviour
             if (root.type == rootType)
             {
                 root.currentScore++;
+                if (root.currentLevel < root.achievements.Count && root.currentScore == root.achievements[root.currentLevel].necessaryScore)
+                {
+                    achievementGained.Raise(root.achievements[root.currentLevel]);
+                }
             }
         }
     }

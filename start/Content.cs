@@ -88,14 +88,20 @@ public class Content
         inventory.skinRoots.Add(Root(bodyType, bodyDefault, bodyKnight));
         inventory.skinRoots.Add(Root(weaponType, weaponDefault, weaponAxe));
 
+        // A mode's roots are the conditions its achievement listener raises: the arena's listener
+        // counts none.
         achievementData = Asset<AchievementData>("AchievementData");
-        foreach (string mode in new[] { "Solo_Arena", "Solo_IO", "Solo_Mining", "Boss_HRS", "Team_IOHR" })
+        string[][] roots = { new string[0], new[] { "Kills", "Wins" }, new[] { "Kills", "Wins", "Lodes", "FiveLodes" }, new[] { "Wins" }, new[] { "Kills", "Wins" } };
+        string[] modes = { "Solo_Arena", "Solo_IO", "Solo_Mining", "Boss_HRS", "Team_IOHR" };
+        for (int i = 0; i < modes.Length; i++)
         {
-            StringVariable modeName = Text(mode);
+            StringVariable modeName = Text(modes[i]);
             modeNames.Add(modeName);
-            ModeAchievements achievements = new ModeAchievements { modeName = modeName, modeDisplayName = mode.Replace('_', ' '), roots = new List<AchievementRoot>() };
-            achievements.roots.Add(AchievementRoot(Text("Kills")));
-            achievements.roots.Add(AchievementRoot(Text("Wins")));
+            ModeAchievements achievements = new ModeAchievements { modeName = modeName, modeDisplayName = modes[i].Replace('_', ' '), roots = new List<AchievementRoot>() };
+            foreach (string type in roots[i])
+            {
+                achievements.roots.Add(AchievementRoot(Text(type)));
+            }
             achievementData.modes.Add(achievements);
         }
 

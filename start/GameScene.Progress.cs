@@ -14,7 +14,6 @@ public partial class GameScene
     public AchievementManager achievementManager;
     public AchievementSceneSetter achievementScene;
     public AchievementListenerInterface achievementListenerInterface;
-    public AchievementInventoryInterface achievementInventory;
     public AchievementDisplayer achievementDisplayer;
     public ModeHelperSetter modeHelperSetter;
     public GameRuleInterface gameRuleInterface;
@@ -46,13 +45,22 @@ public partial class GameScene
         Content c = content;
         c.champion.titleColor = Content.Asset<ColorVariable>("ChampionColor");
         c.rookie.titleColor = Content.Asset<ColorVariable>("RookieColor");
+        // For each root type: the first tier's score, condition and gold, the second's score,
+        // condition and title.
+        Dictionary<string, (int, string, int, int, string, Title)> tiers = new Dictionary<string, (int, string, int, int, string, Title)>
+        {
+            { "Kills", (3, "Kill 3 enemies", 100, 5, "Kill 5 more enemies", c.champion) },
+            { "Wins", (1, "Win a match", 50, 3, "Win 3 more matches", c.rookie) },
+            { "Lodes", (1, "Destroy a lode", 50, 5, "Destroy 5 more lodes", c.rookie) },
+            { "FiveLodes", (1, "Destroy 5 lodes in one life", 100, 2, "Do it twice more", c.champion) }
+        };
         foreach (ModeAchievements mode in c.achievementData.modes)
         {
             foreach (AchievementRoot root in mode.roots)
             {
-                bool kills = root.type.value == "Kills";
-                root.achievements.Add(Tier(kills ? 3 : 1, kills ? "Kill 3 enemies" : "Win a match", GoldReward(kills ? 100 : 50), null));
-                root.achievements.Add(Tier(kills ? 5 : 3, kills ? "Kill 5 more enemies" : "Win 3 more matches", null, kills ? c.champion : c.rookie));
+                (int firstScore, string first, int gold, int secondScore, string second, Title title) = tiers[root.type.value];
+                root.achievements.Add(Tier(firstScore, first, GoldReward(gold), null));
+                root.achievements.Add(Tier(secondScore, second, null, title));
             }
         }
     }
@@ -146,6 +154,7 @@ public partial class GameScene
         achievementManager.thereIsNoAchievementGlobal = thereIsNoAchievement;
         achievementManager.thereIsAchievementForMode = thereIsAchievementForMode;
         achievementManager.thereIsNoAchievementForMode = thereIsNoAchievementForMode;
+        achievementManager.achievementGained = achievementGained;
         Listen(activeModeChanged, achievementManager.OnModeSelected);
         Listen(activeModeChanged, achievementStorer.OnModeSelected);
         Listen(achievementConditionOccured, achievementManager.AchievementConditionOccured);
@@ -195,6 +204,8 @@ public partial class GameScene
         AchievementListener_Mining mining = Content.Asset<AchievementListener_Mining>("SoloMiningAchievements");
         mining.kill3EnemyWithoutDie = RootType(2, "Kills");
         mining.finishGameAtFirst = RootType(2, "Wins");
+        mining.destroyLode = RootType(2, "Lodes");
+        mining.destroy5Lode = RootType(2, "FiveLodes");
         AchievementListener_HRS hrs = Content.Asset<AchievementListener_HRS>("BossHRSAchievements");
         hrs.killBoss = RootType(3, "Wins");
         AchievementListener_IOHR iohr = Content.Asset<AchievementListener_IOHR>("TeamIOHRAchievements");
@@ -206,22 +217,26 @@ public partial class GameScene
             listener.conditionOccured = achievementConditionOccured;
         }
 
-        // A newly earned achievement, as the game-end screen shows it and grants its rewards.
-        achievementInventory = holder.AddComponent<AchievementInventoryInterface>();
-        achievementInventory.Event_Countable = achievementCountableGained;
-        achievementInventory.Event_Skin = skinGained;
-        Listen(achievementGained, achievementInventory.AchievementRewardGained);
+        // The achievements newly earned in a match, which the game end shows one by one (the
+        // match builder calls OnRewardStage); their rewards are paid when collected on their card.
+        // The panel is the game stage's, so it hears of them in a match only; each match opens it
+        // again after its last achievement closed it.
         GameObject newAchievements = Child(gameStage.gameObject, "NewAchievements", typeof(RectTransform));
         achievementDisplayer = newAchievements.AddComponent<AchievementDisplayer>();
         achievementDisplayer.achievementData = c.achievementData;
         achievementDisplayer.description = Child(newAchievements, "Description", typeof(RectTransform)).AddComponent<Text>();
+        achievementDisplayer.description.gameObject.SetActive(false);
         achievementDisplayer.rewardParent = Child(newAchievements, "Rewards", typeof(RectTransform)).transform;
+        achievementDisplayer.rewardParent.gameObject.SetActive(false);
         achievementDisplayer.achievementRewardUIObject = new GameObject("AchievementReward", typeof(RectTransform));
         Child(achievementDisplayer.achievementRewardUIObject, "RewardName", typeof(RectTransform)).AddComponent<Text>();
         Engine.KeepOutsideScene(achievementDisplayer.achievementRewardUIObject);
         Button next = Child(newAchievements, "NextAchievement", typeof(RectTransform)).AddComponent<Button>();
         next.onClick.AddPersistentListener((UnityAction)achievementDisplayer.ShowAchievement);
-        Listen(achievementGained, achievementDisplayer.NewAchievement);
+        GameEventListener_Achievement gained = newAchievements.AddComponent<GameEventListener_Achievement>();
+        gained.Event = achievementGained;
+        gained.Response.AddPersistentListener((UnityAction<Achievement>)achievementDisplayer.NewAchievement);
+        Listen(setGame, () => newAchievements.SetActive(true));
     }
 
     private StringVariable RootType(int mode, string type)

@@ -253,6 +253,7 @@ public partial class GameScene
 
         Listen(gameEnd, scoreSetter.OnGameEnd);
         Listen(gameEnd, achievementListenerInterface.OnGameEnd);
+        Listen(gameEnd, achievementDisplayer.OnRewardStage);
         Listen(gameEnd, modeDoubleRewardAllower.OnGameEnd);
         Listen(gameEnd, scoreboardPositioner.OnSetPosition);
         Listen(gameEnd, () => gameEndPanel.SetActive(true));

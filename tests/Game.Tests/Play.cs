@@ -32,6 +32,16 @@ public sealed class Play : IDisposable
         return System.Array.Find(UnityEngine.Object.FindObjectsOfType<Player>(), p => p.controller is HumanController);
     }
 
+    /// <summary>The human kills every other player of the match.</summary>
+    public static void HumanKillsTheOthers()
+    {
+        Player human = Human();
+        foreach (Player other in UnityEngine.Object.FindObjectsOfType<Player>())
+        {
+            if (other != human) other.Die(human);
+        }
+    }
+
     /// <summary>Keeps the bots where they stand, for tests of what the human does alone.</summary>
     public void HoldBots()
     {

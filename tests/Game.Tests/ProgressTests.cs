@@ -27,20 +27,45 @@ public class ProgressTests
     {
         using (Play play = new Play())
         {
-            Session session = play.Start("type AdminConsole Get_Score_Solo_Arena_Kills_4", "click OpenAchievements");
+            Session session = play.Start("type AdminConsole Get_Score_Solo_IO_Kills_4", "click OpenAchievements");
 
             string screen = session.Show().Replace("\r", "");
             Assert.Contains("text AchievementsReady: Achievement ready", screen);
-            Assert.Contains("text ModeName: Solo Arena\ntext Ready: Tier ready\nbutton AchievementMode\ntext ModeName: Solo IO\nbutton", screen);
+            Assert.Contains("text ModeName: Solo IO\ntext Ready: Tier ready\nbutton AchievementMode\ntext ModeName: Solo Mining\nbutton", screen);
 
-            session.Execute("click AchievementMode 1");
+            session.Execute("click AchievementMode 2");
             Assert.Contains("text Condition: Kill 3 enemies\nbar Progress: 3/3\ntext Score: 4", session.Show().Replace("\r", ""));
 
             session.Execute("click Collect");
             Assert.Equal(100, play.Count(play.Content.gold));
             Assert.Contains("text Condition: Kill 5 more enemies\nbar Progress: 1/5", session.Show().Replace("\r", ""));
             Assert.DoesNotContain("Achievement ready", session.Show());
-            Assert.True(File.Exists(Path.Combine(play.folder, "Solo_Arena.achievement")));
+            Assert.True(File.Exists(Path.Combine(play.folder, "Solo_IO.achievement")));
+        }
+    }
+
+    [Fact]
+    public void AchievementsGainedInAMatchShowAtItsEndAndPayOnceWhenCollected()
+    {
+        using (Play play = new Play())
+        {
+            Session session = play.Start("wait 1", "type AdminConsole LoadMode_Solo_IO", "click HelperOk", "wait 3");
+            Assert.DoesNotContain("Description", session.Show());
+            Play.HumanKillsTheOthers();
+            // What the rule's timer raises at 180 s.
+            session.scene.timeIsUp.Raise();
+            session.Execute("wait 2");
+
+            Assert.Contains("text Description: Kill 3 enemies\ntext RewardName: 100 Gold", session.Show().Replace("\r", ""));
+            session.Execute("click NextAchievement");
+            Assert.Contains("text Description: Win a match\ntext RewardName: 50 Gold", session.Show().Replace("\r", ""));
+            session.Execute("click BackToMenu");
+            Assert.Equal(120, play.Count(play.Content.gold));
+
+            session.Execute("click OpenAchievements");
+            session.Execute("click AchievementMode 2");
+            session.Execute("click Collect");
+            Assert.Equal(220, play.Count(play.Content.gold));
         }
     }
 
@@ -70,12 +95,12 @@ public class ProgressTests
     {
         using (Play play = new Play())
         {
-            Session session = play.Start("type AdminConsole Get_Score_Solo_Arena_Kills_9", "click OpenAchievements",
-                "click AchievementMode", "click Collect", "click Collect", "click Collect");
+            Session session = play.Start("type AdminConsole Get_Score_Solo_IO_Kills_9", "click OpenAchievements",
+                "click AchievementMode 2", "click Collect", "click Collect", "click Collect");
 
             Assert.Equal(100, play.Count(play.Content.gold));
             Assert.Equal(new[] { play.Content.champion }, play.Content.inventory.titles);
-            AchievementRoot kills = play.Content.achievementData.modes[0].roots[0];
+            AchievementRoot kills = play.Content.achievementData.modes[1].roots[0];
             Assert.Equal(2, kills.currentLevel);
             Assert.Equal(1, kills.currentScore);
             Assert.Contains("text Completed: All tiers collected", session.Show());

@@ -22,11 +22,7 @@ public class RulesTests
         {
             Session session = play.Start("wait 1", "type AdminConsole LoadMode_Solo_Arena", "click HelperOk", "wait 3");
             Assert.Contains("text NameHeader: Name", session.Show());
-            Player human = Play.Human();
-            foreach (Player bot in Object.FindObjectsOfType<Player>().Where(p => p != human))
-            {
-                bot.Die(human);
-            }
+            Play.HumanKillsTheOthers();
             session.Execute("wait 180");
 
             string end = session.Show();
