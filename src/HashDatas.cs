@@ -57,16 +57,20 @@ public class HashData_Int
 }
 
 /// <summary>
-/// Has no behaviour beyond empty Unity callbacks.
+/// Stored ranked history: entry i of each list belongs to the same player.
 /// </summary>
-public class HashData_RankScores : UnityEngine.MonoBehaviour
+[Serializable]
+public class HashData_RankScores
 {
-    void Start()
-    {
-    }
+    public List<string> playerNames;
+    public List<List<int>> matchRanks;
+    public List<List<float>> matchScores;
 
-    void Update()
+    public HashData_RankScores()
     {
+        playerNames = new List<string>();
+        matchRanks = new List<List<int>>();
+        matchScores = new List<List<float>>();
     }
 }
 

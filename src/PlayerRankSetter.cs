@@ -23,12 +23,15 @@ public class PlayerRankData
 public class PlayerRankSetter : MonoBehaviour
 {
     public PlayerRankData playerRankData;
+    public string rankPath;
     public GameEvent rankChanged;
     public void LoadPlayerRank()
     {
+        playerRankData = (PlayerRankData)FileIO.ReadData(rankPath);
     }
     public void SavePlayerRank()
     {
+        FileIO.WriteData(rankPath, playerRankData);
     }
     /// <summary>
     /// Moving from tier 1 goes up to tier 3 of the next league, and only then is rankChanged

@@ -38,8 +38,19 @@ public class RankScoresHolder : MonoBehaviour
     public RankTeamScores rankTeamScores;
     int currentPlayerRank;
 
-    public void OnNewSeason()
+    /// <summary>
+    /// Begins the history afresh with one entry for each player of the new season's teams.
+    /// </summary>
+    public void OnNewSeason(PlayerTypes playerTypes)
     {
+        rankTeamScores.playerScores.Clear();
+        for(int i = 0; i < playerTypes.teams.Count; i++)
+        {
+            for(int j = 0; j < playerTypes.teams[i].players.Count; j++)
+            {
+                rankTeamScores.playerScores.Add(new RankPlayerScore(playerTypes.teams[i].players[j].mobName));
+            }
+        }
     }
     /// <summary>
     /// Every name in the list must already be in rankTeamScores. An unknown name returns -1, and
@@ -53,7 +64,7 @@ public class RankScoresHolder : MonoBehaviour
             rankTeamScores.playerScores[currentPlayerRank].matchRanks.Add(playerScores[i].rank);
             rankTeamScores.playerScores[currentPlayerRank].matchScores.Add(playerScores[i].score);
         }
-        // Raised once per match, not once per player. It needs a subscriber.
+        // Raised once per match, not once per player; its subscriber saves the history.
         EOnNewScoreAdded();
     }
     /// <summary>

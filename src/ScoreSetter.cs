@@ -120,8 +120,15 @@ public class ScoreSetter : MonoBehaviour
         }
     }
 
+    /// <summary>
+    /// Each score is named as its player's row shows it, the name the ranked history keeps.
+    /// </summary>
     public void OnRankGameEnd()
     {
+        for (var i = 0; i < scores.Count; i++)
+        {
+            scores[i].playerName = scores[i].player.GetComponent<PlayerProfileSetter>().playerProfile.name;
+        }
         rankScoresHolder.OnMatchEnd(scores);
     }
 

@@ -13,6 +13,7 @@ public class Content
     public readonly StringVariable earth, fire, water, wind;
     public readonly StringVariable shopCountableType, shopSkinType;
     public readonly StringVariable titleKey, nameKey, bodySkinKey, weaponSkinKey, elementKey, levelKey;
+    public readonly StringVariable ranked;
 
     public readonly Countable goldItem, essenceItem, experienceItem, potionItem, shieldItem;
     public readonly Skin bodyDefault, bodyKnight, weaponDefault, weaponAxe;
@@ -89,7 +90,7 @@ public class Content
         inventory.skinRoots.Add(Root(weaponType, weaponDefault, weaponAxe));
 
         // A mode's roots are the conditions its achievement listener raises: the arena's listener
-        // counts none.
+        // counts none, and the ranked match is an arena match.
         achievementData = Asset<AchievementData>("AchievementData");
         string[][] roots = { new string[0], new[] { "Kills", "Wins" }, new[] { "Kills", "Wins", "Lodes", "FiveLodes" }, new[] { "Wins" }, new[] { "Kills", "Wins" } };
         string[] modes = { "Solo_Arena", "Solo_IO", "Solo_Mining", "Boss_HRS", "Team_IOHR" };
@@ -104,6 +105,8 @@ public class Content
             }
             achievementData.modes.Add(achievements);
         }
+        ranked = Text("Ranked");
+        achievementData.modes.Add(new ModeAchievements { modeName = ranked, modeDisplayName = "Ranked", roots = new List<AchievementRoot>() });
 
         levels = new LevelData { elementName = Text("Main"), levelPoints = new List<int> { 100, 200, 300, 400, 500 } };
         embargos = new LevelEmbargos { levelEmbargo = new List<LevelEmbargo> { new LevelEmbargo { level = 3, eventName = "BossDefeated" } } };

@@ -6,8 +6,8 @@ using UnityEngine.UI;
 
 /// <summary>
 /// Boosters and double reward, rewarded ads, ranked, and the exit dialog. The match's parts (game
-/// end, rewards, ranked match results) are left to the match: its builder calls
-/// boosterManager.DecreaseBoosterCount, modeDoubleRewardAllower.OnGameEnd and
+/// end, rewards, the ranked match, its season's teams and its results) are left to the match: its
+/// builder calls boosterManager.DecreaseBoosterCount, modeDoubleRewardAllower.OnGameEnd and
 /// rankScoresHolder.OnMatchEnd (through ScoreSetter) from its own game-end events.
 /// </summary>
 public partial class GameScene
@@ -36,7 +36,7 @@ public partial class GameScene
         showAdButton = Event("ShowAdvertisementButton"), canWatchAd = Event("CanWatchAdvertisement"),
         adCooldown = Event("AdvertisementCooldown"), rankChanged = Event("RankChanged"), newSeasonLoaded = Event("NewSeasonLoaded");
 
-    private TextMeshProUGUI rankText, opponentsText;
+    private TextMeshProUGUI rankText, opponentsText, historyText;
     private int firstListeners;
 
     private void BuildExtras()
@@ -148,60 +148,62 @@ public partial class GameScene
     }
 
     /// <summary>
-    /// The ranked season: the player's league and tier, the bot teams named for them and saved,
-    /// and the match history holder. Ranked matches are the match's part; on the menu a developer
-    /// panel moves the rank up and down, and a league change starts a new season.
+    /// The ranked season: the player's league and tier, saved at every move, the bot teams named
+    /// for them and saved, and the history of the season's ranked matches, saved after each and
+    /// begun afresh with each new season. On the menu the ranked panel plays a ranked match, and
+    /// a developer panel moves the rank up and down; a league change starts a new season.
     /// </summary>
     private void BuildRanked()
     {
         GameObject ranked = Child(managers, "Ranked");
         rankSetter = ranked.AddComponent<PlayerRankSetter>();
         rankSetter.playerRankData = new PlayerRankData { league = League.Bronze, tier = 3 };
+        rankSetter.rankPath = "/PlayerRank.dat";
         rankSetter.rankChanged = rankChanged;
 
-        RankPlayerTypesData leagues = Content.Asset<RankPlayerTypesData>("RankPlayerTypes");
-        foreach (PlayerRankData rank in new[] { new PlayerRankData { league = League.Bronze, tier = 3 },
-            new PlayerRankData { league = League.Bronze, tier = 1 }, new PlayerRankData { league = League.Diamond, tier = 3 } })
-        {
-            leagues.leaguePlayerTypes.Add(new LeaguePlayerTypes { rank = rank, playerTypes = SeasonTeams(rank.league + "" + rank.tier) });
-        }
         NicknamesData nicknames = Content.Asset<NicknamesData>("RankNicknames");
         nicknames.names.AddRange(new[] { "Ash", "Birch", "Cedar", "Elm", "Fir", "Hazel", "Larch", "Maple", "Oak", "Pine", "Rowan", "Yew" });
 
         rankTeamCreator = ranked.AddComponent<RankTeamCreator>();
         rankTeamCreator.playerRankSetter = rankSetter;
-        rankTeamCreator.leaguePlayerTypes = leagues;
         rankTeamCreator.rankNicknameData = nicknames;
         rankTeamCreator.newSeasonLoaded = newSeasonLoaded;
         rankTeamIO = ranked.AddComponent<RankTeamIO>();
         rankTeamIO.namesPath = "/RankTeams.dat";
-        rankTeamIO.leaguePlayerTypesData = leagues;
         rankTeamIO.playerRankSetter = rankSetter;
         rankTeamIO.rankTeamCreator = rankTeamCreator;
 
         RankTeamScores scores = Content.Asset<RankTeamScores>("RankTeamScores");
-        scores.playerScores.Add(new RankPlayerScore(content.humanProfile.name));
         rankScoresHolder = ranked.AddComponent<RankScoresHolder>();
         rankScoresHolder.rankTeamScores = scores;
         rankScoresIO = ranked.AddComponent<RankScoresIO>();
         rankScoresIO.scoresPath = "/RankScores.dat";
         rankScoresIO.rankTeamScores = scores;
+        rankTeamCreator.EOnNewSeason += rankScoresHolder.OnNewSeason;
         rankScoresHolder.EOnNewScoreAdded += rankScoresIO.OnSaveScoresData;
 
-        // A first login names the first season's teams and saves them, and every login loads
-        // them, before the storers and loaders report: all data is in place at onAllDataLoaded.
+        // A first login saves the first rank, names the first season's teams and begins their
+        // history, and every login loads them, before the storers and loaders report: all data
+        // is in place at onAllDataLoaded.
+        ListenFirst(onFirstLogin, rankSetter.SavePlayerRank);
         ListenFirst(onFirstLogin, rankTeamCreator.OnNewSeason);
+        ListenFirst(onFirstLogin, rankScoresIO.OnSaveScoresData);
         ListenFirst(loadData, rankSetter.LoadPlayerRank);
         ListenFirst(loadData, rankTeamIO.LoadRankTeamsData);
         ListenFirst(loadData, rankScoresIO.OnLoadScoresData);
         Listen(rankChanged, rankTeamCreator.OnNewSeason);
-        Listen(rankChanged, rankSetter.SavePlayerRank);
-        Listen(rankChanged, rankScoresHolder.OnNewSeason);
+        Listen(rankChanged, rankScoresIO.OnSaveScoresData);
         Listen(onAllDataLoaded, ShowRank);
+        Listen(backToMenu, ShowRank);
 
         GameObject panel = Child(menuStage.gameObject, "Ranked", typeof(RectTransform));
         rankText = Label(panel, "Rank", "");
         opponentsText = Label(panel, "Opponents", "");
+        historyText = Label(panel, "RankHistory", "");
+        Button play = Child(panel, "PlayRanked", typeof(RectTransform)).AddComponent<Button>();
+        play.onClick.AddPersistentListener((UnityAction)(() => rankedMode.playerTypes.teams = rankTeamIO.currentSeasonTeams.teams));
+        play.onClick.AddPersistentListener((UnityAction)(() => openMode.Raise(content.ranked)));
+        play.onClick.AddPersistentListener((UnityAction)setGame.Raise);
         RankButton(panel, "RankUp", rankSetter.IncreaseRank);
         RankButton(panel, "RankDown", rankSetter.DecreaseRank);
     }
@@ -227,6 +229,15 @@ public partial class GameScene
             names.Add(rankTeamIO.currentSeasonTeams.teams[i].players[0].mobName.value);
         }
         opponentsText.text = string.Join(", ", names);
+        List<string> history = new List<string>();
+        foreach (RankPlayerScore player in rankScoresHolder.rankTeamScores.playerScores)
+        {
+            for (int i = 0; i < player.matchRanks.Count; i++)
+            {
+                history.Add(player.playerName.value + " " + player.matchRanks[i] + ":" + player.matchScores[i]);
+            }
+        }
+        historyText.text = string.Join(", ", history);
     }
 
     /// <summary>A listener placed before the ones built so far, as the scene orders its objects.</summary>
@@ -240,24 +251,8 @@ public partial class GameScene
     {
         Button button = Child(panel, name, typeof(RectTransform)).AddComponent<Button>();
         button.onClick.AddPersistentListener(move);
+        button.onClick.AddPersistentListener((UnityAction)rankSetter.SavePlayerRank);
         button.onClick.AddPersistentListener((UnityAction)ShowRank);
-    }
-
-    /// <summary>A season's teams: the player's team, then two bot teams to be named.</summary>
-    private PlayerTypes SeasonTeams(string name)
-    {
-        PlayerTypes types = Content.Asset<PlayerTypes>(name);
-        int[] sizes = { 1, 2, 1 };
-        foreach (int size in sizes)
-        {
-            TeamPlayerTypes team = new TeamPlayerTypes { players = new List<PlayerType>() };
-            for (int i = 0; i < size; i++)
-            {
-                team.players.Add(new PlayerType { mobName = content.humanProfile.name });
-            }
-            types.teams.Add(team);
-        }
-        return types;
     }
 
     private StringVariable Mode(string name)

@@ -16,7 +16,7 @@ public partial class GameScene
     public GameObject scoreboard, scoreColumn, rewardColumn, gameEndPanel;
     public EnemyCounter enemyCounter;
     public StringVariable rankField, nameField, killField, scoreField, lifeField;
-    public GameMode ioMode, miningMode, hrsMode, iohrMode, testMode;
+    public GameMode ioMode, miningMode, hrsMode, iohrMode, testMode, rankedMode;
 
     public readonly GameEvent backToMenu = Event("BackToMenu"), enemyDied = Event("EnemyDied"),
         activateEnemyCounter = Event("ActivateEnemyCounter"), enemiesZeroed = Event("EnemiesZeroed");
@@ -32,6 +32,7 @@ public partial class GameScene
         BuildScoreboard();
         BuildModeRules();
         BuildGameEnd();
+        BuildRankedMatch();
     }
 
     /// <summary>
@@ -273,6 +274,60 @@ public partial class GameScene
         Listen(backToMenu, playerSpawnerInterface.DespawnPlayers);
         Listen(backToMenu, enviorementInterface.DestroyEnviorements);
         Listen(backToMenu, () => stageManager.Set(menuStage));
+    }
+
+    /// <summary>
+    /// The ranked match: the arena's match (its rule, arena and rewards) whose players are the
+    /// season's teams, one human and three bots under the names the season gives them, for each
+    /// league and tier. The ranked panel puts the season's teams in and plays it; its end adds
+    /// each player's rank and score to the season's history.
+    /// </summary>
+    private void BuildRankedMatch()
+    {
+        rankedMode = Object.Instantiate(game.gameModes[0]);
+        rankedMode.modeName = content.ranked;
+        rankedMode.playerTypes = Content.Asset<PlayerTypes>("RankedPlayers");
+        rankedMode.playerSpawner = Content.Asset<PlayerSpawner>("RankedSpawner");
+        rankedMode.playerSpawner.playerTypes = rankedMode.playerTypes;
+        rankedMode.chasingTeamsOnScoreboard = new[] { 0, 1, 2, 3 };
+        foreach (int team in rankedMode.chasingTeamsOnScoreboard)
+        {
+            rankedMode.playerSpawner.tssc.teamsSpawnSetCounts.Add(new TeamsSpawnSetCounts { playerObje = playerPrefab, spawnSetCounts = new List<int> { 1 } });
+        }
+        AddMode(rankedMode, -1);
+        ModeTable(rankedMode, scoreField, rankField, nameField, killField, scoreField);
+
+        // Every league and tier has its teams, as the rank is saved and loaded at any of them.
+        RankPlayerTypesData leagues = Content.Asset<RankPlayerTypesData>("RankPlayerTypes");
+        foreach (League league in new[] { League.Bronze, League.Diamond })
+        {
+            for (int tier = 3; tier >= 1; tier--)
+            {
+                leagues.leaguePlayerTypes.Add(new LeaguePlayerTypes { rank = new PlayerRankData { league = league, tier = tier }, playerTypes = SeasonTeams(league + "" + tier) });
+            }
+        }
+        rankTeamCreator.leaguePlayerTypes = leagues;
+        rankTeamIO.leaguePlayerTypesData = leagues;
+
+        // Only a ranked match's end goes into the season's history.
+        Listen(gameEnd, () =>
+        {
+            if (game.gameMode == rankedMode) scoreSetter.OnRankGameEnd();
+        });
+    }
+
+    /// <summary>A season's teams of one: the human's, then three bots to be named by the season.</summary>
+    private PlayerTypes SeasonTeams(string name)
+    {
+        PlayerTypes types = Content.Asset<PlayerTypes>(name);
+        foreach (int team in rankedMode.chasingTeamsOnScoreboard)
+        {
+            PlayerType player = PlayerKind(team == 0 ? humanType : botType);
+            player.useMobName = true;
+            player.mobName = content.humanProfile.name;
+            types.teams.Add(new TeamPlayerTypes { players = new List<PlayerType> { player } });
+        }
+        return types;
     }
 
     /// <summary>Joins a mode to the game and its players to the type selector.</summary>

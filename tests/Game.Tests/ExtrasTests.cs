@@ -40,7 +40,7 @@ public class ExtrasTests
     }
 
     [Fact]
-    public void ReachingANewLeagueNamesAndSavesTheSeasonTeams()
+    public void ReachingANewLeagueNamesAndSavesTheSeasonTeamsAndTheRank()
     {
         using (Play play = new Play())
         {
@@ -56,7 +56,39 @@ public class ExtrasTests
             Assert.NotEqual(firstSeason, play.session.scene.rankTeamIO.currentSeasonTeams.name);
             Assert.True(File.Exists(Path.Combine(play.folder, "RankTeams.dat")));
             string opponents = shown.Substring(shown.IndexOf("text Opponents:")).Split('\n')[0];
-            Assert.Contains(opponents, play.Start("wait 1").Show());
+            string later = play.Start("wait 1").Show();
+            Assert.Contains("text Rank: Diamond 3", later);
+            Assert.Contains(opponents, later);
+
+            play.session.Execute("click RankUp");
+            Assert.Contains("text Rank: Diamond 2", play.Start("wait 1").Show());
+        }
+    }
+
+    [Fact]
+    public void RankedMatchesAgainstTheSeasonsTeamsAreKeptInItsHistory()
+    {
+        using (Play play = new Play())
+        {
+            for (int match = 0; match < 2; match++)
+            {
+                Session session = play.Start("wait 1", "click PlayRanked", "wait 3");
+                PlayerTypes season = session.scene.rankTeamIO.currentSeasonTeams;
+                Assert.Equal(season.teams.Select(t => t.players[0].mobName.value), Object.FindObjectsOfType<Player>().Select(p => p.name));
+                // What the rule's timer raises at 180 s.
+                session.scene.timeIsUp.Raise();
+                session.Execute("wait 2");
+                session.Execute("click BackToMenu");
+            }
+
+            RankTeamScores history = play.Start("wait 1").scene.rankScoresHolder.rankTeamScores;
+            Assert.Equal(4, history.playerScores.Count);
+            Assert.All(history.playerScores, p => Assert.Equal(2, p.matchRanks.Count));
+            Assert.Equal(new[] { 1, 2, 3, 4 }, history.playerScores.Select(p => p.matchRanks[1]).OrderBy(r => r));
+            Assert.Contains("text RankHistory: Player ", play.session.Show());
+
+            for (int i = 0; i < 3; i++) play.session.Execute("click RankUp");
+            Assert.All(play.session.scene.rankScoresHolder.rankTeamScores.playerScores, p => Assert.Empty(p.matchRanks));
         }
     }
 
@@ -96,8 +128,8 @@ public class ExtrasTests
             Assert.Equal((League.Bronze, 1), (rank.playerRankData.league, rank.playerRankData.tier));
             Assert.Equal(3, pool.names.Count);
             PlayerTypes teams = play.session.scene.rankTeamIO.currentSeasonTeams;
-            Assert.Equal(3, new[] { teams.teams[1].players[0].mobName.value, teams.teams[1].players[1].mobName.value,
-                teams.teams[2].players[0].mobName.value }.Distinct().Count());
+            Assert.Equal(3, new[] { teams.teams[1].players[0].mobName.value, teams.teams[2].players[0].mobName.value,
+                teams.teams[3].players[0].mobName.value }.Distinct().Count());
         }
     }
 
