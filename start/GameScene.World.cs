@@ -264,7 +264,7 @@ public partial class GameScene
         build.teamNo = team;
         build.col = prefab.AddComponent<CircleCollider2D>();
         prefab.AddComponent<Rigidbody2D>().bodyType = RigidbodyType2D.Kinematic;
-        foreach (System.Type type in new[] { typeof(EffectSetter), typeof(HealthSetter), typeof(TakenDamageCalculator), typeof(DefenseSetter_TargetBuild) })
+        foreach (System.Type type in new[] { typeof(EffectSetter), typeof(HealthSetter), typeof(TakenDamageCalculator), typeof(DefenseSetter_TargetBuild), typeof(EffectRunnerPooler) })
         {
             prefab.AddComponent(type);
         }

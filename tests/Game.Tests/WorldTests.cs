@@ -94,7 +94,7 @@ public class WorldTests
     }
 
     [Fact]
-    public void ADestroyedLodeGivesPointsAndItsChestAndComesBackForItsTeam()
+    public void ALodeSlashedToNothingGivesPointsAndItsChestAndComesBackForItsTeam()
     {
         using (Play play = new Play())
         {
@@ -106,7 +106,12 @@ public class WorldTests
             Assert.Contains(lode, scene.globalStateManager.activeBuilds[4]);
             float score = human.GetComponent<PlayerLevelSetter>().levelScore;
 
-            Strike(lode.healthSetter, human);
+            human.transform.position = lode.transform.position - human.body.right * 1.5f;
+            session.Execute("key Q");
+            session.Execute("wait 1.5");
+            Assert.True(lode.healthSetter.health < lode.healthSetter.maxHealth);
+            session.Execute("key Q");
+            session.Execute("wait 0.5");
             Assert.False(lode.gameObject.activeSelf);
             Assert.DoesNotContain(lode, scene.globalStateManager.activeBuilds[4]);
             Assert.Equal(score + 5f, human.GetComponent<PlayerLevelSetter>().levelScore);
