@@ -98,16 +98,19 @@ public partial class GameScene
         ModeTable(arena, scoreField, rankField, nameField, killField, scoreField);
         arena.rewards.Add(Rewards(arena, arenaRule.gameEndedSituations[0], 100, 60, 30, 10));
 
-        // IO and mining: kills are counted and the dead come back after a while, until time is up.
+        // IO and mining: kills are counted and the dead come back after a while, until time is up;
+        // IO's players eat pieces, mining's break lodes.
         GameRule_IO ioRule = Content.Asset<GameRule_IO>("IORule");
         ioRule.onRespawnPlayerAfterThreeSeconds = respawnPlayer;
         ioMode = AddMode(Mode("Solo_IO", ioRule, 4, 1), 1);
+        ModeWorld(ioMode, 10, 0, 0);
         ModeTable(ioMode, scoreField, rankField, nameField, killField, scoreField);
         ioMode.rewards.Add(Rewards(ioMode, ioRule.gameEndedSituations[0], 120, 80, 40, 20));
 
         GameRule_Mining miningRule = Content.Asset<GameRule_Mining>("MiningRule");
         miningRule.respawnPlayerAfterThreeSeconds = respawnPlayer;
         miningMode = AddMode(Mode("Solo_Mining", miningRule, 4, 1), 2);
+        ModeWorld(miningMode, 0, 4, 0);
         ModeTable(miningMode, scoreField, rankField, nameField, scoreField);
         miningMode.rewards.Add(Rewards(miningMode, miningRule.gameEndedSituations[0], 120, 80, 40, 20));
         Listen(respawnPlayer, playerSpawnerInterface.SpawnPlayerAfterThreeSeconds);
@@ -133,8 +136,9 @@ public partial class GameScene
     }
 
     /// <summary>
-    /// The boss mode: five of the player's side with two lives each against the boss. The boss's
-    /// death wins and lifts the level embargo; all five out of lives, or time up, loses.
+    /// The boss mode: five of the player's side with two lives each against the boss, pieces in
+    /// the middle to grow on. The boss's death wins and lifts the level embargo; all five out of
+    /// lives, or time up, loses.
     /// </summary>
     private void BuildBossRule()
     {
@@ -144,6 +148,7 @@ public partial class GameScene
         rule.canPassLevel = canPassLevel;
         rule.bossName = Content.Text(c.embargos.levelEmbargo[0].eventName);
         hrsMode = AddMode(Mode("Boss_HRS", rule, 2, 1), 3);
+        ModeWorld(hrsMode, 6, 0, 0);
         Situations(rule, "BossDefeated", "AllLivesLost");
         ((AchievementListener_HRS)hrsMode.achievementListener).win = rule.gameEndedSituations[0];
 
@@ -168,9 +173,10 @@ public partial class GameScene
     }
 
     /// <summary>
-    /// The invasion: two against two enemies, with the side's power source in the arena. Both
-    /// enemies dead wins; the power source destroyed, the whole side dead at once, or time up
-    /// loses. The dead wait in the healing fountain's queue until it has the energy to spawn them.
+    /// The invasion: two against two enemies, with pieces, gold and the side's power source in the
+    /// arena. Both enemies dead wins; the power source destroyed, the whole side dead at once, or
+    /// time up loses. The dead wait in the healing fountain's queue until it has the energy to
+    /// spawn them.
     /// </summary>
     private void BuildInvasionRule()
     {
@@ -182,6 +188,7 @@ public partial class GameScene
         rule.totalEnemyCount = Whole(2);
         rule.totalPlayerCount = 2;
         iohrMode = AddMode(Mode("Team_IOHR", rule, 2, 2), 4);
+        ModeWorld(iohrMode, 6, 0, 2);
         Situations(rule, "EnemiesDefeated", "Defeated");
         ModeTable(iohrMode, scoreField, rankField, nameField, killField, scoreField);
         iohrMode.rewards.Add(Rewards(iohrMode, rule.gameEndedSituations[0], 150, 100, 50, 25));

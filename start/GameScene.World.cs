@@ -77,8 +77,8 @@ public partial class GameScene
         BuildMatchBackPack();
 
         Listen(setGame, dropPooler.DisableAll);
-        Listen(spawnEnviorement, () => enviorementInterface.SpawnEnviorementSet(piecesPack));
-        Listen(spawnEnviorement, () => enviorementInterface.SpawnEnviorementSet(lodesPack));
+        // Every pack of the mode's world is laid at once.
+        Listen(spawnEnviorement, () => enviorementInterface.modeEnviorement.enviorementSpawnPacks.ForEach(pack => enviorementInterface.SpawnEnviorementSet(pack.packName)));
         Listen(matchStarted, dropPooler.Point);
         Listen(pieceReadyToSpawn, enviorementInterface.SpawnEnviorementObje);
         Listen(spawnLodeAfter15Seconds, enviorementInterface.SpawnEnviorementObjeAfter15Seconds);
@@ -92,37 +92,14 @@ public partial class GameScene
     }
 
     /// <summary>
-    /// The arena's world: pieces and gold in the middle, two lodes, walls at its edges that close
+    /// The arena's world: pieces, gold and two lodes in the middle, walls at its edges that close
     /// in near the end, potions thrown by the bots when they die, a drop pool and a backpack.
     /// </summary>
     private void ArenaWorld(GameMode mode)
     {
         mode.allowBackpack = true;
-        mode.includeDropSystem = true;
-        mode.dropCount = 4;
+        ModeWorld(mode, 6, 2, 2);
         GameObject arena = mode.enviorementSetter.enviorementObject;
-        ModeEnviorement enviorement = arena.GetComponent<ModeEnviorement>();
-        mode.enviorementSetter.dropObject = dropPrefab;
-
-        GameObject middle = Child(arena, "MiddleArea");
-        middle.transform.localScale = new Vector3(6f, 6f, 1f);
-        SpawnPack middlePack = new SpawnPack { spawnPlaces = new List<SpawnPlace> { new SpawnPlace { place = middle, spawnRate = 1f } } };
-        enviorement.enviorementSpawnPacks.Add(new GameObjectSpawnPack
-        {
-            packName = piecesPack, enviorementObjeType = EnviorementObjeType.Piece, obje = piecePrefab,
-            parentObje = Child(arena, "Pieces"), spawnPack = middlePack, spawnSetCounts = new List<int> { 6 }
-        });
-        enviorement.enviorementSpawnPacks.Add(new GameObjectSpawnPack
-        {
-            packName = lodesPack, teamNo = 4, enviorementObjeType = EnviorementObjeType.Build, obje = lodePrefab,
-            parentObje = Child(arena, "Lodes"), spawnPack = middlePack, spawnSetCounts = new List<int> { 2 }
-        });
-        // Spawned with the pieces, the first environment pack.
-        enviorement.enviorementDropPacks.Add(new EnviorementDropPack
-        {
-            packName = lootPack, parentObje = Child(arena, "LootDrops"), dropData = new List<DropData> { goldDrop },
-            spawnPack = middlePack, spawnSetCounts = new List<int> { 2 }
-        });
 
         for (int i = 0; i < 4; i++)
         {
@@ -141,7 +118,6 @@ public partial class GameScene
         }
 
         GameRule rule = mode.gameRule;
-        rule.timerEvents.Insert(rule.timerEvents.FindIndex(e => e.gameEvent == spawnPlayers) + 1, new TimerEvents { time = 0.5f, gameEvent = spawnEnviorement });
         rule.timerEvents.Insert(rule.timerEvents.FindIndex(e => e.gameEvent == timeIsUp), new TimerEvents { time = 150f, gameEvent = wallsClose });
         rule.timerEvents.Insert(rule.timerEvents.FindIndex(e => e.gameEvent == timeIsUp), new TimerEvents { time = 170f, gameEvent = wallsStop });
 
@@ -155,6 +131,49 @@ public partial class GameScene
                 kind.dropCounts.Add(new Dice_Int { count = 1, rate = 1f });
             }
         }
+    }
+
+    /// <summary>
+    /// A mode's world in the middle of its arena, laid once the players are in: pieces to eat,
+    /// lodes to mine, whose chests the drop pool throws, and gold lying about.
+    /// </summary>
+    private void ModeWorld(GameMode mode, int pieces, int lodes, int gold)
+    {
+        GameObject arena = mode.enviorementSetter.enviorementObject;
+        ModeEnviorement enviorement = arena.GetComponent<ModeEnviorement>();
+        mode.enviorementSetter.dropObject = dropPrefab;
+        GameObject middle = Child(arena, "MiddleArea");
+        middle.transform.localScale = new Vector3(6f, 6f, 1f);
+        SpawnPack middlePack = new SpawnPack { spawnPlaces = new List<SpawnPlace> { new SpawnPlace { place = middle, spawnRate = 1f } } };
+        if (pieces > 0)
+        {
+            enviorement.enviorementSpawnPacks.Add(new GameObjectSpawnPack
+            {
+                packName = piecesPack, enviorementObjeType = EnviorementObjeType.Piece, obje = piecePrefab,
+                parentObje = Child(arena, "Pieces"), spawnPack = middlePack, spawnSetCounts = new List<int> { pieces }
+            });
+        }
+        if (lodes > 0)
+        {
+            enviorement.enviorementSpawnPacks.Add(new GameObjectSpawnPack
+            {
+                packName = lodesPack, teamNo = 4, enviorementObjeType = EnviorementObjeType.Build, obje = lodePrefab,
+                parentObje = Child(arena, "Lodes"), spawnPack = middlePack, spawnSetCounts = new List<int> { lodes }
+            });
+            mode.includeDropSystem = true;
+            mode.dropCount = 4;
+        }
+        if (gold > 0)
+        {
+            // Spawned with the first environment pack.
+            enviorement.enviorementDropPacks.Add(new EnviorementDropPack
+            {
+                packName = lootPack, parentObje = Child(arena, "LootDrops"), dropData = new List<DropData> { goldDrop },
+                spawnPack = middlePack, spawnSetCounts = new List<int> { gold }
+            });
+        }
+        GameRule rule = mode.gameRule;
+        rule.timerEvents.Insert(rule.timerEvents.FindIndex(e => e.gameEvent == spawnPlayers) + 1, new TimerEvents { time = 0.5f, gameEvent = spawnEnviorement });
     }
 
     /// <summary>The match backpack: the slots the human's pack fills, and the button that shows them.</summary>

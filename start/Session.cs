@@ -106,7 +106,7 @@ public class Session
         return "(" + p.x.ToString("0.0", CultureInfo.InvariantCulture) + ", " + p.y.ToString("0.0", CultureInfo.InvariantCulture) + ")";
     }
 
-    /// <summary>Every active text, bar, field, pictured image and button, body, build and drop, in hierarchy order.</summary>
+    /// <summary>Every active text, bar, field, pictured image and button, body, build, piece and drop, in hierarchy order.</summary>
     public string Show()
     {
         StringBuilder sb = new StringBuilder();
@@ -123,6 +123,7 @@ public class Session
                     else if (c is Image image && image.enabled && image.type == Image.Type.Filled) sb.AppendLine("bar " + t.name + ": " + image.fillAmount.ToString("0.00", CultureInfo.InvariantCulture));
                     else if (c is Image icon && icon.enabled && icon.sprite != null) sb.AppendLine("image " + t.name + ": " + icon.sprite.name);
                     else if (c is Player body) sb.AppendLine("body " + body.name + " at " + Position(body.transform.position) + " health " + body.healthSetter.health + "/" + body.healthSetter.maxHealth);
+                    else if (c is Piece piece) sb.AppendLine("piece at " + Position(piece.transform.position));
                     else if (c is Drop drop) sb.AppendLine("drop " + drop.dropData.dropItem.collectableType.value + " at " + Position(drop.transform.position));
                     else if (c is TargetBuild build) sb.AppendLine("build " + build.name + " at " + Position(build.transform.position) + " health " + build.healthSetter.health + "/" + build.healthSetter.maxHealth);
                     else if (c is Button button && button.enabled) sb.AppendLine("button " + t.name + (button.interactable ? "" : " (locked)"));

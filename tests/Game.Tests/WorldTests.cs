@@ -4,10 +4,10 @@ using Xunit;
 
 public class WorldTests
 {
-    private static Session StartMatch(Play play, params string[] before)
+    private static Session StartMatch(Play play, string mode, params string[] before)
     {
         Session session = play.Start(before);
-        foreach (string command in new[] { "wait 1", "type AdminConsole LoadMode_Solo_Arena", "click HelperOk" })
+        foreach (string command in new[] { "wait 1", "type AdminConsole LoadMode_" + mode, "click HelperOk" })
         {
             session.Execute(command);
         }
@@ -39,7 +39,7 @@ public class WorldTests
     {
         using (Play play = new Play())
         {
-            Session session = StartMatch(play);
+            Session session = StartMatch(play, "Solo_Arena");
             Player human = Play.Human();
             Piece[] pieces = Object.FindObjectsOfType<Piece>();
             Assert.Equal(6, pieces.Length);
@@ -60,7 +60,7 @@ public class WorldTests
     {
         using (Play play = new Play())
         {
-            Session session = StartMatch(play, "type AdminConsole Get_Countable_Shield_3", "click ViewItem", "click AddToBackPack", "click AddToBackPack");
+            Session session = StartMatch(play, "Solo_Arena", "type AdminConsole Get_Countable_Shield_3", "click ViewItem", "click AddToBackPack", "click AddToBackPack");
             GameScene scene = session.scene;
             Player human = Play.Human();
             foreach (Player bot in Bots().Take(2))
@@ -94,11 +94,11 @@ public class WorldTests
     }
 
     [Fact]
-    public void ALodeSlashedToNothingGivesPointsAndItsChestAndComesBackForItsTeam()
+    public void AMiningLodeSlashedToNothingGivesPointsAndItsChestAndComesBackForItsTeam()
     {
         using (Play play = new Play())
         {
-            Session session = StartMatch(play);
+            Session session = StartMatch(play, "Solo_Mining");
             GameScene scene = session.scene;
             Player human = Play.Human();
             Lode lode = Object.FindObjectsOfType<Lode>()[0];
@@ -134,7 +134,7 @@ public class WorldTests
     {
         using (Play play = new Play())
         {
-            Session session = StartMatch(play, "type AdminConsole Get_Countable_Shield_1", "click ViewItem", "click AddToBackPack");
+            Session session = StartMatch(play, "Solo_Arena", "type AdminConsole Get_Countable_Shield_1", "click ViewItem", "click AddToBackPack");
             GameScene scene = session.scene;
             Player human = Play.Human();
             Player bot = Bots()[0];
