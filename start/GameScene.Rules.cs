@@ -229,15 +229,17 @@ public partial class GameScene
         ArenaListener(fountainObje, addToRespawnQueue, fountain.AddPlayerToQueue);
         ArenaListener(fountainObje, fountainSpawnPlayer, queue.OnPlayerRespawn);
 
-        GameObject source = Child(arena, "PowerSource", typeof(CircleCollider2D));
-        source.tag = "TargetBuild";
-        source.transform.position = new Vector3(10f, 0f, 0f);
-        PowerSource powerSource = source.AddComponent<PowerSource>();
-        source.AddComponent<HealthSetter>();
-        source.AddComponent<EffectSetter>();
-        powerSource.onGameEndedWithSituation = gameEnded;
-        powerSource.gameLostSituation = rule.gameEndedSituations[1];
-        WirePrefab(source);
+        // The side's power source, laid with the world just inside the side's half, where the
+        // invaders see it from where they come in.
+        GameObject sourceArea = Child(arena, "PowerSourceArea");
+        sourceArea.transform.position = new Vector3(0.5f, 0f, 0f);
+        arena.GetComponent<ModeEnviorement>().enviorementSpawnPacks.Add(new GameObjectSpawnPack
+        {
+            packName = Content.Text("PowerSource"), enviorementObjeType = EnviorementObjeType.Build, obje = powerSourcePrefab,
+            parentObje = Child(arena, "PowerSources"), spawnPack = new SpawnPack { spawnPlaces = new List<SpawnPlace> { new SpawnPlace { place = sourceArea, spawnRate = 1f } } },
+            spawnSetCounts = new List<int> { 1 }
+        });
+        powerSourcePrefab.GetComponent<PowerSource>().gameLostSituation = rule.gameEndedSituations[1];
     }
 
     /// <summary>

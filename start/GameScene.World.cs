@@ -67,7 +67,6 @@ public partial class GameScene
         PointerListener(lodePrefab, lode.OnDropPoolerPoint);
         powerSourcePrefab = BuildPrefab<PowerSource>("PowerSource", 0, 10f);
         powerSourcePrefab.GetComponent<PowerSource>().onGameEndedWithSituation = gameEnded;
-        powerSourcePrefab.GetComponent<PowerSource>().gameLostSituation = Content.Text("PowerSourceDestroyed");
 
         GameMode arena = game.gameModes.Find(m => m.modeName.value == "Solo_Arena");
         ArenaWorld(arena);

@@ -127,13 +127,23 @@ public class RulesTests
     }
 
     [Fact]
-    public void InvasionIsLostWhenThePowerSourceFallsOrTheWholeSideIsDead()
+    public void InvasionIsLostWhenAnInvaderStrikesThePowerSourceDownOrTheWholeSideIsDead()
     {
         using (Play play = new Play())
         {
-            Session session = play.Start("wait 1", "type AdminConsole LoadMode_Team_IOHR", "click HelperOk", "wait 3");
-            Object.FindObjectsOfType<PowerSource>().Single().OnBuildDestroyed(Team(1)[0]);
-            session.Execute("wait 2");
+            Session session = play.Start("wait 1", "type AdminConsole LoadMode_Team_IOHR", "click HelperOk");
+            play.HoldBots();
+            session.Execute("wait 3");
+            PowerSource source = Object.FindObjectsOfType<PowerSource>().Single();
+            Player invader = Team(1)[0];
+            // The invaders see it from where they come in.
+            Assert.Contains(source, invader.GetComponent<PlayerStateSetter>().GetStateData(0f, 0f).enemyTargetBuilds);
+            invader.transform.position = source.transform.position - invader.body.right * 1.5f;
+            for (int i = 0; i < 5; i++)
+            {
+                invader.controller.skillSetters[0].UseSkill();
+                session.Execute("wait 1.5");
+            }
             Assert.Contains("text Result: Defeated", session.Show());
             session.Execute("click BackToMenu");
             Assert.Empty(Object.FindObjectsOfType<PowerSource>());
