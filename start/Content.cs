@@ -13,6 +13,7 @@ public class Content
     public readonly StringVariable earth, fire, water, wind;
     public readonly StringVariable shopCountableType, shopSkinType;
     public readonly StringVariable titleKey, nameKey, bodySkinKey, weaponSkinKey, elementKey, levelKey;
+    public readonly StringVariable ranked;
 
     public readonly Countable goldItem, essenceItem, experienceItem, potionItem, shieldItem;
     public readonly Skin bodyDefault, bodyKnight, weaponDefault, weaponAxe;
@@ -88,16 +89,24 @@ public class Content
         inventory.skinRoots.Add(Root(bodyType, bodyDefault, bodyKnight));
         inventory.skinRoots.Add(Root(weaponType, weaponDefault, weaponAxe));
 
+        // A mode's roots are the conditions its achievement listener raises: the arena's listener
+        // counts none, and the ranked match is an arena match.
         achievementData = Asset<AchievementData>("AchievementData");
-        foreach (string mode in new[] { "Solo_Arena", "Solo_IO", "Solo_Mining", "Boss_HRS", "Team_IOHR" })
+        string[][] roots = { new string[0], new[] { "Kills", "Wins" }, new[] { "Kills", "Wins", "Lodes", "FiveLodes" }, new[] { "Wins" }, new[] { "Kills", "Wins" } };
+        string[] modes = { "Solo_Arena", "Solo_IO", "Solo_Mining", "Boss_HRS", "Team_IOHR" };
+        for (int i = 0; i < modes.Length; i++)
         {
-            StringVariable modeName = Text(mode);
+            StringVariable modeName = Text(modes[i]);
             modeNames.Add(modeName);
-            ModeAchievements achievements = new ModeAchievements { modeName = modeName, modeDisplayName = mode.Replace('_', ' '), roots = new List<AchievementRoot>() };
-            achievements.roots.Add(AchievementRoot(Text("Kills")));
-            achievements.roots.Add(AchievementRoot(Text("Wins")));
+            ModeAchievements achievements = new ModeAchievements { modeName = modeName, modeDisplayName = modes[i].Replace('_', ' '), roots = new List<AchievementRoot>() };
+            foreach (string type in roots[i])
+            {
+                achievements.roots.Add(AchievementRoot(Text(type)));
+            }
             achievementData.modes.Add(achievements);
         }
+        ranked = Text("Ranked");
+        achievementData.modes.Add(new ModeAchievements { modeName = ranked, modeDisplayName = "Ranked", roots = new List<AchievementRoot>() });
 
         levels = new LevelData { elementName = Text("Main"), levelPoints = new List<int> { 100, 200, 300, 400, 500 } };
         embargos = new LevelEmbargos { levelEmbargo = new List<LevelEmbargo> { new LevelEmbargo { level = 3, eventName = "BossDefeated" } } };

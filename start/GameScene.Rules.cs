@@ -16,7 +16,7 @@ public partial class GameScene
     public GameObject scoreboard, scoreColumn, rewardColumn, gameEndPanel;
     public EnemyCounter enemyCounter;
     public StringVariable rankField, nameField, killField, scoreField, lifeField;
-    public GameMode ioMode, miningMode, hrsMode, iohrMode, testMode;
+    public GameMode ioMode, miningMode, hrsMode, iohrMode, testMode, rankedMode;
 
     public readonly GameEvent backToMenu = Event("BackToMenu"), enemyDied = Event("EnemyDied"),
         activateEnemyCounter = Event("ActivateEnemyCounter"), enemiesZeroed = Event("EnemiesZeroed");
@@ -32,6 +32,7 @@ public partial class GameScene
         BuildScoreboard();
         BuildModeRules();
         BuildGameEnd();
+        BuildRankedMatch();
     }
 
     /// <summary>
@@ -98,16 +99,19 @@ public partial class GameScene
         ModeTable(arena, scoreField, rankField, nameField, killField, scoreField);
         arena.rewards.Add(Rewards(arena, arenaRule.gameEndedSituations[0], 100, 60, 30, 10));
 
-        // IO and mining: kills are counted and the dead come back after a while, until time is up.
+        // IO and mining: kills are counted and the dead come back after a while, until time is up;
+        // IO's players eat pieces, mining's break lodes.
         GameRule_IO ioRule = Content.Asset<GameRule_IO>("IORule");
         ioRule.onRespawnPlayerAfterThreeSeconds = respawnPlayer;
         ioMode = AddMode(Mode("Solo_IO", ioRule, 4, 1), 1);
+        ModeWorld(ioMode, 10, 0, 0);
         ModeTable(ioMode, scoreField, rankField, nameField, killField, scoreField);
         ioMode.rewards.Add(Rewards(ioMode, ioRule.gameEndedSituations[0], 120, 80, 40, 20));
 
         GameRule_Mining miningRule = Content.Asset<GameRule_Mining>("MiningRule");
         miningRule.respawnPlayerAfterThreeSeconds = respawnPlayer;
         miningMode = AddMode(Mode("Solo_Mining", miningRule, 4, 1), 2);
+        ModeWorld(miningMode, 0, 4, 0);
         ModeTable(miningMode, scoreField, rankField, nameField, scoreField);
         miningMode.rewards.Add(Rewards(miningMode, miningRule.gameEndedSituations[0], 120, 80, 40, 20));
         Listen(respawnPlayer, playerSpawnerInterface.SpawnPlayerAfterThreeSeconds);
@@ -133,8 +137,9 @@ public partial class GameScene
     }
 
     /// <summary>
-    /// The boss mode: five of the player's side with two lives each against the boss. The boss's
-    /// death wins and lifts the level embargo; all five out of lives, or time up, loses.
+    /// The boss mode: five of the player's side with two lives each against the boss, pieces in
+    /// the middle to grow on. The boss's death wins and lifts the level embargo; all five out of
+    /// lives, or time up, loses.
     /// </summary>
     private void BuildBossRule()
     {
@@ -144,6 +149,7 @@ public partial class GameScene
         rule.canPassLevel = canPassLevel;
         rule.bossName = Content.Text(c.embargos.levelEmbargo[0].eventName);
         hrsMode = AddMode(Mode("Boss_HRS", rule, 2, 1), 3);
+        ModeWorld(hrsMode, 6, 0, 0);
         Situations(rule, "BossDefeated", "AllLivesLost");
         ((AchievementListener_HRS)hrsMode.achievementListener).win = rule.gameEndedSituations[0];
 
@@ -168,9 +174,10 @@ public partial class GameScene
     }
 
     /// <summary>
-    /// The invasion: two against two enemies, with the side's power source in the arena. Both
-    /// enemies dead wins; the power source destroyed, the whole side dead at once, or time up
-    /// loses. The dead wait in the healing fountain's queue until it has the energy to spawn them.
+    /// The invasion: two against two enemies, with pieces, gold and the side's power source in the
+    /// arena. Both enemies dead wins; the power source destroyed, the whole side dead at once, or
+    /// time up loses. The dead wait in the healing fountain's queue until it has the energy to
+    /// spawn them.
     /// </summary>
     private void BuildInvasionRule()
     {
@@ -182,6 +189,7 @@ public partial class GameScene
         rule.totalEnemyCount = Whole(2);
         rule.totalPlayerCount = 2;
         iohrMode = AddMode(Mode("Team_IOHR", rule, 2, 2), 4);
+        ModeWorld(iohrMode, 6, 0, 2);
         Situations(rule, "EnemiesDefeated", "Defeated");
         ModeTable(iohrMode, scoreField, rankField, nameField, killField, scoreField);
         iohrMode.rewards.Add(Rewards(iohrMode, rule.gameEndedSituations[0], 150, 100, 50, 25));
@@ -222,15 +230,17 @@ public partial class GameScene
         ArenaListener(fountainObje, addToRespawnQueue, fountain.AddPlayerToQueue);
         ArenaListener(fountainObje, fountainSpawnPlayer, queue.OnPlayerRespawn);
 
-        GameObject source = Child(arena, "PowerSource", typeof(CircleCollider2D));
-        source.tag = "TargetBuild";
-        source.transform.position = new Vector3(10f, 0f, 0f);
-        PowerSource powerSource = source.AddComponent<PowerSource>();
-        source.AddComponent<HealthSetter>();
-        source.AddComponent<EffectSetter>();
-        powerSource.onGameEndedWithSituation = gameEnded;
-        powerSource.gameLostSituation = rule.gameEndedSituations[1];
-        WirePrefab(source);
+        // The side's power source, laid with the world just inside the side's half, where the
+        // invaders see it from where they come in.
+        GameObject sourceArea = Child(arena, "PowerSourceArea");
+        sourceArea.transform.position = new Vector3(0.5f, 0f, 0f);
+        arena.GetComponent<ModeEnviorement>().enviorementSpawnPacks.Add(new GameObjectSpawnPack
+        {
+            packName = Content.Text("PowerSource"), enviorementObjeType = EnviorementObjeType.Build, obje = powerSourcePrefab,
+            parentObje = Child(arena, "PowerSources"), spawnPack = new SpawnPack { spawnPlaces = new List<SpawnPlace> { new SpawnPlace { place = sourceArea, spawnRate = 1f } } },
+            spawnSetCounts = new List<int> { 1 }
+        });
+        powerSourcePrefab.GetComponent<PowerSource>().gameLostSituation = rule.gameEndedSituations[1];
     }
 
     /// <summary>
@@ -253,6 +263,7 @@ public partial class GameScene
 
         Listen(gameEnd, scoreSetter.OnGameEnd);
         Listen(gameEnd, achievementListenerInterface.OnGameEnd);
+        Listen(gameEnd, achievementDisplayer.OnRewardStage);
         Listen(gameEnd, modeDoubleRewardAllower.OnGameEnd);
         Listen(gameEnd, scoreboardPositioner.OnSetPosition);
         Listen(gameEnd, () => gameEndPanel.SetActive(true));
@@ -272,6 +283,60 @@ public partial class GameScene
         Listen(backToMenu, playerSpawnerInterface.DespawnPlayers);
         Listen(backToMenu, enviorementInterface.DestroyEnviorements);
         Listen(backToMenu, () => stageManager.Set(menuStage));
+    }
+
+    /// <summary>
+    /// The ranked match: the arena's match (its rule, arena and rewards) whose players are the
+    /// season's teams, one human and three bots under the names the season gives them, for each
+    /// league and tier. The ranked panel puts the season's teams in and plays it; its end adds
+    /// each player's rank and score to the season's history.
+    /// </summary>
+    private void BuildRankedMatch()
+    {
+        rankedMode = Object.Instantiate(game.gameModes[0]);
+        rankedMode.modeName = content.ranked;
+        rankedMode.playerTypes = Content.Asset<PlayerTypes>("RankedPlayers");
+        rankedMode.playerSpawner = Content.Asset<PlayerSpawner>("RankedSpawner");
+        rankedMode.playerSpawner.playerTypes = rankedMode.playerTypes;
+        rankedMode.chasingTeamsOnScoreboard = new[] { 0, 1, 2, 3 };
+        foreach (int team in rankedMode.chasingTeamsOnScoreboard)
+        {
+            rankedMode.playerSpawner.tssc.teamsSpawnSetCounts.Add(new TeamsSpawnSetCounts { playerObje = playerPrefab, spawnSetCounts = new List<int> { 1 } });
+        }
+        AddMode(rankedMode, -1);
+        ModeTable(rankedMode, scoreField, rankField, nameField, killField, scoreField);
+
+        // Every league and tier has its teams, as the rank is saved and loaded at any of them.
+        RankPlayerTypesData leagues = Content.Asset<RankPlayerTypesData>("RankPlayerTypes");
+        foreach (League league in new[] { League.Bronze, League.Diamond })
+        {
+            for (int tier = 3; tier >= 1; tier--)
+            {
+                leagues.leaguePlayerTypes.Add(new LeaguePlayerTypes { rank = new PlayerRankData { league = league, tier = tier }, playerTypes = SeasonTeams(league + "" + tier) });
+            }
+        }
+        rankTeamCreator.leaguePlayerTypes = leagues;
+        rankTeamIO.leaguePlayerTypesData = leagues;
+
+        // Only a ranked match's end goes into the season's history.
+        Listen(gameEnd, () =>
+        {
+            if (game.gameMode == rankedMode) scoreSetter.OnRankGameEnd();
+        });
+    }
+
+    /// <summary>A season's teams of one: the human's, then three bots to be named by the season.</summary>
+    private PlayerTypes SeasonTeams(string name)
+    {
+        PlayerTypes types = Content.Asset<PlayerTypes>(name);
+        foreach (int team in rankedMode.chasingTeamsOnScoreboard)
+        {
+            PlayerType player = PlayerKind(team == 0 ? humanType : botType);
+            player.useMobName = true;
+            player.mobName = content.humanProfile.name;
+            types.teams.Add(new TeamPlayerTypes { players = new List<PlayerType> { player } });
+        }
+        return types;
     }
 
     /// <summary>Joins a mode to the game and its players to the type selector.</summary>
