@@ -68,6 +68,7 @@ public class AttackAbilitySetter : MonoBehaviour
         tossingSetter.EOnTossedEnd += new TossingSetter.DOnTossedEnd(TossEnd);
         effectSetter.EOnAttackProhibitor += new EffectSetter.DOnAttackProhibitor(AttackProhibitor);
         effectSetter.EOnRemoveMoveAndAttackProhibitor += new EffectSetter.DOnRemoveMoveAndAttackProhibitor(OnRemoveProhibitors);
+        effectSetter.EOnRemoveSilence += new EffectSetter.DOnRemoveSilence(OnRemoveProhibitors);
         skillController.ESkillUsageLocked += new SkillController.DSkillUsageLocked(UnableToAttack);
         skillController.ESkillUsageUnlocked += new SkillController.DSkillUsageUnlocked(EnableToAttack);
 
@@ -146,7 +147,7 @@ public class AttackAbilitySetter : MonoBehaviour
     {
         // Non-permanent prohibitors are removed through the effect setter, which is expected to
         // call back into AttackProhibitor(false) for each.
-        for (int i = 0; i < prohibitors.Count; i++)
+        for (int i = prohibitors.Count - 1; i >= 0; i--)
         {
             if (!prohibitors[i].effect.permanent)
             {

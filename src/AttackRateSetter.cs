@@ -64,7 +64,7 @@ public class AttackRateSetter : MonoBehaviour
     {
         // Permanent buffs survive a purge; removal goes through the effect setter so the rate is
         // reverted by its callback.
-        for (int i = 0; i < positiveBuffs.Count; i++)
+        for (int i = positiveBuffs.Count - 1; i >= 0; i--)
         {
             if (!positiveBuffs[i].effect.permanent)
             {
@@ -75,7 +75,7 @@ public class AttackRateSetter : MonoBehaviour
 
     public void RemoveAttackDown(EffectRunner effectRunner)
     {
-        for (int i = 0; i < negativeBuffs.Count; i++)
+        for (int i = negativeBuffs.Count - 1; i >= 0; i--)
         {
             if (!negativeBuffs[i].effect.permanent)
             {

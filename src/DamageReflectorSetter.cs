@@ -102,6 +102,7 @@ public class DamageReflectorSetter : MonoBehaviour
         // the attacker.
         reflectedAmount = reflector.reflectAmount * damage;
         effectRunner.effectorPlayer.healthSetter.OnGotDamage(player, reflectedAmount);
+        EOnDamageReflected(reflectedAmount);
         // dontTakeDamage means the owner takes none of the hit.
         if (reflector.damageSituation == DamageSituation.dontTakeDamage)
         {

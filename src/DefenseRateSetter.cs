@@ -64,7 +64,7 @@ public class DefenseRateSetter : MonoBehaviour
     public void RemoveDefenseUp(EffectRunner effectRunner)
     {
         // Permanent buffs survive a purge; the rate reverts through the effect setter's callback.
-        for (int i = 0; i < positiveBuffs.Count; i++)
+        for (int i = positiveBuffs.Count - 1; i >= 0; i--)
         {
             if (!positiveBuffs[i].effect.permanent)
             {
@@ -75,7 +75,7 @@ public class DefenseRateSetter : MonoBehaviour
 
     public void RemoveDefenseDown(EffectRunner effectRunner)
     {
-        for (int i = 0; i < negativeBuffs.Count; i++)
+        for (int i = negativeBuffs.Count - 1; i >= 0; i--)
         {
             if (!negativeBuffs[i].effect.permanent)
             {

@@ -15,13 +15,13 @@ public class EventBasedEffector : Effect
     public EffectPack effectOnEvent;
 
     /// <summary>
-    /// Returns null, so no per-field flags are stored for this effect.
+    /// One slot, always true, so the registration is undone when the effect is removed.
     /// </summary>
     public override List<bool> ApplyEffect(EffectRunner effectRunner)
     {
         effectRunner.setter.EventBasedEffect(effectRunner, this, true);
 
-        return null;
+        return new List<bool> { true };
     }
 
     /// <summary>

@@ -18,8 +18,9 @@ public class HealRateSetter : MonoBehaviour {
         negativeBuffs = new List<EffectRunner>();
 
         player.EOnSpawn       += OnPlayerSpawned;
-        // Listens to the effect setter's damage-rate event, not its heal-rate event.
-        effectSetter.EOnDamageRateChanged += OnHealRateChanged;
+        effectSetter.EOnHealRateChanged += OnHealRateChanged;
+        effectSetter.EOnRemoveHealUp += RemoveHealUp;
+        effectSetter.EOnRemoveHealDown += RemoveHealDown;
         OnPlayerSpawned(null);
     }
 
@@ -44,7 +45,7 @@ public class HealRateSetter : MonoBehaviour {
     }
 
     public void RemoveHealUp(EffectRunner effectRunner) {
-        for(int i = 0; i < positiveBuffs.Count; ++i){
+        for(int i = positiveBuffs.Count - 1; i >= 0; --i){
             if(!positiveBuffs[i].effect.permanent){
                 effectSetter.OnRemoveEffect(positiveBuffs[i]);
             }
@@ -52,7 +53,7 @@ public class HealRateSetter : MonoBehaviour {
     }
 
     public void RemoveHealDown(EffectRunner effectRunner) {
-        for(int i = 0; i < negativeBuffs.Count; ++i){
+        for(int i = negativeBuffs.Count - 1; i >= 0; --i){
             if(!negativeBuffs[i].effect.permanent){
                 effectSetter.OnRemoveEffect(negativeBuffs[i]);
             }

@@ -93,7 +93,7 @@ public class HealthSetter : MonoBehaviour {
     }
 
     public void OnRemoveHealProhibitor(EffectRunner effectRunner){
-        for(int i = 0; i < prohibitors.Count; ++i){
+        for(int i = prohibitors.Count - 1; i >= 0; --i){
             if(!prohibitors[i].effect.permanent){
                 effectSetter.OnRemoveEffect(prohibitors[i]);
             }
@@ -173,8 +173,9 @@ public class HealthSetter : MonoBehaviour {
     }
 
     public void OnHealed(EffectRunner effectRunner, Healer source, bool value) {
-        // Prohibitors block healing unless the effect is unstoppable.
-        if(prohibitors.Count > 0 && !effectRunner.effect.unstoppable)
+        // A removed heal has nothing to undo. Prohibitors block healing unless the effect is
+        // unstoppable.
+        if(!value || (prohibitors.Count > 0 && !effectRunner.effect.unstoppable))
             return;
 
         if(source.healType == HealType.constant)

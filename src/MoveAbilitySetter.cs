@@ -66,6 +66,7 @@ public class MoveAbilitySetter : MonoBehaviour
         prohibitors = new List<EffectRunner>();
         effectSetter.EOnMoveProhibitor+=OnMoveProhibitor;
         effectSetter.EOnRemoveMoveAndAttackProhibitor += OnRemoveProhibitors;
+        effectSetter.EOnRemoveMoveProhibitior += OnRemoveProhibitors;
         EOnEnableToMove += player.EnableToMove;
         EOnUnableToMove += player.UnableToMove;
         tossingSetter.EOnTossed += UnableToMove;
@@ -101,12 +102,12 @@ public class MoveAbilitySetter : MonoBehaviour
     }
 
     /// <summary>
-    /// Removal goes through effectSetter, which may call back into OnMoveProhibitor and shrink the
-    /// list while this loop runs.
+    /// Removal goes through effectSetter, which calls back into OnMoveProhibitor and takes the entry
+    /// out, so the list is walked from its end.
     /// </summary>
     public void OnRemoveProhibitors(EffectRunner effectRunner)
     {
-        for (int a = 0; a < prohibitors.Count; a++)
+        for (int a = prohibitors.Count - 1; a >= 0; a--)
         {
             if (!prohibitors[a].effect.permanent)
             {

@@ -60,6 +60,7 @@ public class Player:IOUtils.Spawnable
     public ArmorPenetrationSetter armorPenetrationSetter;
     public TrueDamageSetter trueDamageSetter;
     public TypeBasedEffectSetter typeBasedEffectSetter;
+    public HealthBasedEffectSetter healthBasedEffectSetter;
     public GivenDamageRateSetter givenDamageRateSetter;
     public GivenDamageCalculator givenDamageCalculator;
     public GlobalEffectSetter globalEffectSetter;

@@ -81,11 +81,13 @@ public class PoisonSetter : MonoBehaviour
     }
 
     /// <summary>
-    /// Matches by poison type. Removing an effect can shrink the list while it is being iterated.
+    /// Matches by poison type. Removing an effect takes its entry out, so the list is walked from
+    /// its end; removing one may take other poisons of the same effect with it, so the walk goes
+    /// on below what is left.
     /// </summary>
     public void RemovePoison(EffectRunner effectRunner, PoisonType poisonType)
     {
-        for (int a = 0; a < poisons.Count; a++)
+        for (int a = poisons.Count - 1; a >= 0; a = Mathf.Min(a, poisons.Count) - 1)
         {
             if (poisons[a].poison.poisonType == poisonType)
             {

@@ -84,7 +84,7 @@ public class RotationSpeedSetter : MonoBehaviour {
     /// </summary>
     public void OnRemoveStun(EffectRunner effectRunner)
     {
-        for (int a = 0; a < negativeEffects.Count; a++)
+        for (int a = negativeEffects.Count - 1; a >= 0; a--)
         {
             if (!negativeEffects[a].effect.permanent)
             {

@@ -126,12 +126,12 @@ public class SpeedRateSetter : MonoBehaviour
     }
 
     /// <summary>
-    /// Only positiveBuffs is scanned, so it never holds a permanent buff. Removal may shrink the
-    /// list during the loop.
+    /// Only positiveBuffs is scanned, so it never holds a permanent buff. Removal takes the entry
+    /// out, so the list is walked from its end.
     /// </summary>
     public void RemoveSpeedUp(EffectRunner effectRunner)
     {
-        for (int a = 0; a < positiveBuffs.Count; a++)
+        for (int a = positiveBuffs.Count - 1; a >= 0; a--)
         {
             if (!positiveBuffs[a].effect.permanent)
             {
@@ -142,7 +142,7 @@ public class SpeedRateSetter : MonoBehaviour
     
     public void RemoveSpeedDown(EffectRunner effectRunner)
     {
-        for (int a = 0; a < negativeBuffs.Count; a++)
+        for (int a = negativeBuffs.Count - 1; a >= 0; a--)
         {
             if (!negativeBuffs[a].effect.permanent)
             {

@@ -65,12 +65,13 @@ public class StunSetter : MonoBehaviour
     }
 
     /// <summary>
-    /// Permanent stuns survive a dispel. Removal may call back into OnStun and shrink the list
-    /// mid-loop.
+    /// Permanent stuns survive a dispel. Removal calls back into OnStun and takes the entry out, so
+    /// the list is walked from its end; removing one may take other stuns of the same effect with
+    /// it, so the walk goes on below what is left.
     /// </summary>
     public void OnRemoveStun(EffectRunner effectRunner)
     {
-        for (int a = 0; a < stuns.Count; a++)
+        for (int a = stuns.Count - 1; a >= 0; a = Mathf.Min(a, stuns.Count) - 1)
         {
             if (!stuns[a].effect.permanent)
             {

@@ -17,7 +17,6 @@ public class TakenDamageCalculator : MonoBehaviour
     public DamageReflectorSetter reflectorSetter;
     public TakenCriticalDamageSetter takenCriticalDamageSetter;
     public TypeBasedEffectSetter typeBasedEffectSetter;
-    public HealthBasedEffectSetter healthBasedEffectSetter;
     public TakenDamageRateSetter takenDamageRateSetter;
     public delegate void DOnPlayerGotDamage(EffectRunner effectRunner, Damager source, float damage, bool critical);
     public event DOnPlayerGotDamage EOnPlayerGotDamage;
@@ -117,9 +116,10 @@ public class TakenDamageCalculator : MonoBehaviour
             // taken rate against the attacker's race.
             damageIncreaseAndReducerEffects += (damage * (effectRunner.effectorPlayer.typeBasedEffectSetter.GetGivenDamageRate(spawnable.race) - typeBasedEffectSetter.GetTakenDamageRate(effectRunner.effectorPlayer.race)));
         }
-        if (healthBasedEffectSetter != null)
+        if (effectRunner.effectorPlayer.healthBasedEffectSetter != null)
         {
-            damageIncreaseAndReducerEffects += (damage * healthBasedEffectSetter.GetDamageRate(healthSetter));
+            // The attacker's bonus, by this object's health.
+            damageIncreaseAndReducerEffects += (damage * effectRunner.effectorPlayer.healthBasedEffectSetter.GetDamageRate(healthSetter));
         }
         damage += damageIncreaseAndReducerEffects;
 

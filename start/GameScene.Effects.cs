@@ -4,18 +4,26 @@ using UnityEngine;
 /// <summary>
 /// Combat effects and floating texts: each player's pool of effect runners, its floating-text
 /// pool with the runners that show the texts, the damage curve and defence the prefab holds, the
-/// arena rule's reward for a kill, and an effect asset of each kind the match uses.
+/// arena rule's reward for a kill, the shield item's effects, and an effect asset of each kind the
+/// match uses, that the skills, items and wearables hand out.
 /// </summary>
 public partial class GameScene
 {
     public Damager hit;
-    public Healer heal, poisonTick, killHeal;
-    public Poisoner poison;
+    public Healer heal, poisonTick, killHeal, tideHeal;
+    public Poisoner poison, bleeding;
     public Stunner stun;
-    public Prohibitor stunHold;
+    public Prohibitor stunHold, bind, hush;
     public Immuniser shield;
-    public Buff rage;
+    public Buff rage, haste;
     public Remover cleanse;
+    public Tosser push;
+    public EventBasedEffector tide;
+    public HealthBasedEffector execute;
+    public ChanceBasedEffector venom;
+    public TypeBasedEffector hunt;
+    // Every player is of one race, that the type-based effects name.
+    public readonly StringVariable humanRace = Content.Text("Human");
 
     private void BuildEffects()
     {
@@ -27,15 +35,13 @@ public partial class GameScene
         heal.constantHealAmount = 30f;
         heal.instantEffect = true;
 
-        // A poison is a parent effect: it lasts until its ticks, a sequence one second apart, are done.
+        // A poison's tick: five damage a second after the one before.
         poisonTick = Content.Asset<Healer>("PoisonTick");
         poisonTick.constantHealAmount = -5f;
         poisonTick.effectAfterTime = 1f;
         poisonTick.instantEffect = true;
-        poison = Content.Asset<Poisoner>("Poison");
-        poison.poisonType = PoisonType.Poison;
-        poison.parentEffect = true;
-        poison.poisonDamage = Pack(poisonTick, poisonTick, poisonTick);
+        poison = Poison("Poison", PoisonType.Poison);
+        bleeding = Poison("Bleeding", PoisonType.Bleeding);
 
         // A stun is a parent effect too: it holds the player's moves and attacks for a second.
         stunHold = Content.Asset<Prohibitor>("StunHold");
@@ -53,22 +59,81 @@ public partial class GameScene
         shield.effectTime = 2f;
         shield.removeEffetsAfterEffectTime = true;
 
-        rage = Content.Asset<Buff>("Rage");
+        rage = Timed(Content.Asset<Buff>("Rage"), 3f);
         rage.attackRate = 0.5f;
-        rage.effectTime = 3f;
-        rage.removeEffetsAfterEffectTime = true;
+        haste = Timed(Content.Asset<Buff>("Haste"), 3f);
+        haste.speedRate = 0.5f;
 
+        // Holds of their own: a bind stops the moves, a hush the skills.
+        bind = Timed(Content.Asset<Prohibitor>("Bind"), 2f);
+        bind.moveProhibitor = true;
+        hush = Timed(Content.Asset<Prohibitor>("Hush"), 2f);
+        hush.attackProhibitor = true;
+
+        // A cleanse lifts every rate's ups and downs, the holds and the poisons, all but the
+        // permanent ones; the shield item cleanses, then shields.
         cleanse = Content.Asset<Remover>("Cleanse");
-        cleanse.removeStun = true;
-        cleanse.removeAttackUps = true;
-        cleanse.removePoison = true;
+        cleanse.removeSpeedUps = cleanse.removeSpeedDowns = cleanse.removeDefenseUps = cleanse.removeDefenseDowns = true;
+        cleanse.removeAttackUps = cleanse.removeAttackDowns = cleanse.removeHealUps = cleanse.removeHealDowns = true;
+        cleanse.removeStun = cleanse.removeSilence = cleanse.removeMoveProhibitor = cleanse.removeHealProhibitor = true;
+        cleanse.removePoison = cleanse.removeBleeding = cleanse.removeBurning = cleanse.removeFreezing = true;
         cleanse.instantEffect = true;
+        content.shieldItem.effects.AddRange(new Effect[] { cleanse, shield });
+
+        // A push throws the struck body away from the blow for a third of a second.
+        push = Content.Asset<Tosser>("Push");
+        push.tossingVector = TossType.OppositeToCenter;
+        push.ender = TossEnder.ByTime;
+        push.time = 0.3f;
+        push.force = 10f;
+        push.instantEffect = true;
+
+        // For five seconds each hit taken heals 5, at most five times.
+        tideHeal = Content.Asset<Healer>("TideHeal");
+        tideHeal.constantHealAmount = 5f;
+        tideHeal.instantEffect = true;
+        tide = Timed(Content.Asset<EventBasedEffector>("Tide"), 5f);
+        tide.basedEventType = BasedEventType.OnTakeDamage;
+        tide.effectTarget = EffectTarget.Self;
+        tide.maxUseCount = 5;
+        tide.effectOnEvent = Pack(tideHeal);
+
+        // For five seconds: double damage on enemies below half health; half of the hits poison;
+        // half as much damage again on every player of the race.
+        execute = Timed(Content.Asset<HealthBasedEffector>("Execute"), 5f);
+        execute.compareCondition = CompareCondition.Lower;
+        execute.compareAmount = 0.5f;
+        execute.givenDamage = 1f;
+        venom = Timed(Content.Asset<ChanceBasedEffector>("Venom"), 5f);
+        venom.rate = 0.5f;
+        venom.effectOnRate = Pack(poison);
+        hunt = Timed(Content.Asset<TypeBasedEffector>("Hunt"), 5f);
+        hunt.typeName = humanRace;
+        hunt.givenDamage = 0.5f;
 
         // The arena rewards the killer with a heal.
         killHeal = Content.Asset<Healer>("KillHeal");
         killHeal.constantHealAmount = 10f;
         killHeal.instantEffect = true;
         ((GameRule_Arena)game.gameModes.Find(m => m.modeName.value == "Solo_Arena").gameRule).onKillEffect = Pack(killHeal);
+    }
+
+    /// <summary>A poison of the type: a parent effect that lasts until its ticks, a sequence one second apart, are done.</summary>
+    private Poisoner Poison(string name, PoisonType type)
+    {
+        Poisoner poisoner = Content.Asset<Poisoner>(name);
+        poisoner.poisonType = type;
+        poisoner.parentEffect = true;
+        poisoner.poisonDamage = Pack(poisonTick, poisonTick, poisonTick);
+        return poisoner;
+    }
+
+    /// <summary>An effect that is undone after its time.</summary>
+    private static T Timed<T>(T effect, float time) where T : Effect
+    {
+        effect.effectTime = time;
+        effect.removeEffetsAfterEffectTime = true;
+        return effect;
     }
 
     /// <summary>

@@ -124,10 +124,10 @@ public partial class GameScene
         Listen(gameEnd, timer.GameEnd);
         BuildLevels();
         BuildMovement();
+        BuildEffects();
         BuildSkills();
         BuildWorld();
         BuildRules();
-        BuildEffects();
         BuildBots();
     }
 
@@ -167,7 +167,7 @@ public partial class GameScene
 
     private PlayerType PlayerKind(StringVariable controller)
     {
-        PlayerType kind = new PlayerType { controller = controller, race = Content.Text("Human"), weapon = content.weaponType };
+        PlayerType kind = new PlayerType { controller = controller, race = humanRace, weapon = content.weaponType };
         kind.activeSkillPacks = new List<ActiveSkillsPack> { slashPack };
         kind.weaponSkins = new List<Skin> { content.weaponDefault };
         kind.bodySkins = new List<Skin> { content.bodyDefault };

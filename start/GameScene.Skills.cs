@@ -4,17 +4,19 @@ using UnityEngine.Events;
 using UnityEngine.UI;
 
 /// <summary>
-/// Skills: the staff's four skills (strike, self guard, staying fire, enter zone) with their
-/// animation states, the human's skill pack, and the game screen's skill buttons that the keys
-/// Q W E R and a click both press.
+/// Skills: the staff's skills (strikes, self effects, a staying fire, an enter zone) with their
+/// animation states, each element's pack of five that the human holds, and the game screen's skill
+/// buttons that the keys Q W E R F and a click both press.
 /// </summary>
 public partial class GameScene
 {
     public Skill guard, blaze, snare;
+    private WeaponData staff;
 
     private void BuildSkills()
     {
-        WeaponData staff = game.weaponAttacher.weapons[0];
+        Content c = content;
+        staff = game.weaponAttacher.weapons[0];
         slash.skillButtonSprite = new Sprite { name = "Slash" };
         guard = Guard();
         blaze = Blaze();
@@ -24,14 +26,64 @@ public partial class GameScene
         SkillState(staff, snare, "OnSkillObjeCreate", 0.5f);
         staff.skills.AddRange(new[] { guard, blaze, snare });
 
-        // The human holds all four, in key order, whatever its element; bots keep the Slash pack.
-        foreach (ActiveSkillsPack elementSkills in new[] { content.earthSkills, content.fireSkills, content.waterSkills, content.windSkills })
+        // Each element's own five, in key order; the first one's element is the one the player's
+        // element level follows. Bots keep the Slash pack.
+        Fill(c.fireSkills, slash, Self("Rage", c.fire, 6f, rage), blaze, snare, Self("Execute", c.fire, 8f, execute));
+        Fill(c.waterSkills, Strike("Wave", c.water, 1f, Damage("WaveDamage")), guard, Self("Mend", c.water, 6f, heal),
+            Self("Tide", c.water, 8f, tide), Strike("Torrent", c.water, 5f, Damage("TorrentDamage"), push));
+        Fill(c.earthSkills, Strike("Rock", c.earth, 1f, Damage("RockDamage")), Self("Bulwark", c.earth, 8f, shield),
+            Strike("Stomp", c.earth, 5f, stun), Strike("Entangle", c.earth, 5f, bind), Strike("Thorn", c.earth, 4f, bleeding));
+        Fill(c.windSkills, Strike("Gust", c.wind, 1f, Damage("GustDamage")), Self("Haste", c.wind, 6f, haste),
+            Self("Venom", c.wind, 8f, venom), Strike("Hush", c.wind, 5f, hush), Self("Hunt", c.wind, 8f, hunt));
+    }
+
+    private static void Fill(ActiveSkillsPack pack, params Skill[] skills)
+    {
+        foreach (Skill skill in skills)
         {
-            foreach (Skill skill in new[] { slash, guard, blaze, snare })
-            {
-                elementSkills.activeSkillNames.Add(skill.skillName);
-            }
+            pack.activeSkillNames.Add(skill.skillName);
         }
+    }
+
+    /// <summary>A skill its user casts on itself, with the effects it lands on its user.</summary>
+    private Skill Self(string name, StringVariable element, float cooldown, params Effect[] effects)
+    {
+        Skill skill = NewSkill(name, element, cooldown, SkillUsageType.SelfUsage);
+        skill.effectPack = Pack(effects);
+        SkillState(staff, skill, "OnSelfEffect", 0.4f);
+        staff.skills.Add(skill);
+        return skill;
+    }
+
+    /// <summary>A strike in front of its user that lands its effects on the first enemy it meets.</summary>
+    private Skill Strike(string name, StringVariable element, float cooldown, params Effect[] effects)
+    {
+        Skill skill = NewSkill(name, element, cooldown, SkillUsageType.CreateObjeInTarget);
+        skill.skillLocator = SkillLocator.Free;
+        skill.prefabPositionOffset = new Vector3(1f, 0f, 0f);
+        skill.poolerObjectCount = 1;
+        GameObject strike = SkillObje(name + "Obje", 0.3f, 0.8f);
+        OnCollideEffector effector = strike.AddComponent<OnCollideEffector>();
+        effector.colliderCheckers.Add(strike.GetComponent<ColliderChecker>());
+        effector.effectorType = EffectorType.ForEnemies;
+        effector.damageLimitCount = 1;
+        effector.dontEffectIfEffected = true;
+        effector.data = Pack(effects);
+        WirePrefab(strike);
+        skill.skillPrefab = strike;
+        skill.rangePrefab = SkillRange(name + "Range", 1.5f);
+        SkillState(staff, skill, "OnSkillObjeCreate", 0.5f);
+        staff.skills.Add(skill);
+        return skill;
+    }
+
+    /// <summary>A strike's blow, twice the Slash's.</summary>
+    private static Damager Damage(string name)
+    {
+        Damager damager = Content.Asset<Damager>(name);
+        damager.damage = 2f;
+        damager.instantEffect = true;
+        return damager;
     }
 
     /// <summary>A skill button: its icon, its cooldown fill, and the click that uses its skill.</summary>
@@ -106,10 +158,10 @@ public partial class GameScene
         return skill;
     }
 
-    /// <summary>A zone around its user that strikes each enemy once as it enters.</summary>
+    /// <summary>A ring of fire around its user that strikes each enemy once as it enters.</summary>
     private Skill Snare()
     {
-        Skill skill = NewSkill("Snare", content.earth, 6f, SkillUsageType.CreateObjeInTarget);
+        Skill skill = NewSkill("Snare", content.fire, 6f, SkillUsageType.CreateObjeInTarget);
         skill.skillLocator = SkillLocator.ByPlayerPosition;
         skill.poolerObjectCount = 1;
         GameObject zone = SkillObje("SnareObje", 3f, 2.5f);

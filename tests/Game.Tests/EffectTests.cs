@@ -5,9 +5,13 @@ using Object = UnityEngine.Object;
 
 public class EffectTests
 {
-    private static Session Match(Play play)
+    private static Session Match(Play play, params string[] before)
     {
-        play.Start("wait 1", "type AdminConsole LoadMode_Solo_Arena", "click HelperOk");
+        play.Start(before);
+        foreach (string command in new[] { "wait 1", "type AdminConsole LoadMode_Solo_Arena", "click HelperOk" })
+        {
+            play.session.Execute(command);
+        }
         play.HoldBots();
         play.session.Execute("wait 3");
         return play.session;
@@ -239,6 +243,90 @@ public class EffectTests
             session.Execute("wait 0.5");
             Assert.Equal(100f, human.healthSetter.health);
             Assert.Contains("text FloatingText: 30", FloatingTexts(session));
+        }
+    }
+
+    [Fact]
+    public void TheShieldItemCleansesEveryBuffHoldAndPoisonThenShields()
+    {
+        using (Play play = new Play())
+        {
+            Session session = Match(play, "type AdminConsole Get_Countable_Shield_1", "click ViewItem", "click AddToBackPack");
+            GameScene scene = session.scene;
+            Player human = Play.Human(), bot = Bot();
+            Buff healUp = Content.Asset<Buff>("HealUp"), healDown = Content.Asset<Buff>("HealDown");
+            healUp.healRate = 0.5f;
+            healDown.healRate = -0.25f;
+            healUp.effectTime = healDown.effectTime = 5f;
+            healUp.removeEffetsAfterEffectTime = healDown.removeEffetsAfterEffectTime = true;
+            foreach (Effect effect in new Effect[] { scene.rage, scene.rage, scene.haste, healUp, healDown })
+            {
+                human.effectSetter.NewEffect(effect, human, null);
+            }
+            foreach (Effect effect in new Effect[] { scene.bind, scene.hush, scene.poison, scene.bleeding })
+            {
+                Hit(human, bot, effect);
+            }
+            session.Execute("wait 0.1");
+            Assert.Equal(2f, human.GetComponent<AttackRateSetter>().attackRate);
+            Assert.Equal(1.25f, human.GetComponent<HealRateSetter>().healRate);
+            Assert.False(human.enableToMove);
+
+            session.Execute("click BackPack");
+            session.Execute("click UseSlot");
+            session.Execute("wait 0.1");
+            Assert.Equal(1f, human.GetComponent<AttackRateSetter>().attackRate);
+            Assert.Equal(1f, human.GetComponent<SpeedRateSetter>().speedRate);
+            Assert.Equal(1f, human.GetComponent<HealRateSetter>().healRate);
+            Assert.Equal(1f, human.healthSetter.healRate);
+            Assert.True(human.enableToMove);
+            Assert.Equal(0, human.GetComponent<AttackAbilitySetter>().attackProhibitorCount);
+            Assert.Empty(human.GetComponent<PoisonSetter>().poisons);
+
+            // The shield follows the cleanse: a hit leaves the body's health as it was.
+            float health = human.healthSetter.health;
+            Hit(human, bot, scene.hit);
+            session.Execute("wait 0.1");
+            Assert.Equal(health, human.healthSetter.health);
+            Assert.DoesNotContain("Exception", play.output.ToString());
+        }
+    }
+
+    [Fact]
+    public void EventAndHealthBasedEffectorsActForTheirHolderWhileTheyLast()
+    {
+        using (Play play = new Play())
+        {
+            Session session = Match(play);
+            GameScene scene = session.scene;
+            Player human = Play.Human(), bot = Bot();
+            Gain(human, s => s.criticalChance = -1f);
+            Gain(bot, s => s.criticalChance = -1f);
+            human.effectSetter.NewEffect(scene.tide, human, null);
+            human.effectSetter.NewEffect(scene.execute, human, null);
+            session.Execute("wait 0.1");
+
+            // Each hit taken heals 5 while the tide lasts.
+            Hit(human, bot, scene.hit);
+            session.Execute("wait 0.1");
+            Assert.Equal(95f, human.healthSetter.health);
+
+            // The holder's blows double on a body below half its health; the holder takes none more.
+            Hit(bot, human, scene.hit);
+            session.Execute("wait 0.1");
+            Assert.Equal(90f, bot.healthSetter.health);
+            bot.healthSetter.SetHealth(-50f);
+            Hit(bot, human, scene.hit);
+            session.Execute("wait 0.1");
+            Assert.Equal(20f, bot.healthSetter.health);
+
+            // After their time neither acts.
+            session.Execute("wait 5");
+            Hit(bot, human, scene.hit);
+            Hit(human, bot, scene.hit);
+            session.Execute("wait 0.1");
+            Assert.Equal(10f, bot.healthSetter.health);
+            Assert.Equal(85f, human.healthSetter.health);
         }
     }
 }

@@ -4,10 +4,10 @@ using Xunit;
 
 public class SkillTests
 {
-    /// <summary>A match started through the mode's helper, as a player starts it.</summary>
-    private static Session Match(Play play)
+    /// <summary>A match started through the mode's helper, as a player starts it, with the element's pack.</summary>
+    private static Session Match(Play play, string element = "Fire")
     {
-        return play.Start("wait 1", "type AdminConsole LoadMode_Solo_Arena", "click HelperOk", "wait 3");
+        return play.Start("wait 1", "click " + element, "type AdminConsole LoadMode_Solo_Arena", "click HelperOk", "wait 3");
     }
 
     private static Player[] Bots()
@@ -128,7 +128,7 @@ public class SkillTests
     {
         using (Play play = new Play())
         {
-            Session session = Match(play);
+            Session session = Match(play, "Water");
             Player human = Play.Human();
             Player bot = Bots()[0];
 
@@ -172,6 +172,23 @@ public class SkillTests
             session.Execute("wait 0.25");
             InFront(human, enemy, 0.5f);
             Assert.Equal(1, Drops(session, enemy, 2, "wait 0.25"));
+        }
+    }
+
+    [Fact]
+    public void KeyFUsesThePacksFifthSkill()
+    {
+        using (Play play = new Play())
+        {
+            Session session = Match(play);
+            Player human = Play.Human();
+            Assert.Contains("image SkillFIcon: Execute", session.Show());
+
+            session.Execute("key F");
+            session.Execute("wait 0.5");
+            Assert.True(Setter(human, "Execute").onCooldown);
+            Assert.Single(human.GetComponent<HealthBasedEffectSetter>().conditionEffects);
+            Assert.DoesNotContain("bar SkillFCooldown: 0.00", session.Show());
         }
     }
 }
