@@ -122,6 +122,8 @@ public class CameraFocuser : MonoBehaviour {
         player.GetComponent<AttackAbilitySetter>().EOnEnableToAttack += EnableToAttack;
         player.EOnDie += OnPlayerDie;
         player.EOnSpawn += OnPlayerRespawn;
+        // A human's evolved skills change their buttons.
+        if (player.controller is HumanController) ((HumanController)player.controller).EOnSkillChanged += ChangeButtonSkill;
         // A player that is already active gets no spawn event, so the respawn setup runs here by
         // hand with a null spawnable.
         if (player.gameObject.activeSelf) OnPlayerRespawn(null);

@@ -3,7 +3,7 @@ using UnityEngine;
 using IOUtils;
 public class HumanController : Controller
 {
-    public delegate void DOnSkillChanged(Skill oldSkill,Skill newSkill);
+    public delegate void DOnSkillChanged(SkillSetter oldSkill,SkillSetter newSkill);
     public event DOnSkillChanged EOnSkillChanged;
     void Awake()
     {
@@ -15,17 +15,17 @@ public class HumanController : Controller
     }
     /// <summary>
     /// Every skill tied to the element is swapped for its nextEvolution. Listeners hear about it
-    /// before the old properties are removed.
+    /// once the setter holds the new skill.
     /// </summary>
     public override void OnElementLevelUp(StringVariable elementType)
     {
         List<SkillSetter> elementRelatedSkills=FindSettersForElement(elementType);
         for(int i=0;i<elementRelatedSkills.Count;i++)
         {
-            // Listeners, if any, hear of each evolution before the setter moves on.
-            EOnSkillChanged?.Invoke(elementRelatedSkills[i].skill,elementRelatedSkills[i].skill.nextEvolution);
             elementRelatedSkills[i].RemoveOldSkillProperties();
             elementRelatedSkills[i].SetSkill(elementRelatedSkills[i].skill.nextEvolution,player);
+            // The same setter holds the evolved skill, so it is both the old and the new one.
+            EOnSkillChanged(elementRelatedSkills[i],elementRelatedSkills[i]);
         }
     }
 }

@@ -178,6 +178,10 @@ public class Content
         title.titleCanvasObject = new GameObject(name + "Badge", typeof(RectTransform));
         Engine.KeepOutsideScene(title.titleCanvasObject);
         title.titleCanvasObject.AddComponent<TextMeshProUGUI>().text = name;
+        // The title over its wearer in a match.
+        title.titleObject = new GameObject(name + "Title");
+        Engine.KeepOutsideScene(title.titleObject);
+        title.titleObject.AddComponent<TextMeshPro>().text = name;
         return title;
     }
 

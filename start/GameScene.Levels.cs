@@ -22,6 +22,7 @@ public partial class GameScene
         slashEvolved = Object.Instantiate(slash);
         slashEvolved.name = "SlashII";
         slashEvolved.skillName = Content.Text("SlashII");
+        slashEvolved.skillButtonSprite = new Sprite { name = "SlashII" };
         slashEvolved.baseSkill = slash;
         slashEvolved.skillPrefab = Object.Instantiate(slash.skillPrefab);
         Engine.KeepOutsideScene(slashEvolved.skillPrefab);

@@ -128,6 +128,7 @@ public partial class GameScene
         BuildSkills();
         BuildWorld();
         BuildRules();
+        BuildWearables();
         BuildBots();
     }
 
@@ -171,7 +172,7 @@ public partial class GameScene
         kind.activeSkillPacks = new List<ActiveSkillsPack> { slashPack };
         kind.weaponSkins = new List<Skin> { content.weaponDefault };
         kind.bodySkins = new List<Skin> { content.bodyDefault };
-        kind.titles = new List<Title>();
+        kind.titles = new List<Title> { content.rookie };
         kind.inventoryItemPacks = new List<InventoryItemPack>();
         kind.drops = new List<Dice_ItemDropData>();
         kind.dropCounts = new List<Dice_Int>();

@@ -72,9 +72,11 @@ public partial class GameScene
         ShopDisplayer_Skin skinRow = ShopOfferRow<ShopDisplayer_Skin>("SkinOffer");
         skinRow.skinBirdviewImage = Child(skinRow.gameObject, "Birdview", typeof(RectTransform)).AddComponent<Image>();
         skinRow.skinCollected = skinGained;
+        skinRow.skinFeatures.Add(ShopLabel(skinRow.gameObject, "SkinFeature"));
         ShopDisplayer_Title titleRow = ShopOfferRow<ShopDisplayer_Title>("TitleOffer");
         titleRow.titleParent = Child(titleRow.gameObject, "Badge", typeof(RectTransform)).transform;
         titleRow.titleCollected = titleGained;
+        titleRow.titleFeatures.Add(ShopLabel(titleRow.gameObject, "TitleFeature"));
 
         // The shop page, opened from the menu.
         shopPanel = Child(menu, "ShopPanel", typeof(RectTransform));

@@ -5,7 +5,8 @@ using UnityEngine.UI;
 
 /// <summary>
 /// The wardrobe: owned skins and titles to wear, the player's images moved aside while it is open;
-/// the worn title on the menu; the name field and the element buttons.
+/// the worn title on the menu; the name field and the element buttons; the human's profile that
+/// a match hands to its human; what skins and titles bring to a match.
 /// </summary>
 public partial class GameScene
 {
@@ -144,6 +145,60 @@ public partial class GameScene
         humanElementProfile.elementSkillNames.Add(new ElementSkillNames { elementName = c.water, skills = c.waterSkills });
         humanElementProfile.elementSkillNames.Add(new ElementSkillNames { elementName = c.wind, skills = c.windSkills });
         Listen(elementChanged, humanElementProfile.OnSelectedElementChanged);
+
+        // The human's profile takes the name by its own rule, and the worn title.
+        PlayerProfileSetter humanProfile = Child(managers, "HumanProfile").AddComponent<PlayerProfileSetter>();
+        humanProfile.playerProfile = c.humanProfile;
+        Listen(playerNameChanged, humanProfile.AttemptToChangePlayerName);
+        Listen(titleChanged, humanProfile.ChangeTitle);
+    }
+
+    /// <summary>
+    /// What skins and titles bring to a match: each skin's parts for the player's body, hand and
+    /// staff; the knight's armour and the champion's thorns; the player's info texts moved up once
+    /// a title is shown.
+    /// </summary>
+    private void BuildWearables()
+    {
+        Content c = content;
+        StringVariable staffPart = game.weaponAttacher.weapons[0].parts[0].GetComponent<BodyPart>().partType;
+        foreach (Skin skin in new[] { c.bodyDefault, c.bodyKnight })
+        {
+            skin.skinParts.Add(Part(skin, partBody));
+            skin.skinParts.Add(Part(skin, partHand));
+        }
+        foreach (Skin skin in new[] { c.weaponDefault, c.weaponAxe })
+        {
+            skin.skinParts.Add(Part(skin, staffPart));
+        }
+
+        BaseStat armour = Stat("KnightArmour", s => s.baseHealth = 20f);
+        armour.description = "Health +20";
+        c.bodyKnight.skinEffects.Add(armour);
+        // A quarter of every hit on the champion goes back to its striker.
+        DamageReflector thorns = Content.Asset<DamageReflector>("ChampionThorns");
+        thorns.description = "Reflects a quarter of each hit";
+        thorns.permanent = true;
+        thorns.damageSituation = DamageSituation.takeRemainFromReflected;
+        thorns.reflectChance = 1f;
+        thorns.reflectAmount = 0.25f;
+        c.champion.effects.Add(thorns);
+
+        InfoTextPositioner positioner = playerPrefab.AddComponent<InfoTextPositioner>();
+        positioner.playerProfileSetter = playerPrefab.GetComponent<PlayerProfileSetter>();
+        positioner.infoTexts = positioner.playerProfileSetter.playerName.transform;
+        positioner.posWithTitle = new Vector3(0f, 1.5f, 0f);
+    }
+
+    /// <summary>A skin's look for one part of the player: its sprite, named after both.</summary>
+    private static SkinPart Part(Skin skin, StringVariable partType)
+    {
+        SkinPart part = Content.Asset<SkinPart>(skin.skinName + partType.value);
+        part.type = skin.skinType;
+        part.partType = partType;
+        part.sprite = new Sprite { name = part.name };
+        part.color = Color.white;
+        return part;
     }
 
     /// <summary>A button that chooses its element, as the inspector wires it to raise the event.</summary>

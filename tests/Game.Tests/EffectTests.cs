@@ -329,4 +329,22 @@ public class EffectTests
             Assert.Equal(85f, human.healthSetter.health);
         }
     }
+
+    [Fact]
+    public void TheChampionsTitleReflectsAQuarterOfEachHitWithItsText()
+    {
+        using (Play play = new Play())
+        {
+            Session session = Match(play, "type AdminConsole Get_Title_Champion", "click OpenWardrobe", "click WearTitle", "click CloseWardrobe");
+            Player human = Play.Human(), bot = Bot();
+            Gain(bot, s => s.criticalChance = -1f);
+            session.Execute("wait 0.1");
+
+            Hit(human, bot, session.scene.hit);
+            session.Execute("wait 0.1");
+            Assert.Equal(92.5f, human.healthSetter.health);
+            Assert.Equal(97.5f, bot.healthSetter.health);
+            Assert.Contains("text FloatingText: Reflected 2.5!", FloatingTexts(session));
+        }
+    }
 }

@@ -23,6 +23,7 @@ public class LevelTests
             session.Execute("wait 0.1");
             Assert.Equal(2, human.GetComponent<ElementLevelUI>().level);
             Assert.Same(session.scene.slashEvolved, human.controller.skillSetters[0].skill);
+            Assert.Contains("image SkillQIcon: SlashII", session.Show());
             Assert.True(session.scene.content.fire == human.GetComponent<ElementLevelUpStatSetter>().currentElement);
         }
     }

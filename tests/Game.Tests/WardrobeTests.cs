@@ -120,4 +120,23 @@ public class WardrobeTests
             Assert.Null(play.Content.inventory.skinRoots[0].current);
         }
     }
+
+    [Fact]
+    public void TheNameTitleSkinAndElementsPackReachTheMatch()
+    {
+        using (Play play = new Play())
+        {
+            Session session = play.Start("wait 3", "type NameField Hero", "type NameField Bad_Name", "type AdminConsole Get_All",
+                "click OpenWardrobe", "click WearSkin 2", "click WearTitle 2", "click CloseWardrobe", "click Water",
+                "type AdminConsole LoadMode_Solo_Arena", "click HelperOk", "wait 3");
+            string screen = session.Show().Replace("\r", "");
+
+            // The knight's armour shows in the health, its parts on the body; bots wear their title.
+            Assert.Matches("body Hero at .* health 120/120\ntext Name: Hero\ntext ChampionTitle\\(Clone\\): Champion\n", screen);
+            Assert.Equal("KnightBodyPart", Play.Human().body.GetComponent<UnityEngine.SpriteRenderer>().sprite.name);
+            Assert.Equal(3, Count(screen, "text RookieTitle\\(Clone\\): Rookie"));
+            Assert.Contains("image SkillQIcon: Wave", screen);
+            Assert.Contains("image SkillFIcon: Torrent", screen);
+        }
+    }
 }
