@@ -124,10 +124,11 @@ public partial class GameScene
         Listen(gameEnd, timer.GameEnd);
         BuildLevels();
         BuildMovement();
+        BuildEffects();
         BuildSkills();
         BuildWorld();
         BuildRules();
-        BuildEffects();
+        BuildWearables();
         BuildBots();
     }
 
@@ -167,11 +168,11 @@ public partial class GameScene
 
     private PlayerType PlayerKind(StringVariable controller)
     {
-        PlayerType kind = new PlayerType { controller = controller, race = Content.Text("Human"), weapon = content.weaponType };
+        PlayerType kind = new PlayerType { controller = controller, race = humanRace, weapon = content.weaponType };
         kind.activeSkillPacks = new List<ActiveSkillsPack> { slashPack };
         kind.weaponSkins = new List<Skin> { content.weaponDefault };
         kind.bodySkins = new List<Skin> { content.bodyDefault };
-        kind.titles = new List<Title>();
+        kind.titles = new List<Title> { content.rookie };
         kind.inventoryItemPacks = new List<InventoryItemPack>();
         kind.drops = new List<Dice_ItemDropData>();
         kind.dropCounts = new List<Dice_Int>();
