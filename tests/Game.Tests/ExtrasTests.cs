@@ -83,7 +83,7 @@ public class ExtrasTests
             {
                 Session session = play.Start("wait 1", "click PlayRanked", "wait 3");
                 PlayerTypes season = session.scene.rankTeamIO.currentSeasonTeams;
-                Assert.Equal(season.teams.Select(t => t.players[0].mobName.value), Object.FindObjectsOfType<Player>().Select(p => p.name));
+                Assert.Equal(season.teams.Select(t => t.players[0].mobName.value), UnityEngine.Object.FindObjectsOfType<Player>().Select(p => p.name));
                 // What the rule's timer raises at 180 s.
                 session.scene.timeIsUp.Raise();
                 session.Execute("wait 2");
