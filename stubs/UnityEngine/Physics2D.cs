@@ -1,6 +1,7 @@
-// Stand-in for the Unity engine: 2D bodies and colliders. Bodies move by their velocity, circle and
+// Stand-in for the Unity engine: 2D bodies and colliders. Bodies move by their velocity, a dynamic
+// body's solid circles are pushed out of kinematic and static bodies' solid colliders, circle and
 // box colliders overlap-test each other to send trigger and collision messages, and Physics2D
-// answers ray and overlap queries over the same colliders. There is no solver.
+// answers ray and overlap queries over the same colliders. There is no other solver.
 using System;
 using System.Collections.Generic;
 
@@ -64,6 +65,9 @@ namespace UnityEngine
         internal virtual bool Overlaps(Collider2D other) { return false; }
         internal virtual float RayDistance(Vector2 origin, Vector2 dir) { return -1f; }
 
+        /// <summary>The shortest move that takes the circle out of this collider; zero when apart.</summary>
+        internal virtual Vector2 PushOut(CircleCollider2D circle) { return Vector2.zero; }
+
     }
 
     public class CircleCollider2D : Collider2D
@@ -87,6 +91,14 @@ namespace UnityEngine
                 return (c.Center - Center).sqrMagnitude <= r * r;
             }
             return other.Overlaps(this);
+        }
+
+        internal override Vector2 PushOut(CircleCollider2D circle)
+        {
+            Vector2 d = circle.Center - Center;
+            float depth = WorldRadius + circle.WorldRadius - d.magnitude;
+            if (depth <= 0f) return Vector2.zero;
+            return (d == Vector2.zero ? Vector2.right : d.normalized) * depth;
         }
 
         internal override float RayDistance(Vector2 origin, Vector2 dir)
@@ -132,6 +144,26 @@ namespace UnityEngine
             if (other is BoxCollider2D b)
                 return !Separated(this, b) && !Separated(b, this);
             return false;
+        }
+
+        internal override Vector2 PushOut(CircleCollider2D circle)
+        {
+            Vector2 h = HalfExtents, l = ToLocal(circle.Center), push;
+            float r = circle.WorldRadius;
+            float px = h.x - Mathf.Abs(l.x), py = h.y - Mathf.Abs(l.y);
+            if (px > 0f && py > 0f)
+            {
+                // The centre is inside: out through the nearest side.
+                push = px < py ? new Vector2((l.x < 0f ? -1f : 1f) * (px + r), 0f) : new Vector2(0f, (l.y < 0f ? -1f : 1f) * (py + r));
+            }
+            else
+            {
+                Vector2 d = l - new Vector2(Mathf.Clamp(l.x, -h.x, h.x), Mathf.Clamp(l.y, -h.y, h.y));
+                float depth = r - d.magnitude;
+                if (depth <= 0f) return Vector2.zero;
+                push = d.normalized * depth;
+            }
+            return (Vector2)transform.right * push.x + (Vector2)transform.up * push.y;
         }
 
         static bool Separated(BoxCollider2D a, BoxCollider2D b)
@@ -215,6 +247,7 @@ namespace UnityEngine
                 if (body.simulated) body.Step(dt);
 
             List<Collider2D> colliders = LiveColliders();
+            KeepOut(colliders);
             HashSet<(Collider2D, Collider2D)> now = new HashSet<(Collider2D, Collider2D)>();
             for (int i = 0; i < colliders.Count; i++)
                 for (int j = i + 1; j < colliders.Count; j++)
@@ -230,6 +263,25 @@ namespace UnityEngine
                 if (!now.Contains(pair) && pair.Item1 && pair.Item2) Send(pair.Item1, pair.Item2, "Exit");
             contacts.Clear();
             contacts.UnionWith(now);
+        }
+
+        /// <summary>
+        /// A dynamic body's solid circles are pushed out of every solid collider of a kinematic or
+        /// static body, as the engine's contacts hold a moving body back or push it along.
+        /// </summary>
+        static void KeepOut(List<Collider2D> colliders)
+        {
+            foreach (Collider2D a in colliders)
+            {
+                Rigidbody2D body = a.attachedRigidbody;
+                if (a.isTrigger || !(a is CircleCollider2D circle) || body == null || !body.simulated || body.bodyType != RigidbodyType2D.Dynamic) continue;
+                foreach (Collider2D b in colliders)
+                {
+                    Rigidbody2D other = b.attachedRigidbody;
+                    if (b.isTrigger || (other != null && (other == body || other.bodyType == RigidbodyType2D.Dynamic))) continue;
+                    body.position += b.PushOut(circle);
+                }
+            }
         }
 
         static void Send(Collider2D a, Collider2D b, string phase)

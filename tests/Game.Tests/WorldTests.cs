@@ -88,8 +88,25 @@ public class WorldTests
             Assert.Equal(potions + 1, play.Count(play.Content.potion));
             Assert.Equal(1, scene.backPack.currentPack.inventoryItems.Single().count);
             Assert.DoesNotContain("SlotImage", session.Show());
-            // Near the end the arena's walls closed in from 12 to 10.
+        }
+    }
+
+    [Fact]
+    public void TheArenaWallsHoldTheHumanInAndPushItAlongAsTheyClose()
+    {
+        using (Play play = new Play())
+        {
+            Session session = StartMatch(play, "Solo_Arena");
+            Player human = Play.Human();
+            // Steered right, into the wall at 12: the body stops at its face.
+            session.Execute("mouse 1900 540");
+            session.Execute("wait 3");
+            Assert.InRange(human.transform.position.x, 10.9f, 11.01f);
+
+            // Near the end the arena's walls close in from 12 to 10, pushing the body before them.
+            session.Execute("wait 170");
             Assert.All(Object.FindObjectsOfType<Wall>(), wall => Assert.Equal(10f, wall.transform.position.magnitude, 1));
+            Assert.InRange(human.transform.position.x, 8.9f, 9.01f);
         }
     }
 
