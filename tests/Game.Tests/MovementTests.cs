@@ -93,11 +93,12 @@ public class MovementTests
             human.effectSetter.BaseRotationSpeedChanged(null, stiff, stiff.baseRotationSpeed, true);
             Vector3 start = human.transform.position;
 
+            // Half a second, short of the arena's wall ahead.
             play.session.Execute("mouse 1400 980");
-            play.session.Execute("wait 1");
+            play.session.Execute("wait 0.5");
             Assert.Equal(0f, human.body.eulerAngles.z);
             Assert.Equal(start.y, human.transform.position.y, 3);
-            Assert.Equal(3f, human.transform.position.x - start.x, 1);
+            Assert.Equal(1.5f, human.transform.position.x - start.x, 1);
         }
     }
 }
