@@ -15,14 +15,12 @@ public class InGameCountableHolder : MonoBehaviour
         countables.Add(countable);
     }
 
-    /// <summary>
-    /// The list is not cleared here, so a second call would raise the same items again.
-    /// </summary>
     public void OnGameEnd()
     {
         for (int i = 0; i < countables.Count; i++)
         {
             addCountableToInventory.Raise(countables[i]);
         }
+        countables.Clear();
     }
 }

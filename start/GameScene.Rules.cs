@@ -266,11 +266,12 @@ public partial class GameScene
         Listen(gameEnd, scoreboardPositioner.OnSetPosition);
         Listen(gameEnd, () => gameEndPanel.SetActive(true));
 
-        // The reward comes once the menu is back, as its inventory shows it.
+        // The reward and what the match kept come once the menu is back, as its inventory shows them.
         back.onClick.AddPersistentListener((UnityAction)scoreboardPositioner.OnPutOldPosition);
         back.onClick.AddPersistentListener((UnityAction)checkAchievements.Raise);
         back.onClick.AddPersistentListener((UnityAction)backToMenu.Raise);
         back.onClick.AddPersistentListener((UnityAction)scoreSetter.GivePlayerRewards);
+        back.onClick.AddPersistentListener((UnityAction)inGameCountables.OnGameEnd);
         back.onClick.AddPersistentListener((UnityAction)boosterManager.DecreaseBoosterCount);
 
         Listen(backToMenu, scoreSetter.OnGameEnd);

@@ -86,7 +86,6 @@ public partial class GameScene
         Listen(inGameCountableGained, inventorySetter.AddCountable);
         Listen(cameraFocuserChanged, backPackUI.AssignBackPackPlayer);
         Listen(gameEnd, backPackUI.OnGameEnd);
-        Listen(gameEnd, inGameCountables.OnGameEnd);
         Listen(gameEnd, dropPooler.OnGameEnd);
     }
 

@@ -143,6 +143,13 @@ public class WorldTests
             Assert.True(lode.gameObject.activeSelf);
             Assert.Equal(lode.healthSetter.maxHealth, lode.healthSetter.health);
             Assert.Contains(lode, scene.globalStateManager.activeBuilds[4]);
+
+            // The chest's essence reaches the inventory once the menu is back, and only once.
+            session.Execute("wait 165");
+            session.Execute("click BackToMenu");
+            Assert.Equal(10, play.Count(play.Content.essence));
+            Assert.Empty(scene.inGameCountables.countables);
+            Assert.DoesNotContain("Exception", play.output.ToString());
         }
     }
 
