@@ -62,9 +62,21 @@ public class CameraFocuser : MonoBehaviour {
     {
         playerButtonsParent.SetActive(false);
         androidButtons.gameObject.SetActive(false);
+        StopSteering();
         // Clearing this stops LateUpdate from snapping the camera back to the dead player.
         tracePlayer = false;
         StartCoroutine(ActivateAspectMode());
+    }
+
+    /// <summary>
+    /// Takes the mouse off the player's controller, so the dead are not steered and each respawn
+    /// joins them once.
+    /// </summary>
+    void StopSteering()
+    {
+        onDirectionChanged -= player.controller.OnDirectionChanged;
+        mouseController.EOnDrag -= ControllerOnDrag;
+        mouseController.EOnUp -= ControllerOnRelaese;
     }
 
     IEnumerator ActivateAspectMode()
@@ -80,8 +92,7 @@ public class CameraFocuser : MonoBehaviour {
         firstClick = false;
         if (StringVariable.EqualsByValue(player.playerType, humanType))
         {
-            // Adds one more subscription on every respawn, so after two respawns each drag reaches
-            // the controller twice.
+            StopSteering();
             onDirectionChanged += player.controller.OnDirectionChanged;
             playerButtonsParent.SetActive(true);
             // The Windows editor matches this first branch, so the editor always gets the joystick

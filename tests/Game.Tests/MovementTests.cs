@@ -14,7 +14,7 @@ public class MovementTests
     }
 
     [Fact]
-    public void HoldingTheMouseMovesAndTurnsTheHumanUntilReleased()
+    public void HoldingTheMouseMovesAndTurnsTheHumanUntilReleasedOrDead()
     {
         using (Play play = new Play())
         {
@@ -36,6 +36,13 @@ public class MovementTests
             Vector3 stopped = human.transform.position;
             play.session.Execute("wait 1");
             Assert.Equal(stopped, human.transform.position);
+
+            // Dead, the human is steered no more: the mouse to its right neither moves nor turns it.
+            human.Die(bots[0]);
+            play.session.Execute("mouse 1400 540");
+            play.session.Execute("wait 1");
+            Assert.Equal(stopped, human.transform.position);
+            Assert.InRange(human.body.eulerAngles.z, 44f, 46f);
         }
     }
 
