@@ -36,7 +36,7 @@ public partial class GameScene
 
     /// <summary>
     /// The live board: ScoreSetter keeps a score per player and fills the active mode's table,
-    /// chosen by ActiveTableSetter; each player carries a health bar.
+    /// chosen by ActiveTableSetter, shown while Tab is held; each player carries a health bar.
     /// </summary>
     private void BuildScoreboard()
     {
@@ -70,6 +70,10 @@ public partial class GameScene
         Listen(openMode, activeTableSetter.OnGameModeSelected);
         Listen(setGame, () => scoreSetter.OnScoreTableActivity(true));
         Listen(setGame, scoreSetter.InitializeScoreTable);
+        // Filled while shown, the live board then stays hidden but while Tab is held.
+        Listen(setGame, () => scoreSetter.OnScoreTableActivity(false));
+        Listen(activateScoreTable, () => scoreSetter.OnScoreTableActivity(true));
+        Listen(deactivateScoreTable, () => scoreSetter.OnScoreTableActivity(false));
         Listen(cameraFocuserChanged, scoreSetter.CameraFocusChanged);
         Listen(matchStarted, scoreSetter.GameStarted);
         Listen(playerDied, scoreSetter.OnPlayerDie);
@@ -247,6 +251,7 @@ public partial class GameScene
 
         // The reward part must be active before ScoreSetter reads its texts.
         Listen(gameEnded, situation => result.text = situation.value);
+        Listen(gameEnded, situation => scoreSetter.OnScoreTableActivity(true));
         Listen(gameEnded, situation => scoreSetter.OnRewardTableActivity(true));
         Listen(gameEnded, scoreSetter.GameEndedWithSituation);
         Listen(gameEnded, achievementListenerInterface.GameEndedWithSituation);

@@ -9,7 +9,7 @@ using UnityEngine.UI;
 
 /// <summary>
 /// The host's part: a fresh scene over a data folder, and the typed commands that a player's
-/// hands would give it (wait, click, type, key, mouse, release, screen).
+/// hands would give it (wait, click, type, key, hold, mouse, release, screen).
 /// </summary>
 public class Session
 {
@@ -54,13 +54,17 @@ public class Session
                 Type(parts[1], parts.Length > 2 ? parts[2] : "");
                 break;
             case "key":
-                Input.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), words[1], true));
+                Input.PressKey(Key(words[1]));
+                break;
+            case "hold":
+                Input.HoldKey(Key(words[1]));
                 break;
             case "mouse":
                 Input.HoldMouse(new Vector2(float.Parse(words[1], CultureInfo.InvariantCulture), float.Parse(words[2], CultureInfo.InvariantCulture)));
                 break;
             case "release":
-                Input.ReleaseMouse();
+                if (words.Length > 1) Input.ReleaseKey(Key(words[1]));
+                else Input.ReleaseMouse();
                 break;
             case "screen":
                 output.Write(Show());
@@ -70,6 +74,11 @@ public class Session
                 return;
         }
         Engine.Step();
+    }
+
+    private static KeyCode Key(string name)
+    {
+        return (KeyCode)Enum.Parse(typeof(KeyCode), name, true);
     }
 
     private void Click(string name, int n)

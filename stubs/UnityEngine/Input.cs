@@ -43,6 +43,17 @@ namespace UnityEngine
             releaseNext.Add(key);
         }
 
+        /// <summary>The host's part: the key goes down for the next frame and stays held until released.</summary>
+        public static void HoldKey(KeyCode key)
+        {
+            if (held.Add(key)) down.Add(key);
+        }
+
+        public static void ReleaseKey(KeyCode key)
+        {
+            if (held.Remove(key)) up.Add(key);
+        }
+
         /// <summary>The host's part: the left button held at a screen point.</summary>
         public static void HoldMouse(Vector2 screenPoint)
         {

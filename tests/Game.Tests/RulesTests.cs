@@ -21,7 +21,12 @@ public class RulesTests
         using (Play play = new Play())
         {
             Session session = play.Start("wait 1", "type AdminConsole LoadMode_Solo_Arena", "click HelperOk", "wait 3");
+            Assert.DoesNotContain("text NameHeader: Name", session.Show());
+            session.Execute("hold Tab");
             Assert.Contains("text NameHeader: Name", session.Show());
+            session.Execute("release Tab");
+            Assert.DoesNotContain("text NameHeader: Name", session.Show());
+
             Player human = Play.Human();
             foreach (Player bot in Object.FindObjectsOfType<Player>().Where(p => p != human))
             {
@@ -76,6 +81,7 @@ public class RulesTests
                 player.Die(boss);
             }
             session.Execute("wait 11");
+            session.Execute("hold Tab");
             string board = session.Show();
             Assert.Contains("text Lives1: 1", board);
             Assert.DoesNotContain("text Result:", board);
@@ -159,6 +165,7 @@ public class RulesTests
             Player human = Play.Human();
             Player bot = Team(1).Single();
             bot.Die(human);
+            session.Execute("hold Tab");
             session.Execute("wait 1");
             Assert.Contains("text Kills1: 1", session.Show());
             Assert.False(Alive(session, bot));
