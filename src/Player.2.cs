@@ -155,8 +155,10 @@ public class Player:IOUtils.Spawnable
         SkillAnimationEnd();
         if(EOnDie!=null)
         EOnDie(this.gameObject);
-        // Only the playerObje child is hidden. Spawn reactivates this object, not that child.
+        // The body is hidden and the player leaves the physics, so it takes no hits and picks up
+        // nothing; Spawn brings both back.
         playerObje.gameObject.SetActive(false);
+        rgbd.simulated=false;
         onPlayerDie.Raise(onDie.SetTwoObject(this.gameObject,killerPlayer.gameObject));
     }
     /// <summary>
@@ -208,6 +210,8 @@ public class Player:IOUtils.Spawnable
     public override void Spawn() {
         died=false;
         gameObject.SetActive(true);
+        playerObje.gameObject.SetActive(true);
+        rgbd.simulated=true;
         EOnSpawn(this);
     }
     public GameObject GetObje() {

@@ -204,7 +204,7 @@ namespace UnityEngine
         {
             List<Collider2D> list = new List<Collider2D>();
             foreach (Collider2D c in Object.FindObjectsOfType<Collider2D>())
-                if (c.enabled) list.Add(c);
+                if (c.enabled && (c.attachedRigidbody == null || c.attachedRigidbody.simulated)) list.Add(c);
             return list;
         }
 

@@ -157,20 +157,30 @@ public class RulesTests
     }
 
     [Fact]
-    public void IODeadComeBackAndTheirKillerIsCounted()
+    public void IODeadTakeNoHitsComeBackWithTheirBodyAndTheirKillerIsCounted()
     {
         using (Play play = new Play())
         {
             Session session = play.Start("wait 1", "type AdminConsole LoadMode_Solo_IO", "click HelperOk", "wait 3");
+            play.HoldBots();
             Player human = Play.Human();
-            Player bot = Team(1).Single();
+            Player bot = Team(1).Single(), other = Team(2).Single();
             bot.Die(human);
             session.Execute("hold Tab");
             session.Execute("wait 1");
             Assert.Contains("text Kills1: 1", session.Show());
             Assert.False(Alive(session, bot));
-            session.Execute("wait 10");
+
+            // The strike hits one: it passes the dead body by for the live one at its side.
+            bot.transform.position = other.transform.position = human.skillPosition.position + human.body.right * 1.5f;
+            float health = other.healthSetter.health;
+            session.Execute("key Q");
+            session.Execute("wait 1");
+            Assert.True(other.healthSetter.health < health);
+
+            session.Execute("wait 9");
             Assert.True(Alive(session, bot));
+            Assert.True(bot.body.gameObject.activeInHierarchy);
         }
     }
 
