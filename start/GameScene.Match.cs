@@ -52,7 +52,8 @@ public partial class GameScene
 
         NicknamesManager nicknames = match.AddComponent<NicknamesManager>();
         nicknames.data = Content.Asset<NicknamesData>("Nicknames");
-        nicknames.data.names.AddRange(new[] { "Ash", "Brook", "Cliff", "Dune", "Ember", "Frost", "Gale", "Hollow" });
+        nicknames.data.names.AddRange(new[] { "Ash", "Brook", "Cliff", "Dune", "Ember", "Frost", "Gale", "Hollow",
+            "Iris", "Jade", "Kestrel", "Lark", "Moss", "Nettle", "Onyx", "Pike" });
 
         elementLevels = Content.Asset<ElementsLevelData>("ElementLevels");
         foreach (StringVariable element in new[] { c.earth, c.fire, c.water, c.wind })
@@ -102,7 +103,7 @@ public partial class GameScene
         game.bodyType = c.bodyType;
         game.backpackObje = Child(gameStage.gameObject, "MatchBackPack", typeof(RectTransform));
 
-        GameMode arena = Mode("Solo_Arena", Content.Asset<GameRule_Arena>("ArenaRule"), 4, 1);
+        GameMode arena = Mode("Solo_Arena", Content.Asset<GameRule_Arena>("ArenaRule"), 16, 1);
         arena.achievementListener = modeAchievementListeners[0];
         game.gameModes.Add(arena);
         typeSelector.modeTypes.Add(new ModeTypes { modeName = arena.modeName, levelForTypes = new List<LevelForTypes> { new LevelForTypes { playerTypes = new List<PlayerTypes> { arena.playerTypes }, compareCondition = CompareCondition.GreaterEqual } } });

@@ -4,10 +4,15 @@ using Xunit;
 
 public class BotTests
 {
-    /// <summary>The players stand in their spawn areas; the match starts at 1 s.</summary>
+    /// <summary>The first four teams stand in their spawn areas, the rest far off; the match starts at 1 s.</summary>
     private static Session StartArena(Play play)
     {
-        return play.Start("wait 1", "type AdminConsole LoadMode_Solo_Arena", "click HelperOk", "wait 0.8");
+        Session session = play.Start("wait 1", "type AdminConsole LoadMode_Solo_Arena", "click HelperOk", "wait 0.8");
+        foreach (Player far in Object.FindObjectsOfType<Player>().Where(p => p.teamNo > 3))
+        {
+            far.transform.position += new Vector3(100f, 0f, 0f);
+        }
+        return session;
     }
 
     private static Player Team(int teamNo)

@@ -9,18 +9,20 @@ public class MatchTests
     {
         using (Play play = new Play())
         {
-            Session session = play.Start("wait 1", "type AdminConsole LoadMode_Solo_Arena", "click HelperOk", "wait 3");
+            Session session = play.Start("wait 1", "type AdminConsole LoadMode_Solo_Arena", "click HelperOk");
+            play.HoldBots();
+            session.Execute("wait 3");
             GameScene scene = session.scene;
 
             Assert.Same(scene.gameStage, scene.stageManager.currentStage);
             Player[] players = Object.FindObjectsOfType<Player>();
-            Assert.Equal(4, players.Length);
+            Assert.Equal(16, players.Length);
             Assert.Single(players, p => p.controller is HumanController && p.name == "Player");
-            Assert.Equal(3, players.Count(p => p.controller is AIController));
+            Assert.Equal(15, players.Count(p => p.controller is AIController));
             Assert.All(players, p => Assert.True(p.gameStarted && p.skills.Count == (p.controller is HumanController ? 4 : 1) && p.healthSetter.health == 100f));
-            Assert.Equal(4, scene.globalStateManager.activePlayers.Sum(team => team.Count));
+            Assert.Equal(16, scene.globalStateManager.activePlayers.Sum(team => team.Count));
             Assert.Contains("text Timer: 177", session.Show());
-            Assert.Equal(4, session.Show().Split("body ").Length - 1);
+            Assert.Equal(16, session.Show().Split("body ").Length - 1);
         }
     }
 }

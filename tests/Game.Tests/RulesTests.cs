@@ -27,8 +27,10 @@ public class RulesTests
             session.Execute("release Tab");
             Assert.DoesNotContain("text NameHeader: Name", session.Show());
 
+            // Two left standing play on until time is up.
+            play.HoldBots();
             Player human = Play.Human();
-            foreach (Player bot in Object.FindObjectsOfType<Player>().Where(p => p != human))
+            foreach (Player bot in Object.FindObjectsOfType<Player>().Where(p => p != human).Skip(1))
             {
                 bot.Die(human);
             }
@@ -36,7 +38,7 @@ public class RulesTests
 
             string end = session.Show();
             Assert.Contains("text Result: TimeUp", end);
-            Assert.Contains("text Rank1: 1\ntext Name1: Player\ntext Kills1: 3", end.Replace("\r", ""));
+            Assert.Contains("text Rank1: 1\ntext Name1: Player\ntext Kills1: 14", end.Replace("\r", ""));
             Assert.Contains("text Reward1: 100 Gold\n50 Experience", end.Replace("\r", ""));
             Assert.Equal(-100f, ((RectTransform)session.scene.scoreboard.transform).anchoredPosition.x);
 
@@ -48,6 +50,25 @@ public class RulesTests
             Assert.Empty(Object.FindObjectsOfType<Player>());
             Assert.Null(GameObject.Find("Solo_ArenaArena(Clone)"));
             Assert.Equal(0f, ((RectTransform)session.scene.scoreboard.transform).anchoredPosition.x);
+        }
+    }
+
+    [Fact]
+    public void TheArenaEndsBeforeTimeUpWhenOneIsLeftStanding()
+    {
+        using (Play play = new Play())
+        {
+            Session session = play.Start("wait 1", "type AdminConsole LoadMode_Solo_Arena", "click HelperOk", "wait 2");
+            Player human = Play.Human();
+            foreach (Player bot in Object.FindObjectsOfType<Player>().Where(p => p != human))
+            {
+                bot.Die(human);
+            }
+            session.Execute("wait 4.5");
+
+            string end = session.Show();
+            Assert.Contains("text Result: TimeUp", end);
+            Assert.Contains("text Timer: 17", end);
         }
     }
 

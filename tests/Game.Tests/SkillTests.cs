@@ -109,7 +109,9 @@ public class SkillTests
     {
         using (Play play = new Play())
         {
-            Session session = Match(play);
+            Session session = play.Start("wait 1", "type AdminConsole LoadMode_Solo_Arena", "click HelperOk");
+            play.HoldBots();
+            session.Execute("wait 3");
             Player human = Play.Human();
             Player[] bots = Bots();
             InFront(human, bots[0], 1f);
