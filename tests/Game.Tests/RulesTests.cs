@@ -21,13 +21,24 @@ public class RulesTests
         using (Play play = new Play())
         {
             Session session = play.Start("wait 1", "type AdminConsole LoadMode_Solo_Arena", "click HelperOk", "wait 3");
+            Assert.DoesNotContain("text NameHeader: Name", session.Show());
+            session.Execute("hold Tab");
             Assert.Contains("text NameHeader: Name", session.Show());
-            Play.HumanKillsTheOthers();
+            session.Execute("release Tab");
+            Assert.DoesNotContain("text NameHeader: Name", session.Show());
+
+            // Two left standing play on until time is up.
+            play.HoldBots();
+            Player human = Play.Human();
+            foreach (Player bot in Object.FindObjectsOfType<Player>().Where(p => p != human).Skip(1))
+            {
+                bot.Die(human);
+            }
             session.Execute("wait 180");
 
             string end = session.Show();
             Assert.Contains("text Result: TimeUp", end);
-            Assert.Contains("text Rank1: 1\ntext Name1: Player\ntext Kills1: 3", end.Replace("\r", ""));
+            Assert.Contains("text Rank1: 1\ntext Name1: Player\ntext Kills1: 14", end.Replace("\r", ""));
             Assert.Contains("text Reward1: 100 Gold\n50 Experience", end.Replace("\r", ""));
             Assert.Equal(-100f, ((RectTransform)session.scene.scoreboard.transform).anchoredPosition.x);
 
@@ -39,6 +50,25 @@ public class RulesTests
             Assert.Empty(Object.FindObjectsOfType<Player>());
             Assert.Null(GameObject.Find("Solo_ArenaArena(Clone)"));
             Assert.Equal(0f, ((RectTransform)session.scene.scoreboard.transform).anchoredPosition.x);
+        }
+    }
+
+    [Fact]
+    public void TheArenaEndsBeforeTimeUpWhenOneIsLeftStanding()
+    {
+        using (Play play = new Play())
+        {
+            Session session = play.Start("wait 1", "type AdminConsole LoadMode_Solo_Arena", "click HelperOk", "wait 2");
+            Player human = Play.Human();
+            foreach (Player bot in Object.FindObjectsOfType<Player>().Where(p => p != human))
+            {
+                bot.Die(human);
+            }
+            session.Execute("wait 4.5");
+
+            string end = session.Show();
+            Assert.Contains("text Result: TimeUp", end);
+            Assert.Contains("text Timer: 17", end);
         }
     }
 
@@ -72,6 +102,7 @@ public class RulesTests
                 player.Die(boss);
             }
             session.Execute("wait 11");
+            session.Execute("hold Tab");
             string board = session.Show();
             Assert.Contains("text Lives1: 1", board);
             Assert.DoesNotContain("text Result:", board);
@@ -157,19 +188,30 @@ public class RulesTests
     }
 
     [Fact]
-    public void IODeadComeBackAndTheirKillerIsCounted()
+    public void IODeadTakeNoHitsComeBackWithTheirBodyAndTheirKillerIsCounted()
     {
         using (Play play = new Play())
         {
             Session session = play.Start("wait 1", "type AdminConsole LoadMode_Solo_IO", "click HelperOk", "wait 3");
+            play.HoldBots();
             Player human = Play.Human();
-            Player bot = Team(1).Single();
+            Player bot = Team(1).Single(), other = Team(2).Single();
             bot.Die(human);
+            session.Execute("hold Tab");
             session.Execute("wait 1");
             Assert.Contains("text Kills1: 1", session.Show());
             Assert.False(Alive(session, bot));
-            session.Execute("wait 10");
+
+            // The strike hits one: it passes the dead body by for the live one at its side.
+            bot.transform.position = other.transform.position = human.skillPosition.position + human.body.right * 1.5f;
+            float health = other.healthSetter.health;
+            session.Execute("key Q");
+            session.Execute("wait 1");
+            Assert.True(other.healthSetter.health < health);
+
+            session.Execute("wait 9");
             Assert.True(Alive(session, bot));
+            Assert.True(bot.body.gameObject.activeInHierarchy);
         }
     }
 
