@@ -134,7 +134,7 @@ public class WardrobeTests
             // The knight's armour shows in the health, its parts on the body; bots wear their title.
             Assert.Matches("body Hero at .* health 120/120\ntext Name: Hero\ntext ChampionTitle\\(Clone\\): Champion\n", screen);
             Assert.Equal("KnightBodyPart", Play.Human().body.GetComponent<UnityEngine.SpriteRenderer>().sprite.name);
-            Assert.Equal(3, Count(screen, "text RookieTitle\\(Clone\\): Rookie"));
+            Assert.Equal(15, Count(screen, "text RookieTitle\\(Clone\\): Rookie"));
             Assert.Contains("image SkillQIcon: Wave", screen);
             Assert.Contains("image SkillFIcon: Torrent", screen);
         }
