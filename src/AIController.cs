@@ -65,7 +65,7 @@ public class AIController : Controller
         // Assumes the skill is in player.skills; index -1 throws.
         int index = player.skills.FindIndex(o => o.skillName == skill.skillName);
         for(int i = 0; i < player.skills[index].skillLogics.Count; i++)
-            ai.OnNewLogicAdd(player.skills[index].skillLogics[i]);
+            ai.logicBehaviours.RemoveAll(o => o.logic == player.skills[index].skillLogics[i]);
     }
     void Update()
     {

@@ -8,8 +8,7 @@ public class AILogic_GoRandomDirection : AILogic_BehaviourCase
         // plane.
         float r = Random.Range(0, 360f);
         Vector3 direction = Quaternion.Euler(0, 0, r) * Vector3.right;
-        // The behaviour is passed to itself here, not this asset's configured behaviour.
-        behaviour.SetAIBehaviour(behaviour);
+        behaviour.SetAIBehaviour(aibehaviour);
         behaviour.targetDirection = direction;
         behaviour.available = true;
     }

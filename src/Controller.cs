@@ -31,8 +31,7 @@ public abstract class Controller : MonoBehaviour
     }
     public void ArrivedDestination()
     {
-        // Throws if nothing subscribed to EOnArrivedDestination.
-        EOnArrivedDestination();
+        EOnArrivedDestination?.Invoke();
     }
     public void CreateSkillObjes(List<Skill> skills)
     {

@@ -3,6 +3,7 @@ using UnityEngine;
 public class Piece : Spawnable
 {
     public GameEvent_GameObject pieceReadyToSpawn;
+    public GameEvent_TwoObject pieceEaten;
     public StringVariable pieceType;
     public FloatVariable size;
     public SpriteRenderer sr;
@@ -35,6 +36,8 @@ public class Piece : Spawnable
         // Assumes every colliding object carries a Player component; the tag filter in
         // ColliderChecker is what keeps others out.
         obje.GetComponent<Player>().PieceEaten(this);
+        // The rule hears of it with the piece as the source and its eater as the other object.
+        pieceEaten.Raise(new TwoObject(this.gameObject, obje));
         // Raised after the player is credited so spawner logic sees the piece as collected.
         pieceReadyToSpawn.Raise(this.gameObject);
     }
