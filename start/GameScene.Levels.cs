@@ -30,6 +30,8 @@ public partial class GameScene
         damage.instantEffect = true;
         slashEvolved.skillPrefab.GetComponent<OnCollideEffector>().data = Pack(damage);
         slash.nextEvolution = slashEvolved;
+        // Its own logic: the strike's logic names the skill it uses.
+        slashEvolved.skillLogics.Add(StrikeLogic(slashEvolved));
         WeaponData staff = game.weaponAttacher.weapons[0];
         staff.skills.Add(slashEvolved);
         AnimatorState slashing = staff.animator.Find(slash.skillName.value);

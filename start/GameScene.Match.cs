@@ -167,7 +167,7 @@ public partial class GameScene
 
     private PlayerType PlayerKind(StringVariable controller)
     {
-        PlayerType kind = new PlayerType { controller = controller, race = Content.Text("Human"), weapon = content.weaponType };
+        PlayerType kind = new PlayerType { controller = controller, race = playerRace, weapon = content.weaponType };
         kind.activeSkillPacks = new List<ActiveSkillsPack> { slashPack };
         kind.weaponSkins = new List<Skin> { content.weaponDefault };
         kind.bodySkins = new List<Skin> { content.bodyDefault };
