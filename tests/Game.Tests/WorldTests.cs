@@ -4,10 +4,10 @@ using Xunit;
 
 public class WorldTests
 {
-    private static Session StartMatch(Play play, params string[] before)
+    private static Session StartMatch(Play play, string mode, params string[] before)
     {
         Session session = play.Start(before);
-        foreach (string command in new[] { "wait 1", "type AdminConsole LoadMode_Solo_Arena", "click HelperOk" })
+        foreach (string command in new[] { "wait 1", "type AdminConsole LoadMode_" + mode, "click HelperOk" })
         {
             session.Execute(command);
         }
@@ -39,7 +39,7 @@ public class WorldTests
     {
         using (Play play = new Play())
         {
-            Session session = StartMatch(play);
+            Session session = StartMatch(play, "Solo_Arena");
             Player human = Play.Human();
             Piece[] pieces = Object.FindObjectsOfType<Piece>();
             Assert.Equal(6, pieces.Length);
@@ -60,7 +60,7 @@ public class WorldTests
     {
         using (Play play = new Play())
         {
-            Session session = StartMatch(play, "type AdminConsole Get_Countable_Shield_3", "click ViewItem", "click AddToBackPack", "click AddToBackPack");
+            Session session = StartMatch(play, "Solo_Arena", "type AdminConsole Get_Countable_Shield_3", "click ViewItem", "click AddToBackPack", "click AddToBackPack");
             GameScene scene = session.scene;
             Player human = Play.Human();
             foreach (Player bot in Bots().Take(2))
@@ -88,17 +88,34 @@ public class WorldTests
             Assert.Equal(potions + 1, play.Count(play.Content.potion));
             Assert.Equal(1, scene.backPack.currentPack.inventoryItems.Single().count);
             Assert.DoesNotContain("SlotImage", session.Show());
-            // Near the end the arena's walls closed in from 12 to 10.
-            Assert.All(Object.FindObjectsOfType<Wall>(), wall => Assert.Equal(10f, wall.transform.position.magnitude, 1));
         }
     }
 
     [Fact]
-    public void ADestroyedLodeGivesPointsAndItsChestAndComesBackForItsTeam()
+    public void TheArenaWallsHoldTheHumanInAndPushItAlongAsTheyClose()
     {
         using (Play play = new Play())
         {
-            Session session = StartMatch(play);
+            Session session = StartMatch(play, "Solo_Arena");
+            Player human = Play.Human();
+            // Steered right, into the wall at 12: the body stops at its face.
+            session.Execute("mouse 1900 540");
+            session.Execute("wait 3");
+            Assert.InRange(human.transform.position.x, 10.9f, 11.01f);
+
+            // Near the end the arena's walls close in from 12 to 10, pushing the body before them.
+            session.Execute("wait 170");
+            Assert.All(Object.FindObjectsOfType<Wall>(), wall => Assert.Equal(10f, wall.transform.position.magnitude, 1));
+            Assert.InRange(human.transform.position.x, 8.9f, 9.01f);
+        }
+    }
+
+    [Fact]
+    public void AMiningLodeSlashedToNothingGivesPointsAndItsChestAndComesBackForItsTeam()
+    {
+        using (Play play = new Play())
+        {
+            Session session = StartMatch(play, "Solo_Mining");
             GameScene scene = session.scene;
             Player human = Play.Human();
             Lode lode = Object.FindObjectsOfType<Lode>()[0];
@@ -106,7 +123,12 @@ public class WorldTests
             Assert.Contains(lode, scene.globalStateManager.activeBuilds[4]);
             float score = human.GetComponent<PlayerLevelSetter>().levelScore;
 
-            Strike(lode.healthSetter, human);
+            human.transform.position = lode.transform.position - human.body.right * 1.5f;
+            session.Execute("key Q");
+            session.Execute("wait 1.5");
+            Assert.True(lode.healthSetter.health < lode.healthSetter.maxHealth);
+            session.Execute("key Q");
+            session.Execute("wait 0.5");
             Assert.False(lode.gameObject.activeSelf);
             Assert.DoesNotContain(lode, scene.globalStateManager.activeBuilds[4]);
             Assert.Equal(score + 5f, human.GetComponent<PlayerLevelSetter>().levelScore);
@@ -129,7 +151,7 @@ public class WorldTests
     {
         using (Play play = new Play())
         {
-            Session session = StartMatch(play, "type AdminConsole Get_Countable_Shield_1", "click ViewItem", "click AddToBackPack");
+            Session session = StartMatch(play, "Solo_Arena", "type AdminConsole Get_Countable_Shield_1", "click ViewItem", "click AddToBackPack");
             GameScene scene = session.scene;
             Player human = Play.Human();
             Player bot = Bots()[0];
