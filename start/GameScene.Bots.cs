@@ -28,10 +28,22 @@ public partial class GameScene
 
     // The behaviours that several kinds share: chasing, roaming, eating pieces, and striking with a
     // skill, which holds until the skill's animation ends.
-    private readonly AIBehaviour chasing = new AIBehaviour { aiState = AIState.ChasingTheEnemy, priority = 1, chaseDistance = 1f, behaviourLocker = Locker("ChaseLock", LockType.BreakIfPriorityHigher, 1f) },
-        roaming = new AIBehaviour { aiState = AIState.SearchingEnemy, priority = 1, behaviourLocker = Locker("RoamLock", LockType.BreakIfPriorityHigher, 2f) },
-        farming = new AIBehaviour { aiState = AIState.FarmingPiece, priority = 1, moveType = MoveType.MoveByPosition },
-        attacking = new AIBehaviour { aiState = AIState.AttackingAndChasingTheEnemy, priority = 2, chaseDistance = 1f, behaviourLocker = Locker("AttackLock", LockType.UnbreakableUntil_CharacterAttackAnimationEnd, 1f) };
+    private readonly AIBehaviour chasing = new AIBehaviour
+    {
+        aiState = AIState.ChasingTheEnemy, priority = 1, chaseDistance = 1f,
+        behaviourLocker = Locker("ChaseLock", LockType.BreakIfPriorityHigher, 1f)
+    };
+    private readonly AIBehaviour roaming = new AIBehaviour
+    {
+        aiState = AIState.SearchingEnemy, priority = 1, behaviourLocker = Locker("RoamLock", LockType.BreakIfPriorityHigher, 2f)
+    };
+    private readonly AIBehaviour farming = new AIBehaviour { aiState = AIState.FarmingPiece, priority = 1, moveType = MoveType.MoveByPosition };
+    private readonly AIBehaviour attacking = new AIBehaviour
+    {
+        aiState = AIState.AttackingAndChasingTheEnemy, priority = 2, chaseDistance = 1f,
+        behaviourLocker = Locker("AttackLock", LockType.UnbreakableUntil_CharacterAttackAnimationEnd, 1f)
+    };
+    private readonly ActiveSkillsPack guardedSkills = Content.Asset<ActiveSkillsPack>("GuardedSkills");
 
     private void BuildBots()
     {
@@ -64,15 +76,30 @@ public partial class GameScene
 
         Hunter(idle, lowHealth);
         Collector(idle, closestFirst, lowHealth);
-        Farmer(idle, closestFirst, lowHealth);
-        Miners(idle, closestFirst, lowHealth);
-        Raider(idle, closestFirst, lowHealth);
+        // Where no walls close the arena, the roaming kinds come back when 10 units from its middle,
+        // and from 16 units even when chasing or fleeing.
+        AILogic bounds = Hold("Arena", true, Vector3.zero, (16f, 4), (10f, 1));
+        Farmer(idle, closestFirst, lowHealth, bounds);
+        Miners(idle, closestFirst, lowHealth, bounds);
+        Raider(idle, closestFirst, lowHealth, bounds);
         Boss(idle);
 
+        guardedSkills.activeSkillNames.AddRange(new[] { slash.skillName, guard.skillName });
+        // The arena's teams take the fighter, the hunter and the collector in turn.
         GameMode arena = game.gameModes.Find(m => m.modeName.value == "Solo_Arena");
-        Kinds(arena, 0, arenaFighter, hunter, collector);
-        Kinds(ioMode, 0, farmer);
-        Kinds(miningMode, 0, miner);
+        AI[] arenaKinds = { arenaFighter, hunter, collector };
+        for (int i = 1; i < arena.playerTypes.teams.Count; i++)
+        {
+            Kinds(arena, i, arenaKinds[(i - 1) % arenaKinds.Length]);
+        }
+        for (int i = 0; i < ioMode.playerTypes.teams.Count; i++)
+        {
+            Kinds(ioMode, i, farmer);
+        }
+        for (int i = 0; i < miningMode.playerTypes.teams.Count; i++)
+        {
+            Kinds(miningMode, i, miner);
+        }
         Kinds(hrsMode, 0, raider);
         Kinds(hrsMode, 1, boss);
         Kinds(iohrMode, 0, defender);
@@ -216,7 +243,7 @@ public partial class GameScene
     }
 
     /// <summary>The farmer eats the closest safe pieces until its element is grown, then fights first; it roams when idle.</summary>
-    private void Farmer(AILogic idle, AILogic closestFirst, AILogic lowHealth)
+    private void Farmer(AILogic idle, AILogic closestFirst, AILogic lowHealth, AILogic bounds)
     {
         AILogic_GoPosition farm = Act<AILogic_GoPosition>("GoPiece", farming);
         AILogic_ForEveryPiece everyPiece = Step<AILogic_ForEveryPiece>("ForEveryPiece", Safe("SafeWayToPiece", farm));
@@ -236,7 +263,7 @@ public partial class GameScene
         idleNow.requiredState = AIState.Idle;
 
         farmer.thinkTime = 0.5f;
-        farmer.logics.AddRange(new AILogic[] { idle, ungrown, closestFirst, anyPiece, idleNow, lowHealth });
+        farmer.logics.AddRange(new AILogic[] { idle, ungrown, closestFirst, anyPiece, bounds, idleNow, lowHealth });
     }
 
     /// <summary>
@@ -244,7 +271,7 @@ public partial class GameScene
     /// wanders. The invader marches along its row toward the enemy's power source and strikes it;
     /// the defender keeps by its own.
     /// </summary>
-    private void Miners(AILogic idle, AILogic closestFirst, AILogic lowHealth)
+    private void Miners(AILogic idle, AILogic closestFirst, AILogic lowHealth, AILogic bounds)
     {
         AILogic_GetDirectionFromPosition aside = Step<AILogic_GetDirectionFromPosition>("AlmostTowardBuild",
             Act<AILogic_GoDirection>("ApproachBuild", new AIBehaviour(roaming) { behaviourLocker = null }));
@@ -260,7 +287,7 @@ public partial class GameScene
             Clear("NoWallAhead", Act<AILogic_GoPosition>("GoAhead", new AIBehaviour(roaming) { behaviourLocker = null }), WayType.Point, WallLayer)));
 
         miner.thinkTime = 0.5f;
-        miner.logics.AddRange(new AILogic[] { idle, approach, closestFirst, ahead, Act<AILogic_GoRandomDirection>("Wander", roaming), lowHealth });
+        miner.logics.AddRange(new AILogic[] { idle, approach, closestFirst, bounds, ahead, Act<AILogic_GoRandomDirection>("Wander", roaming), lowHealth });
 
         AIBehaviour marching = new AIBehaviour { aiState = AIState.SearchingEnemy, priority = 1 };
         AILogic_IfYAxisFarFromWantedY offRow = Content.Asset<AILogic_IfYAxisFarFromWantedY>("OffRow");
@@ -273,14 +300,15 @@ public partial class GameScene
         forward.specificDirection = Vector3.right;
 
         invader.thinkTime = 0.5f;
-        invader.logics.AddRange(new AILogic[] { idle, approach, closestFirst, offRow, forward, lowHealth });
+        invader.logics.AddRange(new AILogic[] { idle, approach, closestFirst, bounds, offRow, forward, lowHealth });
 
         defender.thinkTime = 0.5f;
-        defender.logics.AddRange(new AILogic[] { idle, Hold("PowerSource", false, new Vector3(6f, 0f, 0f), 3f), closestFirst, lowHealth });
+        Vector3 source = iohrMode.enviorementSetter.enviorementObject.transform.Find("PowerSourceArea").position;
+        defender.logics.AddRange(new AILogic[] { idle, Hold("PowerSource", false, source, (3f, 1)), closestFirst, lowHealth });
     }
 
     /// <summary>The raider keeps out of enemy skill objects, fights the enemy it sees and eats pieces when there is none.</summary>
-    private void Raider(AILogic idle, AILogic closestFirst, AILogic lowHealth)
+    private void Raider(AILogic idle, AILogic closestFirst, AILogic lowHealth, AILogic bounds)
     {
         AIBehaviour dodging = new AIBehaviour { aiState = AIState.RunningAway, priority = 5, moveType = MoveType.MoveByPosition };
         AIBehaviour_GoClosestsSafePlace safePlace = Act<AIBehaviour_GoClosestsSafePlace>("GoClosestsSafePlace", dodging);
@@ -299,7 +327,7 @@ public partial class GameScene
             Act<AILogic_FarmPiece_AtZero>("FarmClosestsPiece", farming)));
 
         raider.thinkTime = 0.5f;
-        raider.logics.AddRange(new AILogic[] { idle, closestFirst, pieces, lowHealth, skillObjeNear, canMove });
+        raider.logics.AddRange(new AILogic[] { idle, closestFirst, pieces, bounds, lowHealth, skillObjeNear, canMove });
     }
 
     /// <summary>
@@ -350,7 +378,8 @@ public partial class GameScene
         });
 
         boss.thinkTime = 0.5f;
-        boss.logics.AddRange(new AILogic[] { idle, skillsReady, Hold("Middle", true, Vector3.zero, 4f), late, justCame });
+        // It keeps to the middle, and even when hunting never goes far from it.
+        boss.logics.AddRange(new AILogic[] { idle, skillsReady, Hold("Middle", true, Vector3.zero, (12f, 4), (4f, 1)), late, justCame });
 
         PlayerType captain = hrsMode.playerTypes.teams[1].players[0];
         captain.race = mobRace;
@@ -361,7 +390,7 @@ public partial class GameScene
         armour.skinType = content.bodyType;
         armour.skinName = armour.name;
         armour.sprite = new Sprite { name = armour.name + "Icon" };
-        armour.skinEffects.Add(Stat("CaptainStats", s => { s.baseHealth = 200f; s.baseAttack = 5f; }));
+        armour.skinEffects.Add(Stat("CaptainStats", s => { s.baseHealth = 400f; s.baseAttack = 90f; }));
         captain.bodySkins = new List<Skin> { armour };
     }
 
@@ -394,30 +423,33 @@ public partial class GameScene
         return drop;
     }
 
-    /// <summary>The mode's bots, team by team from the given team on, take the kinds in turn.</summary>
-    private void Kinds(GameMode mode, int firstTeam, params AI[] kinds)
+    /// <summary>The bots of the mode's team take the kind; the collector and the raider hold Guard besides the Slash.</summary>
+    private void Kinds(GameMode mode, int team, AI kind)
     {
-        int next = 0;
-        for (int i = firstTeam; i < mode.playerTypes.teams.Count; i++)
+        foreach (PlayerType player in mode.playerTypes.teams[team].players.FindAll(p => p.controller == botType))
         {
-            foreach (PlayerType player in mode.playerTypes.teams[i].players)
-            {
-                if (player.controller == botType) player.ais = new List<AI> { kinds[next++ % kinds.Length] };
-            }
+            player.ais = new List<AI> { kind };
+            if (kind == collector || kind == raider) player.activeSkillPacks = new List<ActiveSkillsPack> { guardedSkills };
         }
     }
 
-    /// <summary>Back to a point (in the world, or from the players' parent) when farther from it than the distance.</summary>
-    private static AILogic Hold(string name, bool fromParent, Vector3 point, float distance)
+    /// <summary>
+    /// Back to a point (in the world, or from the players' parent) when farther from it than a
+    /// bound's distance, with that bound's priority; the farthest bound first.
+    /// </summary>
+    private static AILogic Hold(string name, bool fromParent, Vector3 point, params (float distance, int priority)[] bounds)
     {
-        AIBehaviour holding = new AIBehaviour { aiState = AIState.SearchingEnemy, priority = 1, moveType = MoveType.MoveByPosition };
-        AILogic_GetSpecificPosition there = Step<AILogic_GetSpecificPosition>(name + "Position", Act<AILogic_GoPosition>("Hold" + name, holding));
-        there.positionType = fromParent ? PositionType.Wall : PositionType.World;
-        there.position = point;
         AILogic_IfPositionFarFromPoint far = Content.Asset<AILogic_IfPositionFarFromPoint>("FarFrom" + name);
         far.positionType = fromParent ? PositionType.Default : PositionType.World;
         far.point = point;
-        far.conditions.Add(new Elif_CompareCondition_float { condition = CompareCondition.Greater, requiredCount = distance, dataCollector = there });
+        foreach ((float distance, int priority) in bounds)
+        {
+            AIBehaviour holding = new AIBehaviour { aiState = AIState.SearchingEnemy, priority = priority, moveType = MoveType.MoveByPosition };
+            AILogic_GetSpecificPosition there = Step<AILogic_GetSpecificPosition>(name + "Position", Act<AILogic_GoPosition>("Hold" + name, holding));
+            there.positionType = fromParent ? PositionType.Wall : PositionType.World;
+            there.position = point;
+            far.conditions.Add(new Elif_CompareCondition_float { condition = CompareCondition.Greater, requiredCount = distance, dataCollector = there });
+        }
         return far;
     }
 

@@ -5,14 +5,19 @@ using Xunit;
 public class BotTests
 {
     /// <summary>The players stand in their spawn areas; the match starts at 1 s.</summary>
-    private static Session StartArena(Play play)
+    private static Session StartArena(Play play, string mode = "Solo_Arena")
     {
-        return play.Start("wait 1", "type AdminConsole LoadMode_Solo_Arena", "click HelperOk", "wait 0.8");
+        return play.Start("wait 1", "type AdminConsole LoadMode_" + mode, "click HelperOk", "wait 0.8");
     }
 
     private static Player Team(int teamNo)
     {
         return Object.FindObjectsOfType<Player>().Single(p => p.teamNo == teamNo);
+    }
+
+    private static AIController[] Bots(int teamNo)
+    {
+        return Object.FindObjectsOfType<AIController>().Where(b => b.player.teamNo == teamNo).ToArray();
     }
 
     [Fact]
@@ -77,6 +82,106 @@ public class BotTests
 
             human.transform.position = bot.transform.position + new Vector3(0f, 10.5f, 0f);
             Assert.Equal(AIState.Idle, ai.ai.CheckNewState(ai.stateSetter.GetStateData(0f, 0f)).aiState);
+        }
+    }
+
+    [Fact]
+    public void FarmerEatsPiecesUntilItsSlashEvolvesThenStrikesWithTheEvolutionsOwnLogic()
+    {
+        using (Play play = new Play())
+        {
+            Session session = StartArena(play, "Solo_IO");
+            GameScene scene = session.scene;
+            Player farmer = Team(1), human = Play.Human();
+            AIController ai = (AIController)farmer.controller;
+            // What the mode's rule tells the farmer's controller of each piece it eats.
+            int heard = 0;
+            GameObject holder = new GameObject("PieceHeard");
+            holder.SetActive(false);
+            GameEventListener told = holder.AddComponent<GameEventListener>();
+            told.Event = ai.ECollectedPiece;
+            told.Response.AddListener(() => heard++);
+            holder.SetActive(true);
+
+            session.Execute("wait 3");
+            Assert.True(heard >= 2);
+            Assert.Equal(2, farmer.GetComponent<ElementLevelSetter_SingleChase>().chasingElementPoint.elementLevel);
+            Assert.Same(scene.slashEvolved, ai.skillSetters[0].skill);
+            Assert.Contains(ai.ai.logicBehaviours, l => l.logic == scene.slashEvolved.skillLogics[0]);
+            Assert.DoesNotContain(ai.ai.logicBehaviours, l => l.logic == scene.slash.skillLogics[0]);
+
+            foreach (Player other in Object.FindObjectsOfType<Player>().Where(p => p != farmer && p != human)) other.transform.position = new Vector3(40f, 40f, 0f);
+            human.transform.position = farmer.transform.position + new Vector3(1f, 0f, 0f);
+            session.Execute("wait 1.5");
+            Assert.True(human.healthSetter.health < 100f);
+        }
+    }
+
+    [Fact]
+    public void InvadersMarchOnThePowerSourceAndStrikeItDown()
+    {
+        using (Play play = new Play())
+        {
+            Session session = StartArena(play, "Team_IOHR");
+            Bots(0).Single().enabled = false;
+            PowerSource source = Object.FindObjectsOfType<PowerSource>().Single();
+
+            session.Execute("wait 4");
+            Assert.All(Bots(1), b => Assert.True(Vector3.Distance(b.transform.position, source.transform.position) < 3f));
+            Assert.True(source.healthSetter.health < source.healthSetter.maxHealth);
+            session.Execute("wait 8");
+            Assert.Contains("text Result: Defeated", session.Show());
+        }
+    }
+
+    [Fact]
+    public void RaiderBracesInTheBosssFireThenLeavesItForAClearSafePlace()
+    {
+        using (Play play = new Play())
+        {
+            Session session = StartArena(play, "Boss_HRS");
+            Player boss = Team(1);
+            AIController raider = Bots(0)[0];
+            foreach (AIController bot in Object.FindObjectsOfType<AIController>().Where(b => b != raider)) bot.enabled = false;
+            session.Execute("wait 3");
+            boss.transform.position = raider.transform.position - new Vector3(2f, 0f, 0f);
+            boss.body.rotation = Quaternion.identity;
+            boss.controller.skillSetters.Single(s => s.skill == session.scene.blaze).UseSkill();
+
+            session.Execute("wait 0.5");
+            SkillObjeController fire = Object.FindObjectsOfType<SkillObjeController>().Single(s => s.name.StartsWith("BlazeObje"));
+            Assert.True(Vector3.Distance(raider.transform.position, fire.transform.position) < 1.5f);
+            session.Execute("wait 1");
+            Assert.True(raider.skillSetters.Single(s => s.skill == session.scene.guard).onCooldown);
+            Assert.True(Vector3.Distance(raider.transform.position, fire.transform.position) > 1.5f);
+        }
+    }
+
+    [Fact]
+    public void BossWardsItselfAsItComesInAndAgainBelowHalfItsHealth()
+    {
+        using (Play play = new Play())
+        {
+            Session session = StartArena(play, "Boss_HRS");
+            Player boss = Team(1), human = Play.Human();
+            foreach (AIController raider in Bots(0)) raider.enabled = false;
+            Assert.Contains(session.Show().Split('\n'), line => line.StartsWith("body Hybrid Rebel Captain") && line.EndsWith("health 500/500"));
+            session.Execute("wait 1");
+            Assert.True(boss.effectSetter.damageImmune > 0);
+            human.transform.position = boss.transform.position;
+            session.Execute("key Q");
+            session.Execute("wait 1");
+            Assert.Equal(500f, boss.healthSetter.health);
+
+            session.Execute("wait 3");
+            Assert.Equal(0, boss.effectSetter.damageImmune);
+            human.transform.position = boss.transform.position;
+            session.Execute("key Q");
+            session.Execute("wait 1");
+            Assert.True(boss.healthSetter.health < 500f);
+            boss.healthSetter.health = 240f;
+            session.Execute("wait 3");
+            Assert.True(boss.effectSetter.damageImmune > 0);
         }
     }
 

@@ -17,7 +17,7 @@ public class MatchTests
             Assert.Equal(4, players.Length);
             Assert.Single(players, p => p.controller is HumanController && p.name == "Player");
             Assert.Equal(3, players.Count(p => p.controller is AIController));
-            Assert.All(players, p => Assert.True(p.gameStarted && p.skills.Count == (p.controller is HumanController ? 4 : 1) && p.healthSetter.health == 100f));
+            Assert.All(players, p => Assert.True(p.gameStarted && (p.controller is HumanController ? p.skills.Count == 4 : p.skills[0] == scene.slash) && p.healthSetter.health == 100f));
             Assert.Equal(4, scene.globalStateManager.activePlayers.Sum(team => team.Count));
             Assert.Contains("text Timer: 177", session.Show());
             Assert.Equal(4, session.Show().Split("body ").Length - 1);
