@@ -230,7 +230,7 @@ public partial class GameScene
         corner.layerMask = 1 << WallLayer;
 
         collector.thinkTime = 0.5f;
-        collector.logics.AddRange(new AILogic[] { idle, loot, anyBuffer, closestFirst, lowHealth, hurt, dying, corner });
+        collector.logics.AddRange(new AILogic[] { idle, anyBuffer, loot, closestFirst, lowHealth, hurt, dying, corner });
 
         // Guard: braced when an enemy's skill object is on it, if it may act.
         AILogic_IfSkillObjeEffectingMe threatOnMe = Step<AILogic_IfSkillObjeEffectingMe>("ThreatOnMe", Act<SkillLogic_UseSkill>("Brace", Braced(guard)));
