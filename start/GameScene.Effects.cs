@@ -22,8 +22,6 @@ public partial class GameScene
     public HealthBasedEffector execute;
     public ChanceBasedEffector venom;
     public TypeBasedEffector hunt;
-    // Every player is of one race, that the type-based effects name.
-    public readonly StringVariable humanRace = Content.Text("Human");
 
     private void BuildEffects()
     {
@@ -108,7 +106,7 @@ public partial class GameScene
         venom.rate = 0.5f;
         venom.effectOnRate = Pack(poison);
         hunt = Timed(Content.Asset<TypeBasedEffector>("Hunt"), 5f);
-        hunt.typeName = humanRace;
+        hunt.typeName = playerRace;
         hunt.givenDamage = 0.5f;
 
         // The arena rewards the killer with a heal.

@@ -128,7 +128,9 @@ public class WardrobeTests
         {
             Session session = play.Start("wait 3", "type NameField Hero", "type NameField Bad_Name", "type AdminConsole Get_All",
                 "click OpenWardrobe", "click WearSkin 2", "click WearTitle 2", "click CloseWardrobe", "click Water",
-                "type AdminConsole LoadMode_Solo_Arena", "click HelperOk", "wait 3");
+                "type AdminConsole LoadMode_Solo_Arena", "click HelperOk");
+            play.HoldBots();
+            session.Execute("wait 3");
             string screen = session.Show().Replace("\r", "");
 
             // The knight's armour shows in the health, its parts on the body; bots wear their title.
