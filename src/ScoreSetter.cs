@@ -121,13 +121,14 @@ public class ScoreSetter : MonoBehaviour
     }
 
     /// <summary>
-    /// Each score is named as its player's row shows it, the name the ranked history keeps.
+    /// Each score is named as its team's entry in the ranked history: the season's teams are of one
+    /// player each, in the history's order, so a human renamed since keeps its entry.
     /// </summary>
     public void OnRankGameEnd()
     {
         for (var i = 0; i < scores.Count; i++)
         {
-            scores[i].playerName = scores[i].player.GetComponent<PlayerProfileSetter>().playerProfile.name;
+            scores[i].playerName = rankScoresHolder.rankTeamScores.playerScores[scores[i].player.teamNo].playerName.value;
         }
         rankScoresHolder.OnMatchEnd(scores);
     }

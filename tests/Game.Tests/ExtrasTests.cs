@@ -81,9 +81,10 @@ public class ExtrasTests
         {
             for (int match = 0; match < 2; match++)
             {
-                Session session = play.Start("wait 1", "click PlayRanked", "wait 3");
+                // Renamed before the second match, the human keeps its entry.
+                Session session = play.Start("wait 1", "type NameField " + (match == 0 ? "Player" : "Zed"), "click PlayRanked", "wait 3");
                 PlayerTypes season = session.scene.rankTeamIO.currentSeasonTeams;
-                Assert.Equal(season.teams.Select(t => t.players[0].mobName.value), UnityEngine.Object.FindObjectsOfType<Player>().Select(p => p.name));
+                Assert.Equal(season.teams.Skip(1).Select(t => t.players[0].mobName.value), UnityEngine.Object.FindObjectsOfType<Player>().Where(p => p != Play.Human()).Select(p => p.name));
                 // What the rule's timer raises at 180 s.
                 session.scene.timeIsUp.Raise();
                 session.Execute("wait 2");
