@@ -44,10 +44,10 @@ public partial class GameScene
         foreach (WardrobeSetter setter in new[] { bodyWardrobe, weaponWardrobe })
         {
             open.onClick.AddPersistentListener((UnityAction)setter.OnSetWardrobe);
-            ListenWhileOpen(refreshSkins, setter.OnSetWardrobe);
+            ListenWhileOpen(wardrobe, refreshSkins, setter.OnSetWardrobe);
         }
         open.onClick.AddPersistentListener((UnityAction)titleSetter.OnSetTitlePart);
-        ListenWhileOpen(titleAdded, titleSetter.OnSetTitlePart);
+        ListenWhileOpen(wardrobe, titleAdded, titleSetter.OnSetTitlePart);
 
         foreach (ImageTypes image in skinChanger.imageTypes)
         {
@@ -105,10 +105,10 @@ public partial class GameScene
         return row;
     }
 
-    /// <summary>A listener kept on the wardrobe, registered only while the wardrobe is open.</summary>
-    private void ListenWhileOpen(GameEvent gameEvent, UnityAction response)
+    /// <summary>A listener kept on a panel, registered only while the panel is open.</summary>
+    private void ListenWhileOpen(GameObject panel, GameEvent gameEvent, UnityAction response)
     {
-        GameEventListener listener = Child(wardrobe, "On" + gameEvent.name).AddComponent<GameEventListener>();
+        GameEventListener listener = Child(panel, "On" + gameEvent.name).AddComponent<GameEventListener>();
         listener.Event = gameEvent;
         listener.Response.AddPersistentListener(response);
     }

@@ -271,14 +271,16 @@ public partial class GameScene
         }
         Listen(playerSkinChanged, skinChanger.OnPlayerSkinChanged);
 
-        inventoryUI = managers.AddComponent<InventoryUISetter>();
+        // The grid lives on the menu: it is refreshed while the menu shows it, and on each return to it.
+        GameObject inventory = Child(menu, "Inventory", typeof(RectTransform));
+        inventoryUI = inventory.AddComponent<InventoryUISetter>();
         inventoryUI.playerInventory = c.inventory;
-        inventoryUI.parentObject = Child(Child(menu, "Inventory", typeof(RectTransform)), "InventoryViewport", typeof(RectTransform));
+        inventoryUI.parentObject = Child(inventory, "InventoryViewport", typeof(RectTransform));
         inventoryUI.rowObject = InventoryRow(4);
         inventoryUI.columnCount = 4;
         inventoryUI.minRowCount = 2;
-        Listen(refreshInventory, inventoryUI.SetInventory);
-        Listen(countableChanged, inventoryUI.SetInventory);
+        ListenWhileOpen(inventory, refreshInventory, inventoryUI.SetInventory);
+        ListenWhileOpen(inventory, countableChanged, inventoryUI.SetInventory);
 
         Listen(onAllDataLoaded, inventoryUI.OnLogin);
         Listen(onAllDataLoaded, skinChanger.OnLogin);

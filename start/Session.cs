@@ -27,10 +27,15 @@ public class Session
         Engine.Step();
     }
 
-    /// <summary>The game closes: every object is disabled and destroyed, as on quitting.</summary>
+    /// <summary>The game closes as on quitting: every object is disabled, then every one destroyed.</summary>
     public void Close()
     {
-        foreach (GameObject root in SceneManager.GetActiveScene().GetRootGameObjects())
+        GameObject[] roots = SceneManager.GetActiveScene().GetRootGameObjects();
+        foreach (GameObject root in roots)
+        {
+            root.SetActive(false);
+        }
+        foreach (GameObject root in roots)
         {
             UnityEngine.Object.DestroyImmediate(root);
         }
@@ -39,6 +44,7 @@ public class Session
     public void Execute(string line)
     {
         string[] words = line.Trim().Split(' ');
+        Action input = null;
         switch (words[0])
         {
             case "":
@@ -47,11 +53,11 @@ public class Session
                 Engine.Run(float.Parse(words[1], CultureInfo.InvariantCulture));
                 return;
             case "click":
-                Click(words[1], words.Length > 2 ? int.Parse(words[2]) : 1);
+                input = () => Click(words[1], words.Length > 2 ? int.Parse(words[2]) : 1);
                 break;
             case "type":
                 string[] parts = line.Trim().Split(new[] { ' ' }, 3);
-                Type(parts[1], parts.Length > 2 ? parts[2] : "");
+                input = () => Type(parts[1], parts.Length > 2 ? parts[2] : "");
                 break;
             case "key":
                 Input.PressKey(Key(words[1]));
@@ -73,7 +79,8 @@ public class Session
                 output.WriteLine("Unknown command: " + words[0]);
                 return;
         }
-        Engine.Step();
+        // A click or an edit happens inside the frame, as the event system's, so what it destroys is gone before the next one.
+        Engine.Step(input);
     }
 
     private static KeyCode Key(string name)

@@ -17,6 +17,7 @@ namespace UnityEngine
         static readonly List<Coroutine> coroutines = new List<Coroutine>();
         static readonly List<InvokeEntry> invokes = new List<InvokeEntry>();
         static readonly List<KeyValuePair<float, Object>> destroyQueue = new List<KeyValuePair<float, Object>>();
+        static readonly HashSet<Object> closing = new HashSet<Object>();
         static readonly Dictionary<(Type, string, Type), MethodInfo> methodCache = new Dictionary<(Type, string, Type), MethodInfo>();
 
         public static int frameCount { get; private set; }
@@ -37,6 +38,7 @@ namespace UnityEngine
             coroutines.Clear();
             invokes.Clear();
             destroyQueue.Clear();
+            closing.Clear();
             frameCount = 0;
             Time.time = 0f;
             Input.Clear();
@@ -57,8 +59,8 @@ namespace UnityEngine
             for (int i = 0; i < frames; i++) Step();
         }
 
-        /// <summary>One frame: Start, FixedUpdate, physics, Update, coroutines, Invoke, LateUpdate, destroys.</summary>
-        public static void Step()
+        /// <summary>One frame: Start, FixedUpdate, physics, the host's input (as the event system's), Update, coroutines, Invoke, LateUpdate, destroys.</summary>
+        public static void Step(Action input = null)
         {
             Time.deltaTime = Time.fixedDeltaTime;
             RunStarts();
@@ -68,6 +70,7 @@ namespace UnityEngine
             Time.time += Time.deltaTime;
             frameCount++;
             RunStarts();
+            input?.Invoke();
             CallAll("Update");
             ResumeCoroutines(Phase.Update);
             RunInvokes();
@@ -295,38 +298,43 @@ namespace UnityEngine
             foreach (KeyValuePair<float, Object> d in due) DestroyNow(d.Value);
         }
 
+        /// <summary>As the engine: every OnDisable, then every OnDestroy under obj runs while all of it is still there; then it is gone.</summary>
         internal static void DestroyNow(Object obj)
         {
-            if (obj == null) return;
-            if (obj is GameObject go)
+            if (obj == null || closing.Contains(obj)) return;
+            List<Object> gone = new List<Object>();
+            Collect(obj, gone);
+            foreach (Object o in gone)
             {
-                foreach (Transform child in go.transform.children.ToArray()) DestroyNow(child.gameObject);
-                foreach (Component c in go.components.ToArray()) DestroyComponent(c);
-                if (go.transform.parentTransform != null) go.transform.parentTransform.children.Remove(go.transform);
-                go.destroyed = true;
-                gameObjects.Remove(go);
-            }
-            else if (obj is Component c)
-            {
-                DestroyComponent(c);
-                c.gameObject.components.Remove(c);
-            }
-            else obj.destroyed = true;
-        }
-
-        static void DestroyComponent(Component c)
-        {
-            if (c.destroyed) return;
-            if (c is MonoBehaviour mb)
-            {
+                if (!(o is MonoBehaviour mb)) continue;
                 if (mb.enableCalled) { mb.enableCalled = false; CallMessage(mb, "OnDisable"); }
                 StopCoroutines(mb);
                 CancelInvoke(mb, null);
-                if (mb.awoken) CallMessage(mb, "OnDestroy");
-                behaviours.Remove(mb);
             }
-            else if (c is Behaviour b) b.enableCalled = false;
-            c.destroyed = true;
+            foreach (Object o in gone)
+                if (o is MonoBehaviour mb && mb.awoken) CallMessage(mb, "OnDestroy");
+            foreach (Object o in gone)
+            {
+                closing.Remove(o);
+                o.destroyed = true;
+                if (o is Behaviour b) b.enableCalled = false;
+                if (o is MonoBehaviour mb) behaviours.Remove(mb);
+                if (o is GameObject go)
+                {
+                    if (go.transform.parentTransform != null) go.transform.parentTransform.children.Remove(go.transform);
+                    gameObjects.Remove(go);
+                }
+            }
+            if (obj is Component c) c.gameObject.components.Remove(c);
+        }
+
+        static void Collect(Object obj, List<Object> gone)
+        {
+            if (obj.destroyed || !closing.Add(obj)) return;
+            gone.Add(obj);
+            if (!(obj is GameObject go)) return;
+            foreach (Component c in go.components.ToArray()) Collect(c, gone);
+            foreach (Transform child in go.transform.children.ToArray()) Collect(child.gameObject, gone);
         }
 
         // ---- coroutines ----

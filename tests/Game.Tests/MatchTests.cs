@@ -25,4 +25,32 @@ public class MatchTests
             Assert.Equal(16, session.Show().Split("body ").Length - 1);
         }
     }
+
+    [Fact]
+    public void TwoArenasInARowKeepEveryBotNamedAndTheMatchClosesCleanly()
+    {
+        using (Play play = new Play())
+        {
+            Session session = play.Start("wait 1", "type AdminConsole LoadMode_Solo_Arena", "click HelperOk", "wait 1");
+            // What the rule's timer raises at 180 s.
+            session.scene.timeIsUp.Raise();
+            session.Execute("wait 1");
+            // The human stands on a piece as the menu comes back: nothing is laid again for a world that is gone.
+            Play.Human().transform.position = Object.FindObjectOfType<Piece>().transform.position;
+            session.Execute("click BackToMenu");
+            session.Execute("type AdminConsole LoadMode_Solo_Arena");
+            session.Execute("wait 3");
+
+            Player[] players = Object.FindObjectsOfType<Player>();
+            Assert.Equal(16, players.Select(p => p.name).Distinct().Count());
+            // A fire still burning on a bot as the game closes.
+            play.HoldBots();
+            Player bot = players.First(p => p.controller is AIController);
+            bot.transform.position = Play.Human().transform.position + Play.Human().body.right * 2f;
+            session.Execute("key E");
+            session.Execute("wait 0.7");
+            session.Close();
+            Assert.DoesNotContain("Exception", play.output.ToString());
+        }
+    }
 }

@@ -88,6 +88,7 @@ public class WorldTests
             Assert.Equal(potions + 1, play.Count(play.Content.potion));
             Assert.Equal(1, scene.backPack.currentPack.inventoryItems.Single().count);
             Assert.DoesNotContain("SlotImage", session.Show());
+            Assert.DoesNotContain("Exception", play.output.ToString());
         }
     }
 
