@@ -82,7 +82,11 @@ public partial class GameScene
         Listen(pieceReadyToSpawn, enviorementInterface.SpawnEnviorementObje);
         Listen(spawnLodeAfter15Seconds, enviorementInterface.SpawnEnviorementObjeAfter15Seconds);
         Listen(dropCollected, enviorementInterface.OnDropObjeCollected);
-        Listen(chestOpened, () => inGameCountables.OnCountableGained(chestEssence));
+        // Only a chest that the human picks up is kept for the human.
+        Listen(cameraFocuserChanged, human => human.EOnLootCollected += (player, drop) =>
+        {
+            if (drop.dropItem.onConsumeEvent == chestOpened) inGameCountables.OnCountableGained(chestEssence);
+        });
         Listen(inGameCountableGained, inventorySetter.AddCountable);
         Listen(cameraFocuserChanged, backPackUI.AssignBackPackPlayer);
         Listen(gameEnd, backPackUI.OnGameEnd);

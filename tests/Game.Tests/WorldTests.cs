@@ -112,7 +112,7 @@ public class WorldTests
     }
 
     [Fact]
-    public void AMiningLodeSlashedToNothingGivesPointsAndItsChestAndComesBackForItsTeam()
+    public void AMiningLodeSlashedToNothingGivesPointsAndItsChestToWhoeverPicksItUpAndComesBackForItsTeam()
     {
         using (Play play = new Play())
         {
@@ -145,8 +145,15 @@ public class WorldTests
             Assert.Equal(lode.healthSetter.maxHealth, lode.healthSetter.health);
             Assert.Contains(lode, scene.globalStateManager.activeBuilds[4]);
 
+            // A chest that a bot picks up is the bot's, not the human's.
+            Player bot = Bots()[0];
+            Strike(lode.healthSetter, bot);
+            session.Execute("wait 0.5");
+            StepOn(session, bot, scene.dropPooler.activeObjects.Single(d => d.gameObject.activeSelf).transform.position);
+            Assert.Single(scene.inGameCountables.countables);
+
             // The chest's essence reaches the inventory once the menu is back, and only once.
-            session.Execute("wait 165");
+            session.Execute("wait 164");
             session.Execute("click BackToMenu");
             Assert.Equal(10, play.Count(play.Content.essence));
             Assert.Empty(scene.inGameCountables.countables);
