@@ -17,7 +17,6 @@ namespace UnityEngine
         static readonly List<Coroutine> coroutines = new List<Coroutine>();
         static readonly List<InvokeEntry> invokes = new List<InvokeEntry>();
         static readonly List<KeyValuePair<float, Object>> destroyQueue = new List<KeyValuePair<float, Object>>();
-        static readonly HashSet<Object> closing = new HashSet<Object>();
         static readonly Dictionary<(Type, string, Type), MethodInfo> methodCache = new Dictionary<(Type, string, Type), MethodInfo>();
 
         public static int frameCount { get; private set; }
@@ -38,7 +37,6 @@ namespace UnityEngine
             coroutines.Clear();
             invokes.Clear();
             destroyQueue.Clear();
-            closing.Clear();
             frameCount = 0;
             Time.time = 0f;
             Input.Clear();
@@ -301,7 +299,7 @@ namespace UnityEngine
         /// <summary>As the engine: every OnDisable, then every OnDestroy under obj runs while all of it is still there; then it is gone.</summary>
         internal static void DestroyNow(Object obj)
         {
-            if (obj == null || closing.Contains(obj)) return;
+            if (obj == null) return;
             List<Object> gone = new List<Object>();
             Collect(obj, gone);
             foreach (Object o in gone)
@@ -315,7 +313,6 @@ namespace UnityEngine
                 if (o is MonoBehaviour mb && mb.awoken) CallMessage(mb, "OnDestroy");
             foreach (Object o in gone)
             {
-                closing.Remove(o);
                 o.destroyed = true;
                 if (o is Behaviour b) b.enableCalled = false;
                 if (o is MonoBehaviour mb) behaviours.Remove(mb);
@@ -330,7 +327,6 @@ namespace UnityEngine
 
         static void Collect(Object obj, List<Object> gone)
         {
-            if (obj.destroyed || !closing.Add(obj)) return;
             gone.Add(obj);
             if (!(obj is GameObject go)) return;
             foreach (Component c in go.components.ToArray()) Collect(c, gone);
