@@ -90,7 +90,7 @@ public partial class GameScene
         Listen(inGameCountableGained, inventorySetter.AddCountable);
         Listen(cameraFocuserChanged, backPackUI.AssignBackPackPlayer);
         Listen(gameEnd, backPackUI.OnGameEnd);
-        Listen(gameEnd, dropPooler.OnGameEnd);
+        Listen(backToMenu, dropPooler.OnGameEnd);
     }
 
     /// <summary>

@@ -162,6 +162,39 @@ public class WorldTests
     }
 
     [Fact]
+    public void ALodeBrokenAfterTheArenaEndsLeavesNoDropInTheNextMatch()
+    {
+        using (Play play = new Play())
+        {
+            Session session = StartMatch(play, "Solo_Arena");
+            session.scene.timeIsUp.Raise();
+            session.Execute("wait 1");
+            Strike(Object.FindObjectOfType<Lode>().healthSetter, Bots()[0]);
+            session.Execute("wait 0.5");
+            Drop chest = session.scene.dropPooler.activeObjects.Single();
+            Vector3 spot = chest.transform.position;
+            foreach (string command in new[] { "click BackToMenu", "wait 1", "type AdminConsole LoadMode_Solo_Mining", "click HelperOk", "wait 1" })
+            {
+                session.Execute(command);
+            }
+            play.HoldBots();
+            Assert.True(chest == null);
+
+            // Whatever lay on the spot is picked up, then lodes break more often than the pool has drops.
+            StepOn(session, Play.Human(), spot);
+            Lode[] lodes = Object.FindObjectsOfType<Lode>();
+            foreach (Lode lode in lodes)
+            {
+                Strike(lode.healthSetter, Bots()[0]);
+            }
+            session.Execute("wait 15.5");
+            Strike(lodes[0].healthSetter, Bots()[0]);
+            Assert.True(session.scene.dropPooler.activeObjects.Last().gameObject.activeSelf);
+            Assert.DoesNotContain("Exception", play.output.ToString());
+        }
+    }
+
+    [Fact]
     public void DeathThrowsDropOnDieLootForgetsRemoveOnDieAndKeepsTheCarriedPack()
     {
         using (Play play = new Play())
