@@ -7,13 +7,18 @@ public class WorldTests
     private static Session StartMatch(Play play, string mode, params string[] before)
     {
         Session session = play.Start(before);
+        LoadMode(play, session, mode);
+        return session;
+    }
+
+    private static void LoadMode(Play play, Session session, string mode)
+    {
         foreach (string command in new[] { "wait 1", "type AdminConsole LoadMode_" + mode, "click HelperOk" })
         {
             session.Execute(command);
         }
         play.HoldBots();
         session.Execute("wait 3");
-        return session;
     }
 
     private static Player[] Bots()
@@ -173,11 +178,8 @@ public class WorldTests
             session.Execute("wait 0.5");
             Drop chest = session.scene.dropPooler.activeObjects.Single();
             Vector3 spot = chest.transform.position;
-            foreach (string command in new[] { "click BackToMenu", "wait 1", "type AdminConsole LoadMode_Solo_Mining", "click HelperOk", "wait 1" })
-            {
-                session.Execute(command);
-            }
-            play.HoldBots();
+            session.Execute("click BackToMenu");
+            LoadMode(play, session, "Solo_Mining");
             Assert.True(chest == null);
 
             // Whatever lay on the spot is picked up, then lodes break more often than the pool has drops.
