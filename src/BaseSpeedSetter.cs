@@ -1,6 +1,6 @@
 using UnityEngine;
 
-[SerializeField]
+[System.Serializable]
 public class BaseSpeedSetter : MonoBehaviour
 {
     public Player player;

@@ -2,7 +2,7 @@ using UnityEngine;
 /// <summary>
 /// Pairs the killer with the player who died.
 /// </summary>
-[SerializeField]
+[System.Serializable]
 public class Death
 {
     public Death(Player killer, Player died)

@@ -4,7 +4,7 @@ using System.Linq;
 /// <summary>
 /// Player movement, per-life and whole-game timers, and the game events the player raises.
 /// </summary>
-[SerializeField]
+[System.Serializable]
 public class Player:IOUtils.Spawnable
 {
     public delegate void DOnPieceCollected(Player source,Piece piece);

@@ -8,7 +8,7 @@ public class SkinType
     public List<Skin> skins;
 }
 
-[SerializeField]
+[System.Serializable]
 public class SkinSetter : MonoBehaviour
 {
 }
