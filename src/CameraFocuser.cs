@@ -69,14 +69,16 @@ public class CameraFocuser : MonoBehaviour {
     }
 
     /// <summary>
-    /// Takes the mouse off the player's controller, so the dead are not steered and each respawn
-    /// joins them once.
+    /// Takes the mouse and the joystick off the player's controller, so the dead are not steered
+    /// and each respawn joins them once.
     /// </summary>
     void StopSteering()
     {
         onDirectionChanged -= player.controller.OnDirectionChanged;
         mouseController.EOnDrag -= ControllerOnDrag;
         mouseController.EOnUp -= ControllerOnRelaese;
+        joystick.EOnDrag -= ControllerOnDrag;
+        joystick.EOnUp -= ControllerOnRelaese;
     }
 
     IEnumerator ActivateAspectMode()
@@ -181,11 +183,11 @@ public class CameraFocuser : MonoBehaviour {
                         case UnityEngine.TouchPhase.Began:
                             // The start point and camera position are saved once per touch, and
                             // each Moved frame measures from them rather than from the last frame.
-                            firstMousePos = Camera.main.WorldToViewportPoint(touch.position);
+                            firstMousePos = Camera.main.ScreenToViewportPoint(touch.position);
                             firstCamPos = Camera.main.transform.position;
                             break;
                         case UnityEngine.TouchPhase.Moved:
-                            currentMousePos = Camera.main.WorldToViewportPoint(touch.position);
+                            currentMousePos = Camera.main.ScreenToViewportPoint(touch.position);
                             // The pan is taken only while the camera has moved no farther than the
                             // finger has dragged, measured in the same converted units.
                             if (Vector3.Distance(firstCamPos, Camera.main.transform.position) <= Vector3.Distance(firstMousePos, currentMousePos))
@@ -223,12 +225,12 @@ public class CameraFocuser : MonoBehaviour {
                 // Marks a press that began in free mode, so holding the button does not pan unless
                 // a press was seen first.
                 firstClick = true;
-                firstMousePos = Camera.main.WorldToViewportPoint(Input.mousePosition);
+                firstMousePos = Camera.main.ScreenToViewportPoint(Input.mousePosition);
                 firstCamPos = Camera.main.transform.position;
             }
             else if (Input.GetMouseButton(0) && firstClick)
             {
-                currentMousePos = Camera.main.WorldToViewportPoint(Input.mousePosition);
+                currentMousePos = Camera.main.ScreenToViewportPoint(Input.mousePosition);
 
                 if (Vector3.Distance(firstCamPos, Camera.main.transform.position) <= Vector3.Distance(firstMousePos, currentMousePos))
                 {

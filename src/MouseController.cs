@@ -90,9 +90,9 @@ public class MouseController : InputController
             if (Input.GetMouseButton(0) && canMove)
             {
                 var pos = Camera.main.ScreenToWorldPoint(Input.mousePosition);
-                // Only x and y of the normalized direction are copied into inputVector; z is
-                // dropped.
-                var direction = pos - player.transform.position;
+                // z (the camera's depth) is dropped before normalizing, so inputVector is of unit
+                // length.
+                var direction = (Vector2)(pos - player.transform.position);
                 var directionNormalized = direction.normalized;
             
                 inputVector.x = directionNormalized.x;

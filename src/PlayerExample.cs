@@ -12,6 +12,6 @@ public class PlayerExample : MonoBehaviour
         // Normalized so diagonal input moves no faster than straight input.
         Vector3 direction = (transform.right * joystick.Horizontal + transform.forward * joystick.Vertical).normalized;
 
-        transform.Translate(direction * moveSpeed * Time.deltaTime);
+        transform.Translate(direction * moveSpeed * Time.deltaTime, Space.World);
     }
 }

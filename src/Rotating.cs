@@ -9,9 +9,9 @@ public class Rotating : MonoBehaviour
         Vector3 vectorTargetToZero = target.position - transform.position;
         Vector3 forward = transform.forward;
 
-        // The angle from the target direction to forward, signed about world up. Within ±5 degrees
+        // The angle from forward to the target direction, signed about world up. Within ±5 degrees
         // counts as forward.
-        float angle = Vector3.SignedAngle(vectorTargetToZero, forward, Vector3.up);
+        float angle = Vector3.SignedAngle(forward, vectorTargetToZero, Vector3.up);
         if (angle < -5)
         {
             Debug.Log("turn left");

@@ -39,10 +39,11 @@ public class Test_CoroutineMultiUsing : MonoBehaviour
 
         while (true)
         {
-            // Each pass waits about one frame and adds that frame's time, so the loop ends after
+            // Each pass waits about one frame and adds the time that passed, so the loop ends after
             // roughly esik (2) seconds.
+            float before = Time.time;
             yield return new WaitForSeconds(Time.deltaTime);
-            timer += Time.deltaTime;
+            timer += Time.time - before;
             if(timer >= esik)  break;
         }
 

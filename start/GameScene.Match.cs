@@ -189,6 +189,8 @@ public partial class GameScene
         ModeEnviorement enviorement = arena.AddComponent<ModeEnviorement>();
         enviorement.playerParent = Child(arena, "Players").transform;
         enviorement.modeBackground = Child(arena, "Background").transform;
+        // The background spans the arena within its walls: the dead's free camera pans over it.
+        enviorement.modeBackground.localScale = new Vector3(24f, 24f, 1f);
         for (int i = 0; i < teams; i++)
         {
             GameObject area = Child(arena, "SpawnArea" + i);

@@ -115,6 +115,11 @@ namespace UnityEngine
             return new Vector3(v.x * Screen.width, v.y * Screen.height, v.z);
         }
 
+        public Vector3 ScreenToViewportPoint(Vector3 p)
+        {
+            return new Vector3(p.x / Screen.width, p.y / Screen.height, p.z);
+        }
+
         public Vector3 WorldToViewportPoint(Vector3 p)
         {
             Vector3 c = transform.position;

@@ -27,6 +27,8 @@ public class MovementTests
             play.session.Execute("wait 1");
             Vector3 moved = human.transform.position - start;
             Assert.Equal(3f, moved.magnitude, 1);
+            // The mouse gives a direction of unit length whatever the camera's depth.
+            Assert.Equal(1f, play.session.scene.mouseController.inputVector.magnitude, 3);
             Assert.True(moved.x > 1.8f && moved.y > 1.5f);
             Assert.InRange(human.body.eulerAngles.z, 44f, 46f);
             Assert.Equal(human.transform.position.x, play.session.scene.mainCamera.transform.position.x);
@@ -43,6 +45,16 @@ public class MovementTests
             play.session.Execute("wait 1");
             Assert.Equal(stopped, human.transform.position);
             Assert.InRange(human.body.eulerAngles.z, 44f, 46f);
+
+            // A second after death a drag pans the camera against it, by the share of the screen dragged.
+            Transform camera = play.session.scene.mainCamera.transform;
+            play.session.Execute("release");
+            play.session.Execute("mouse 960 540");
+            play.session.Execute("wait 0.1");
+            float cameraX = camera.position.x;
+            play.session.Execute("mouse 1160 540");
+            play.session.Execute("wait 0.1");
+            Assert.Equal(cameraX - 200f / 1920f, camera.position.x, 3);
         }
     }
 
