@@ -6,15 +6,20 @@ public class AgilitySetter : MonoBehaviour
     [ReadOnly] public FloatVariable currentAgility;
     public FloatVariable maxAgility;
     public FloatVariable agilityIncreasingSpeed;
+    Coroutine filler;
     /// <summary>
-    /// Adds the change and, if below max, starts a refill; each call below max starts another
-    /// coroutine, so several can refill at once.
+    /// Adds the change and, if below max, starts a refill in place of the one running, so only one
+    /// refills at a time.
     /// </summary>
     public void ChangeAgility(float agility)
     {
         currentAgility.value += agility;
         if(currentAgility.value < maxAgility.value)
-            StartCoroutine(AgilityFiller());
+        {
+            if(filler != null)
+                StopCoroutine(filler);
+            filler = StartCoroutine(AgilityFiller());
+        }
     }
     IEnumerator AgilityFiller()
     {

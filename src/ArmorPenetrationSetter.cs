@@ -8,6 +8,7 @@ public class ArmorPenetrationSetter : MonoBehaviour
     public Player player;
     public EffectSetter effectSetter;
     public FloatVariable defaultArmorPenetration;
+    public FloatVariable defaultArmorPenetrationRate;
     private void Awake() {
         player.EOnSpawn+=OnPlayerSpawned;
         effectSetter.EOnArmorPenetrationChanged+=OnArmorPenetrationChanged;
@@ -27,7 +28,6 @@ public class ArmorPenetrationSetter : MonoBehaviour
     public void OnPlayerSpawned(IOUtils.Spawnable spawnable)
     {
         armorPenetration=defaultArmorPenetration.value;
-        // The rate is also reset from defaultArmorPenetration.
-        armorPenetrationRate=defaultArmorPenetration.value;
+        armorPenetrationRate=defaultArmorPenetrationRate.value;
     }
 }

@@ -66,8 +66,12 @@ public class DamageReflectorSetter : MonoBehaviour
 
             if (currentReflectors != null)
             {
-                // The group stays in the list even when its last reflector is removed.
+                // A group whose last reflector is removed leaves the list.
                 currentReflectors.RemoveReflector(source, effectRunner);
+                if (currentReflectors.reflectors.Count == 0)
+                {
+                    reflectors.Remove(currentReflectors);
+                }
             }
             else
             {
@@ -80,8 +84,7 @@ public class DamageReflectorSetter : MonoBehaviour
     {
         for (int i = 0; i < reflectors.Count; i++)
         {
-            // Compares against the group's first reflector, so a group emptied by removals cannot
-            // be matched.
+            // Compares against the group's first reflector; emptied groups have left the list.
             if (reflectors[i].CheckEqualReflector(source))
             {
                 return reflectors[i];

@@ -36,9 +36,7 @@ public class HealthRegenSetter : MonoBehaviour {
     }
 
     private void Update() {
-        // percentageOfRemainRegen is not part of this gate. It only pays out while one of the
-        // other three is positive.
-        if(constantRegen > 0 || percentageOfLostRegen > 0 || percentageRegen > 0){
+        if(constantRegen > 0 || percentageOfLostRegen > 0 || percentageRegen > 0 || percentageOfRemainRegen > 0){
             timer += Time.deltaTime;
             // The timer resets to zero rather than subtracting 5, so leftover frame time is
             // dropped.
@@ -92,12 +90,12 @@ public class HealthRegenSetter : MonoBehaviour {
     }
 
     /// <summary>
-    /// All four pools start from the same default value on respawn.
+    /// On respawn the constant pool starts from the default regen and the percentage pools from zero.
     /// </summary>
     public void OnPlayerRespawn(IOUtils.Spawnable spawnable){
         constantRegen = defaultHealthRegen.value;
-        percentageRegen = defaultHealthRegen.value;
-        percentageOfLostRegen = defaultHealthRegen.value;
-        percentageOfRemainRegen = defaultHealthRegen.value;
+        percentageRegen = 0;
+        percentageOfLostRegen = 0;
+        percentageOfRemainRegen = 0;
     }
 }

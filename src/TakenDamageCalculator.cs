@@ -72,6 +72,8 @@ public class TakenDamageCalculator : MonoBehaviour
             // defence with 0.2 penetration gives 80.
             defense -= (defense * effectRunner.effectorPlayer.armorPenetrationSetter.armorPenetrationRate);
         }
+        // Defence counts as at least 1 after penetration, so the ratios below stay finite and positive.
+        defense = Mathf.Max(defense, 1f);
         // This case is overwritten by the chain below whenever attack exceeds defence times the
         // threshold, or is at most defence divided by it.
         if (damagerAttack == defense)

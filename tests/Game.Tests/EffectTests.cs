@@ -347,4 +347,108 @@ public class EffectTests
             Assert.Contains("text FloatingText: Reflected 2.5!", FloatingTexts(session));
         }
     }
+
+    /// <summary>The match's plain hit from source on target; the target's health after it.</summary>
+    private static float Struck(Session session, Player target, Player source)
+    {
+        Hit(target, source, session.scene.hit);
+        session.Execute("wait 0.1");
+        return target.healthSetter.health;
+    }
+
+    [Fact]
+    public void PenetrationCountsFromItsOwnDefaultsAndDefenceItTakesAwayStillCountsAsOne()
+    {
+        using (Play play = new Play())
+        {
+            Session session = Match(play);
+            Player human = Play.Human(), bot = Bot();
+            // A flat default of 5 leaves the rate at its own default, none: defence 10 - 5.
+            bot.armorPenetrationSetter.defaultArmorPenetration.value = 5f;
+            bot.Spawn();
+            Gain(bot, s => s.criticalChance = -1f);
+            session.Execute("wait 0.1");
+            Assert.Equal(80f, Struck(session, human, bot));
+
+            // Penetration equal to defence: attack 10 over defence 1, 20 * (10 - 8/10) / 2.
+            Gain(bot, s => s.armorPenetration = 5f);
+            human.healthSetter.SetHealth(20f);
+            session.Execute("wait 0.1");
+            Assert.Equal(8f, Struck(session, human, bot));
+        }
+    }
+
+    [Fact]
+    public void AReflectorReflectsNoMoreAfterItsTimeAndANewOneReflectsAgain()
+    {
+        using (Play play = new Play())
+        {
+            Session session = Match(play);
+            Player human = Play.Human(), bot = Bot();
+            Gain(bot, s => s.criticalChance = -1f);
+            DamageReflector thorns = Content.Asset<DamageReflector>("Thorns");
+            thorns.damageSituation = DamageSituation.takeRemainFromReflected;
+            thorns.reflectChance = 1f;
+            thorns.reflectAmount = 0.5f;
+            thorns.effectTime = 1f;
+            thorns.removeEffetsAfterEffectTime = true;
+            human.effectSetter.NewEffect(thorns, human, null);
+            session.Execute("wait 1.5");
+            Assert.Equal(90f, Struck(session, human, bot));
+            Assert.Equal(100f, bot.healthSetter.health);
+
+            human.effectSetter.NewEffect(thorns, human, null);
+            session.Execute("wait 0.1");
+            Assert.Equal(85f, Struck(session, human, bot));
+            Assert.Equal(95f, bot.healthSetter.health);
+            Assert.DoesNotContain("Exception", play.output.ToString());
+        }
+    }
+
+    [Fact]
+    public void RegenOfRemainingHealthPaysAloneAndARespawnsDefaultRegenIsFlat()
+    {
+        using (Play play = new Play())
+        {
+            Session session = Match(play);
+            Player human = Play.Human();
+            Healer regen = Content.Asset<Healer>("Regen");
+            regen.healUsageType = HealUsageType.healthRegen;
+            regen.healType = HealType.percentageOfRemain;
+            regen.percentageHealAmount = 0.1f;
+            regen.effectTime = 5.5f;
+            regen.removeEffetsAfterEffectTime = true;
+            human.healthSetter.SetHealth(-50f);
+            human.effectSetter.NewEffect(regen, human, null);
+            session.Execute("wait 5.2");
+            Assert.Equal(55f, human.healthSetter.health);
+            session.Execute("wait 0.5");
+
+            // A default regen of 1 heals 1 each five seconds, not all that is lost.
+            human.GetComponent<HealthRegenSetter>().defaultHealthRegen.value = 1f;
+            human.Spawn();
+            human.healthSetter.SetHealth(-50f);
+            session.Execute("wait 5");
+            Assert.Equal(51f, human.healthSetter.health);
+        }
+    }
+
+    [Fact]
+    public void AgilityRefillsAtItsOwnSpeedHoweverOftenItIsSpent()
+    {
+        UnityEngine.Engine.Reset();
+        AgilitySetter agility = new UnityEngine.GameObject("Agility").AddComponent<AgilitySetter>();
+        agility.currentAgility = GameScene.Number(10f);
+        agility.maxAgility = GameScene.Number(10f);
+        agility.agilityIncreasingSpeed = GameScene.Number(1f);
+        for (int i = 0; i < 3; i++)
+        {
+            agility.ChangeAgility(-3f);
+        }
+        for (int i = 0; i < 10 && agility.currentAgility.value == 1f; i++)
+        {
+            UnityEngine.Engine.Step();
+        }
+        Assert.Equal(2f, agility.currentAgility.value);
+    }
 }
