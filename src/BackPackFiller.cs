@@ -30,8 +30,9 @@ public class BackPackFiller : BackPackIO
         for (int i = 0; i < countableData.typeAndCountData.Count; i++)
         {
             index = GetCountableIndex(countableData.typeAndCountData[i].type);
-            // A type not found gives index -1, which makes this lookup throw.
-            backPackInterface.currentPack.inventoryItems.Add(new CountableUser(allData.countables[index], countableData.typeAndCountData[i].count));
+            // A type not found gives index -1 and is left out.
+            if (index != -1)
+                backPackInterface.currentPack.inventoryItems.Add(new CountableUser(allData.countables[index], countableData.typeAndCountData[i].count));
         }
     }
 

@@ -43,8 +43,9 @@ public class InventoryFiller : InventoryIO
             index = GetTitleIndex(titleData.data[i]);
 
             // Stores the allData instance, so later reference comparisons against allData entries
-            // match.
-            playerInventory.titles.Add(allData.titles[index]);
+            // match. A title not found gives index -1 and is left out.
+            if (index != -1)
+                playerInventory.titles.Add(allData.titles[index]);
         }
     }
 
@@ -56,7 +57,9 @@ public class InventoryFiller : InventoryIO
         {
             index = GetCountableIndex(countableData.typeAndCountData[i].type);
 
-            playerInventory.countables.Add(new CountableUser(allData.countables[index], countableData.typeAndCountData[i].count));
+            // A type not found gives index -1 and is left out.
+            if (index != -1)
+                playerInventory.countables.Add(new CountableUser(allData.countables[index], countableData.typeAndCountData[i].count));
         }
     }
 
@@ -76,8 +79,8 @@ public class InventoryFiller : InventoryIO
                 {
                     currentSkin = FindSkin(skinData.typeAndNames[j].type, skinData.typeAndNames[j].name);
 
-                    // Contains drops duplicate pairs from the file.
-                    if(!playerInventory.skinRoots[i].skins.Contains(currentSkin))
+                    // Contains drops duplicate pairs from the file; a skin not found is left out.
+                    if(currentSkin != null && !playerInventory.skinRoots[i].skins.Contains(currentSkin))
                     playerInventory.skinRoots[i].skins.Add(currentSkin);
                 }
             }

@@ -24,9 +24,14 @@ namespace IOUtils
         public static object ReadData(string path)
         {
             fs = File.Open(Application.persistentDataPath + path, FileMode.Open);
-            object data = bf.Deserialize(fs);
-            fs.Close();
-            return data;
+            try
+            {
+                return bf.Deserialize(fs);
+            }
+            finally
+            {
+                fs.Close();
+            }
         }
     }
 

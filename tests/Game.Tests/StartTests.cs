@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 using System.Linq;
 using Xunit;
@@ -38,6 +39,36 @@ public class StartTests
             Assert.Contains(play.Content.allData.skinRoots[0].skins[1], play.Content.inventory.skinRoots[0].skins);
             Assert.Contains("text Count: 500", later.Show());
             Assert.DoesNotContain("Achievement Initialized", play.output.ToString());
+        }
+    }
+
+    private static void Change<T>(string path, Action<T> change)
+    {
+        T data = (T)IOUtils.FileIO.ReadData(path);
+        change(data);
+        IOUtils.FileIO.WriteData(path, data);
+    }
+
+    [Fact]
+    public void ALaterStartLeavesOutSavedThingsTheGameNoLongerHas()
+    {
+        using (Play play = new Play())
+        {
+            Session session = play.Start("type AdminConsole Get_Countable_Shield_2", "type AdminConsole Get_Title_Champion",
+                "click ViewItem", "click AddToBackPack");
+            InventoryFiller filler = session.scene.inventoryFiller;
+            Change<TypeAndCountData>(filler.inventoryCountablesPath, d => d.typeAndCountData.Insert(0, new TypeAndCount("Diamond", 3)));
+            Change<HashData_String>(filler.inventoryTitlesPath, d => d.data.Insert(0, "Duke"));
+            Change<HashData>(filler.inventorySkinsPath, d => d.typeAndNames.Insert(0, new TypeAndName("Body", "Golden")));
+            Change<TypeAndCountData>(session.scene.backPackFiller.backPackPath, d => d.typeAndCountData.Insert(0, new TypeAndCount("Diamond", 1)));
+            Session later = play.Start("wait 1", "click OpenWardrobe");
+
+            Assert.True(later.scene.gameStarter.inventoryDataLoaded && later.scene.gameStarter.backPackDataLoaded);
+            Assert.DoesNotContain("Exception", play.output.ToString());
+            Assert.Equal(new[] { play.Content.bodyDefault }, play.Content.inventory.skinRoots[0].skins);
+            Assert.Equal(1, play.Count(play.Content.shield));
+            Assert.Equal(new[] { play.Content.champion }, play.Content.inventory.titles);
+            Assert.Same(play.Content.shield, Assert.Single(later.scene.backPack.currentPack.inventoryItems).collectableType);
         }
     }
 
