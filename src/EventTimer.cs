@@ -48,8 +48,8 @@ public class EventTimer : MonoBehaviour
             return;
         }
 
-        // The time is parsed with the current culture, as the ToString call in StartCooldown wrote
-        // it. Changing either format alone breaks the parse.
+        // StartCooldown writes the round-trip form, which parses under any culture; a time written
+        // in the culture's own form parses only under that culture.
         startTime_dateTime = DateTime.Parse(startTime_string);
 
         timerSpan = DateTime.Now - startTime_dateTime;
@@ -79,7 +79,7 @@ public class EventTimer : MonoBehaviour
     public void StartCooldown()
     {
         startTime_dateTime = DateTime.Now;
-        startTime_string = startTime_dateTime.ToString();
+        startTime_string = startTime_dateTime.ToString("o");
 
         PlayerPrefs.SetString(previousStartTime, startTime_string);
         

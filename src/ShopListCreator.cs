@@ -97,9 +97,8 @@ public class ShopListCreator : MonoBehaviour
 
         for (int i = 0; i < shopDataOnUse.skinData.Count; i++)
         {
-            // Skin ranges carry on from the last countable range, so an empty countable list makes
-            // the first skin index -1 and throws.
-            ranges.Add(ranges[shopDataOnUse.countableData.Count + i - 1] + shopDataOnUse.skinData[i].marketOccureRate);
+            // Skin ranges carry on from the last range, or from zero when there is none yet.
+            ranges.Add((ranges.Count == 0 ? 0f : ranges[ranges.Count - 1]) + shopDataOnUse.skinData[i].marketOccureRate);
         }
 
         // Upper bound for the random draw; an empty list of items throws here.
@@ -119,8 +118,8 @@ public class ShopListCreator : MonoBehaviour
         for (int i = 0; i < shopItemCount; i++)
         {
             // The float overload of Random.Range can return the upper bound, which would match no
-            // range and add nothing.
-            rand = Random.Range(0, totalRange);
+            // range and add nothing, so a draw at the bound wraps to zero.
+            rand = Random.Range(0, totalRange) % totalRange;
 
             for (int j = 0; j < ranges.Count; j++)
             {

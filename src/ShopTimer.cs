@@ -25,6 +25,7 @@ public class ShopTimer : MonoBehaviour
     public void OnRefreshTimeChanged(FloatVariable newRefreshTime)
     {
         shopRefreshTime = newRefreshTime;
+        shopRefreshTimeSpan = new TimeSpan(0, 0, (int) shopRefreshTime.value);
 
         CheckRefresh();
     }
@@ -71,13 +72,13 @@ public class ShopTimer : MonoBehaviour
 
     public void RefreshPage()
     {
-        // Sets the new start time before CheckRefresh, so the time left comes out near the full
-        // period and refreshes do not repeat.
+        // Sets the new start time, so the time left is the full period; it is not checked again
+        // here, so a period of zero refreshes once and does not repeat.
         previousRefresh_DateTime = DateTime.Now;
         previousRefreshTime = previousRefresh_DateTime.ToString();
         PlayerPrefs.SetString("previousRefreshTime", previousRefreshTime);
         
-        CheckRefresh();
+        timerSpan = shopRefreshTimeSpan;
 
         refreshShopPage.Raise();
     }

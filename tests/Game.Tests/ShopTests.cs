@@ -113,6 +113,38 @@ public class ShopTests
     }
 
     [Fact]
+    public void ALevelTableOfSkinsAloneRollsItsSkins()
+    {
+        using (Play play = new Play())
+        {
+            Session session = play.Start("type AdminConsole Get_Countable_Experience_100", "wait 3");
+            session.scene.shopListCreator.levelShopDatas[1].shopData.countableData.Clear();
+            session.scene.shopListCreator.OnShopItemCountChanged(1);
+            PlayerPrefs.SetString("previousShopStartTime", DateTime.Now.AddHours(-2).ToString());
+            session.Execute("type AdminConsole Refresh_Shop");
+
+            Assert.Equal(new[] { "KnightOffer" }, Offers(play));
+        }
+    }
+
+    [Fact]
+    public void ANewRefreshTimeIsTakenAndOneUnderASecondRefreshesOnce()
+    {
+        using (Play play = new Play())
+        {
+            ShopTimer timer = play.Start("wait 1").scene.shopTimer;
+            FloatVariable refreshTime = ScriptableObject.CreateInstance<FloatVariable>();
+            refreshTime.value = 7200f;
+            timer.OnRefreshTimeChanged(refreshTime);
+            Assert.True(timer.GetRefreshTimerSpan() > TimeSpan.FromHours(1.9));
+
+            refreshTime.value = 0.5f;
+            timer.OnRefreshTimeChanged(refreshTime);
+            Assert.Equal(TimeSpan.Zero, timer.GetRefreshTimerSpan());
+        }
+    }
+
+    [Fact]
     public void ARefreshWhileTheGameRunsRollsTheTableForTheLevelReachedSinceLogin()
     {
         using (Play play = new Play())
