@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 
 /// <summary>
@@ -38,7 +39,7 @@ public class BackPackInterface : MonoBehaviour
         if (itemIndex == -1)
         {
             // The pack holds at most two distinct types; the displayer slots must cover this.
-            if(currentPack.inventoryItems.Count == 2)
+            if(currentPack.inventoryItems.Select(item => item.collectableType).Distinct().Count() >= 2)
             {
                 return false;
             }

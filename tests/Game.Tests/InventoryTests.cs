@@ -75,6 +75,23 @@ public class InventoryTests
     }
 
     [Fact]
+    public void UnitsThatDoNotStackCountAsOneKind()
+    {
+        using (Play play = new Play())
+        {
+            play.Start("type AdminConsole Get_Countable_Shield_3", "type AdminConsole Get_Countable_Haste_1",
+                "type AdminConsole Get_Countable_Thorns_1");
+            play.Content.inventory.countables.Find(c => c.collectableType == play.Content.shield).stackable = false;
+            foreach (string command in new[] { "click ViewItem", "click AddToBackPack", "click AddToBackPack", "click ViewItem 2",
+                "click AddToBackPack", "click ViewItem 3", "click AddToBackPack" })
+                play.session.Execute(command);
+
+            Assert.Equal(new[] { "Shield", "Shield", "Haste" }, Pack(play).ConvertAll(item => item.collectableType.value));
+            Assert.Equal(1, play.Count(play.session.scene.thornsItem.collectableType));
+        }
+    }
+
+    [Fact]
     public void PuttingBackTheLastUnitFreesItsKindAndALaterStartLoadsThePack()
     {
         using (Play play = new Play())
