@@ -26,5 +26,9 @@ public class BodyPart : MonoBehaviour
         {
             transform.localScale=new Vector3(1f,-1f,1f);
         }
+        else
+        {
+            transform.localScale=new Vector3(1f,1f,1f);
+        }
     }
 }

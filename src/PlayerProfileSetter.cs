@@ -123,7 +123,7 @@ public class PlayerProfileSetter : MonoBehaviour
         // profile.
         if (player != null && title != null)
         {
-            EOnTitleAttached.Invoke();
+            EOnTitleAttached?.Invoke();
         }
     }
 }

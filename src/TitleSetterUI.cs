@@ -18,8 +18,8 @@ public class TitleSetterUI : MonoBehaviour
   private GameObject obje;
   public void OnSetTitlePart()
   {
-    // Only displayers that existed before this call are cached, so those created below are not in
-    // the array.
+    // Displayers that existed before this call; the array is gathered again once new ones are
+    // created below.
     displayers = parentObject.GetComponentsInChildren<WardrobeDisplayer_Title>();
     if(inventorySetter.inventory.titles.Count == 0)
     {
@@ -47,6 +47,7 @@ public class TitleSetterUI : MonoBehaviour
           displayer.Set(inventorySetter.inventory.titles[a]);
         }
       }
+      displayers = parentObject.GetComponentsInChildren<WardrobeDisplayer_Title>();
     }
   }
 

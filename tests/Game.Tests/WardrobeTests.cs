@@ -75,6 +75,17 @@ public class WardrobeTests
     }
 
     [Fact]
+    public void ATitleListedWhileTheWardrobeIsOpenCanBeWornByItsTitle()
+    {
+        using (Play play = new Play())
+        {
+            Session session = play.Start("wait 3", "click OpenWardrobe", "type AdminConsole Get_Title_Rookie");
+            session.scene.titleSetter.OnTitleChanged(play.Content.rookie);
+            Assert.Contains("s\tPlayerTitle\tRookie\n", Prefs(play));
+        }
+    }
+
+    [Fact]
     public void ANameWithAnUnderscoreOrOverFourteenCharactersIsRefused()
     {
         using (Play play = new Play())
