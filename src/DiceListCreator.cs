@@ -89,7 +89,9 @@ public class DiceListCreator : MonoBehaviour
                 {
                     rateCounter += data[currentDiceSetIndex].countables[z].occurChance;
 
-                    if (rand < rateCounter)
+                    // A roll at the upper bound, or past the last sum by float rounding, takes the
+                    // last item.
+                    if (rand < rateCounter || z == data[currentDiceSetIndex].countables.Count - 1)
                     {
                         if (!countables.Contains(data[currentDiceSetIndex].countables[z]))
                         {

@@ -162,9 +162,10 @@ public class DiceSetter : MonoBehaviour
             if (!stopped || afterStopCounter < necessaryIterationToStop) {
                 displayers[index].Bright(brightColor, current_brightTime);
             } else {
-                // After the extra turns the wheel ends only on the prize cell and only once it has
-                // slowed back to the longest highlight time; otherwise it keeps circling.
-                if(index == displayerIndex)
+                // After the extra turns the wheel ends only on the prize cell (any cell when no prize
+                // was drawn) and only once it has slowed back to the longest highlight time;
+                // otherwise it keeps circling.
+                if(index == displayerIndex || displayerIndex == -1)
                 {
                     if(current_brightTime >= long_brightTime)
                     {
