@@ -175,9 +175,11 @@ public class EffectSetter : MonoBehaviour
                     runners[firstIndex + i].SetSequence(runners[firstIndex + i - 1], runners[firstIndex + i + 1]);
                 }
             }
-            // firstRunner comes from the last i == 0 pass, so an empty sequence would start the
-            // previous sequence's first runner a second time.
-            firstRunner.Run(); //First event calling
+            // firstRunner comes from the last i == 0 pass, so an empty sequence starts nothing.
+            if (effectCount > 0)
+            {
+                firstRunner.Run(); //First event calling
+            }
         }
     }
 
@@ -206,25 +208,25 @@ public class EffectSetter : MonoBehaviour
         runner.EOnEffectDestroy -= OnEffectRunnerDestroy;
     }
     /// <summary>
-    /// Counts finished child sequences on the runner whose effect is this runner's parentEffect.
+    /// Counts a finished child sequence on the first runner whose effect is this runner's
+    /// parentEffect, from the same effectorPlayer, so each child counts for one parent only.
     /// Once every sequence has reported, the parent's applied effect is removed and the parent
-    /// completes. Only the first matching parent that reaches its count is finished, because of the
-    /// break.
+    /// completes.
     /// </summary>
     public void OnChildEffectsDone(EffectRunner runner) // ! runner sends this call back, Remove only PRENTS runners
     {
         runner.EOnEffectDestroy -= OnChildEffectsDone;
         for(int i=0; i<runners.Count; i++)
         {
-            if(runners[i].effect == runner.parentEffect)
+            if(runners[i].effect == runner.parentEffect && runners[i].effectorPlayer == runner.effectorPlayer)
             {
                 runners[i].destroyedSequenceCount++;
                 if(runners[i].destroyedSequenceCount == runners[i].sequenceCount) 
                 {
                     runners[i].RemoveAppliedEffect();
                     runners[i].OnEffectDone();
-                    break;
                 }
+                break;
             }
         }
     }
@@ -235,7 +237,7 @@ public class EffectSetter : MonoBehaviour
         // sequence, the one with no nextEffect, is removed and destroyed.
         if (removeEffect.effect.parentEffect) // Need to look for childs
         {
-            for (int i = 0; i < runners.Count; i++)
+            for (int i = runners.Count - 1; i >= 0; i = Mathf.Min(i, runners.Count) - 1)
             {
                 if (runners[i].parentEffect == removeEffect.effect && runners[i].nextEffect == null)
                 {
@@ -252,7 +254,8 @@ public class EffectSetter : MonoBehaviour
     }
     /// <summary>
     /// Removes every running instance of every effect listed in the pack, from any source.
-    /// DestroyEffect may shrink runners while the loop is iterating over it.
+    /// DestroyEffect takes the runner, and the ones before it in its sequence, out of runners, so
+    /// the list is walked from its end and the walk goes on below what is left.
     /// </summary>
     public void OnRemoveEffect(EffectPack removeEffect) // ! RemoveEffect or EffectRemover script calls this event
     {
@@ -260,7 +263,7 @@ public class EffectSetter : MonoBehaviour
         {
             for(int j=0; j<removeEffect.sequences[i].effects.Count; j++)
             {
-                for(int k=0; k<runners.Count; k++)
+                for(int k=runners.Count-1; k>=0; k=Mathf.Min(k, runners.Count)-1)
                 {
                     if(runners[k].effect == removeEffect.sequences[i].effects[j])
                     {
@@ -726,11 +729,6 @@ public class EffectSetter : MonoBehaviour
 
     public delegate void DOnAttackDownImmune(EffectRunner effectRunner, bool situation);
     public event DOnAttackDownImmune EOnAttackDownImmune;
-    /// <summary>
-    /// Unlike the other immunities, this one forwards the raw value instead of the counter's state.
-    /// Removing one of two overlapping immunities therefore reports false while the count is still
-    /// 1.
-    /// </summary>
     public void AttackDownImmune(EffectRunner effectRunner, bool value)
     {
         if (value) { attackDownImmune++; }
@@ -738,7 +736,7 @@ public class EffectSetter : MonoBehaviour
 
         if (EOnAttackDownImmune != null)
         {
-            EOnAttackDownImmune(effectRunner, value);
+            EOnAttackDownImmune(effectRunner, attackDownImmune > 0);
         }
     }
 
@@ -957,15 +955,14 @@ public class EffectSetter : MonoBehaviour
             // They also stop a runner that was destroyed while waiting from applying at all.
             if (timer >= effectRunner.effect.effectAfterTime && !effectRunner.effected && !effectRunner.effectDestroyed) 
             {
-                // The stacking check counts every other runner with the same effect, including
-                // ones still waiting for their own delay. So when two copies arrive together, both
-                // see each other and neither applies.
+                // The stacking check counts only the other runners with the same effect that have
+                // been applied. So when two copies arrive together, the first one applies.
                 if (effectRunner.effect.ifThereIsSameEffectDontApply)
                 {
                     bool dontApply = true;
                     for (int i = 0; i < runners.Count; i++)
                     {
-                        if(runners[i].effect == effectRunner.effect && runners[i] != effectRunner)
+                        if(runners[i].effect == effectRunner.effect && runners[i] != effectRunner && runners[i].effected)
                         {
                             dontApply = false;
                             break;
@@ -989,7 +986,7 @@ public class EffectSetter : MonoBehaviour
                     for (int i = 0; i < runners.Count; i++)
                     {
                         if (runners[i].effect == effectRunner.effect && runners[i].effectorPlayer == effectRunner.effectorPlayer
-                            && runners[i] != effectRunner)
+                            && runners[i] != effectRunner && runners[i].effected)
                         {
                             dontApply = false;
                             break;

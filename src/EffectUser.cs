@@ -29,6 +29,7 @@ public class EffectUser
     public EffectUser(EffectPack effectPack, Effector effector, Player effectorPlayer, EffectPack additionalEffects, EffectPack increasingEffects, Effect parentEffect)
     {
         this.effectPack = effectPack;
+        necessaryCount = effectPack.sequences.Count;
         this.effectSource = effector;
         this.effectorPlayer = effectorPlayer;
         this.additionalEffects = additionalEffects;

@@ -31,21 +31,23 @@ public class HealthBasedEffectSetter : MonoBehaviour {
                 conditionEffects.Add(new ConditionEffects(source));
         }
         else{
-            // An entry whose sum drops to zero stays in the list and still matches in
-            // GetDamageRate.
+            // An entry whose sum drops to zero stays in the list, and GetDamageRate passes over
+            // it.
             conditionEffects[index].givenDamageRate -= source.givenDamage;
         }
     }
 
     /// <summary>
-    /// Returns the rate of the first entry whose condition holds, so entries do not stack and list
-    /// order decides. Returns 0 when none match. For example, an enemy at 20 of 100 gives 0.2,
-    /// which matches Lower 0.3.
+    /// Returns the rate of the first entry with a bonus whose condition holds, so entries do not
+    /// stack and list order decides. Returns 0 when none match. For example, an enemy at 20 of 100
+    /// gives 0.2, which matches Lower 0.3.
     /// </summary>
     public float GetDamageRate(HealthSetter enemyHealthSetter){
         enemyHealthRate = enemyHealthSetter.health / enemyHealthSetter.maxHealth;
 
         for(int i = 0; i < conditionEffects.Count; ++i){
+            if(conditionEffects[i].givenDamageRate == 0)
+                continue;
             if(conditionEffects[i].compareCondition == CompareCondition.Equal){
                 // Exact float equality only matches when the ratio hits compareAmount exactly.
                 if(enemyHealthRate == conditionEffects[i].compareAmount)

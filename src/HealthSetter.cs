@@ -178,8 +178,12 @@ public class HealthSetter : MonoBehaviour {
         if(!value || (prohibitors.Count > 0 && !effectRunner.effect.unstoppable))
             return;
 
-        if(source.healType == HealType.constant)
-            OnConstantHealed(source.constantHealAmount);
+        if(source.healType == HealType.constant){
+            // The prohibitors were checked above, so an unstoppable constant heal lands.
+            heal = source.constantHealAmount * healRate;
+            EOnHealed(heal);
+            SetHealth(heal);
+        }
         else if(source.healType == HealType.percentage)
             OnPercentageHealed(source.percentageHealAmount);
         else if(source.healType == HealType.percentageOfLost)
@@ -189,8 +193,7 @@ public class HealthSetter : MonoBehaviour {
     }
 
     public void OnConstantHealed(float healAmount){
-        // Only constant heals check prohibitors again. That blocks constant regen and health
-        // steal, and also blocks an unstoppable constant heal.
+        // Only constant regen and health steal check prohibitors here, so those are blocked.
         if(prohibitors.Count > 0)
             return;
 

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using Xunit;
 using Object = UnityEngine.Object;
@@ -345,6 +346,169 @@ public class EffectTests
             Assert.Equal(92.5f, human.healthSetter.health);
             Assert.Equal(97.5f, bot.healthSetter.health);
             Assert.Contains("text FloatingText: Reflected 2.5!", FloatingTexts(session));
+        }
+    }
+
+    // Runners of one effect side by side: copies, removals, and parents with children of their own.
+
+    private static void Hit(Player target, Player source, EffectPack pack)
+    {
+        target.effectSetter.NewEffectPack(new EffectUserPooler().GetEffectUser().SetEffectUser(pack, null, source, null, null, null));
+    }
+
+    /// <summary>A pack of one sequence for each effect: they run side by side.</summary>
+    private static EffectPack Sequences(params Effect[] effects)
+    {
+        EffectPack pack = GameScene.Pack(effects[0]);
+        foreach (Effect effect in effects.Skip(1))
+        {
+            pack.sequences.Add(new EffectSequence { effects = new List<Effect> { effect } });
+        }
+        return pack;
+    }
+
+    private static T Timed<T>(T effect, float time) where T : Effect
+    {
+        effect.effectTime = time;
+        effect.removeEffetsAfterEffectTime = true;
+        return effect;
+    }
+
+    /// <summary>
+    /// A poison beside a heal, in a pack of two sequences, whose own two ticks run side by side:
+    /// one after a second, one after three.
+    /// </summary>
+    private static EffectPack TwinPoison(GameScene scene)
+    {
+        Healer late = Content.Asset<Healer>("LateTick");
+        late.constantHealAmount = -5f;
+        late.effectAfterTime = 3f;
+        late.instantEffect = true;
+        Poisoner twin = Content.Asset<Poisoner>("Twin");
+        twin.poisonType = PoisonType.Poison;
+        twin.parentEffect = true;
+        twin.poisonDamage = Sequences(scene.poisonTick, late);
+        return Sequences(twin, scene.heal);
+    }
+
+    [Fact]
+    public void TwoCopiesOfANonStackingBuffArrivingTogetherApplyOnce()
+    {
+        using (Play play = new Play())
+        {
+            Session session = Match(play);
+            Player human = Play.Human();
+            Buff focus = Timed(Content.Asset<Buff>("Focus"), 3f);
+            focus.attackRate = 0.5f;
+            focus.ifThereIsSameEffectDontApply = true;
+            human.effectSetter.NewEffect(focus, human, null);
+            human.effectSetter.NewEffect(focus, human, null);
+            session.Execute("wait 0.1");
+            Assert.Equal(1.5f, human.GetComponent<AttackRateSetter>().attackRate);
+        }
+    }
+
+    [Fact]
+    public void RemovingAPackOrAPoisonTakesEveryRunnerOfIt()
+    {
+        using (Play play = new Play())
+        {
+            Session session = Match(play);
+            Player human = Play.Human();
+            AttackRateSetter rate = human.GetComponent<AttackRateSetter>();
+
+            // A cleansed poison ticks no more.
+            Hit(human, Bot(), TwinPoison(session.scene));
+            session.Execute("wait 0.1");
+            human.effectSetter.NewEffect(session.scene.cleanse, human, null);
+            session.Execute("wait 3.5");
+            Assert.Equal(100f, human.healthSetter.health);
+            Assert.Empty(human.GetComponent<PoisonSetter>().poisons);
+
+            // Below half health a rally raises the attack twice; above it again, both go.
+            Buff fury = Timed(Content.Asset<Buff>("Fury"), 30f);
+            fury.attackRate = 0.5f;
+            EventBasedEffector rally = Timed(Content.Asset<EventBasedEffector>("Rally"), 30f);
+            rally.basedEventType = BasedEventType.OnHealthLowThan;
+            rally.extraInformation = 0.5f;
+            rally.effectOnEvent = Sequences(fury, fury);
+            human.effectSetter.NewEffect(rally, human, null);
+            session.Execute("wait 0.1");
+            human.healthSetter.SetHealth(-60f);
+            session.Execute("wait 0.1");
+            Assert.Equal(2f, rate.attackRate);
+            human.healthSetter.SetHealth(30f);
+            session.Execute("wait 0.1");
+            Assert.Equal(1f, rate.attackRate);
+        }
+    }
+
+    [Fact]
+    public void EachOfTwoPoisonsEndsWithItsOwnTicks()
+    {
+        using (Play play = new Play())
+        {
+            Session session = Match(play);
+            Player human = Play.Human();
+            Player[] bots = Object.FindObjectsOfType<Player>().Where(p => p.controller is AIController).ToArray();
+            EffectPack twin = TwinPoison(session.scene);
+            PoisonSetter poison = human.GetComponent<PoisonSetter>();
+            Hit(human, bots[0], twin);
+            session.Execute("wait 0.5");
+            Hit(human, bots[1], twin);
+            session.Execute("wait 1.1");
+            Assert.Equal(90f, human.healthSetter.health);
+            Assert.Equal(2, poison.poisons.Count);
+            session.Execute("wait 2");
+            Assert.Equal(80f, human.healthSetter.health);
+            Assert.Empty(poison.poisons);
+        }
+    }
+
+    [Fact]
+    public void AnUnstoppableHealPassesAHealProhibitor()
+    {
+        using (Play play = new Play())
+        {
+            Session session = Match(play);
+            Player human = Play.Human();
+            Prohibitor wound = Timed(Content.Asset<Prohibitor>("Wound"), 5f);
+            wound.healProhibitor = true;
+            Healer mend = Content.Asset<Healer>("Mend");
+            mend.constantHealAmount = 30f;
+            mend.instantEffect = true;
+            mend.unstoppable = true;
+            human.healthSetter.SetHealth(-50f);
+            human.effectSetter.NewEffect(wound, human, null);
+            session.Execute("wait 0.1");
+            human.effectSetter.NewEffect(session.scene.heal, human, null);
+            session.Execute("wait 0.1");
+            Assert.Equal(50f, human.healthSetter.health);
+            human.effectSetter.NewEffect(mend, human, null);
+            session.Execute("wait 0.1");
+            Assert.Equal(80f, human.healthSetter.health);
+        }
+    }
+
+    [Fact]
+    public void AnEndedHealthBasedBonusHidesNoLaterOne()
+    {
+        using (Play play = new Play())
+        {
+            Session session = Match(play);
+            Player human = Play.Human(), bot = Bot();
+            Gain(human, s => s.criticalChance = -1f);
+            HealthBasedEffector finish = Timed(Content.Asset<HealthBasedEffector>("Finish"), 1f);
+            finish.compareCondition = CompareCondition.Lower;
+            finish.compareAmount = 0.8f;
+            finish.givenDamage = 1f;
+            human.effectSetter.NewEffect(finish, human, null);
+            human.effectSetter.NewEffect(session.scene.execute, human, null);
+            bot.healthSetter.SetHealth(-60f);
+            session.Execute("wait 1.5");
+            Hit(bot, human, session.scene.hit);
+            session.Execute("wait 0.1");
+            Assert.Equal(20f, bot.healthSetter.health);
         }
     }
 }
