@@ -84,12 +84,12 @@ public class EffectSetter : MonoBehaviour
 
     /// <summary>
     /// Each runner is told the object died before the list is cleared, so it can stop and return
-    /// itself. After this, OnEffectRunnerDestroy callbacks for these runners find nothing to
-    /// remove.
+    /// itself. A runner's OnEffectRunnerDestroy callback takes it, and may take its parent, out of
+    /// the list, so the list is walked from its end and the walk goes on below what is left.
     /// </summary>
     public void OnDie(GameObject source) // Release active runners
     {
-        for (int i = 0; i < runners.Count; i++)
+        for (int i = runners.Count - 1; i >= 0; i = Mathf.Min(i, runners.Count) - 1)
         {
             runners[i].OnObjeDie();
         }

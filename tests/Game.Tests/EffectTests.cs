@@ -425,16 +425,17 @@ public class EffectTests
             Assert.Equal(100f, human.healthSetter.health);
             Assert.Empty(human.GetComponent<PoisonSetter>().poisons);
 
-            // Below half health a rally raises the attack twice; above it again, both go.
+            // Below half health a rally lends a fury; above it again, it takes every fury back.
             Buff fury = Timed(Content.Asset<Buff>("Fury"), 30f);
             fury.attackRate = 0.5f;
             EventBasedEffector rally = Timed(Content.Asset<EventBasedEffector>("Rally"), 30f);
             rally.basedEventType = BasedEventType.OnHealthLowThan;
             rally.extraInformation = 0.5f;
-            rally.effectOnEvent = Sequences(fury, fury);
+            rally.effectOnEvent = GameScene.Pack(fury);
             human.effectSetter.NewEffect(rally, human, null);
             session.Execute("wait 0.1");
             human.healthSetter.SetHealth(-60f);
+            Hit(human, human, fury);
             session.Execute("wait 0.1");
             Assert.Equal(2f, rate.attackRate);
             human.healthSetter.SetHealth(30f);
@@ -462,6 +463,22 @@ public class EffectTests
             session.Execute("wait 2");
             Assert.Equal(80f, human.healthSetter.health);
             Assert.Empty(poison.poisons);
+        }
+    }
+
+    [Fact]
+    public void ADeathHandsEveryRunnerBackToThePool()
+    {
+        using (Play play = new Play())
+        {
+            Session session = Match(play);
+            Player bot = Bot();
+            Hit(bot, bot, session.scene.rage);
+            Hit(bot, bot, session.scene.haste);
+            session.Execute("wait 0.1");
+            bot.Die(Play.Human());
+            session.Execute("wait 0.1");
+            Assert.Empty(bot.effectSetter.effectRunnerPooler.activeEffectRunners);
         }
     }
 
