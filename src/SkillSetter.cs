@@ -31,20 +31,20 @@ public class SkillSetter : MonoBehaviour
 
     /// <summary>
     /// Each call adds to cooldownAmount, then rebuilds skillCooldownTime from the base cooldown.
-    /// Below maxCooldown.value the extra time is cooldownAmount * maxCooldown.value; from it upward
-    /// it is cooldownAmount * skill.cooldown. With cooldown 10 and max 0.5: amount 0.2 gives 10.1,
-    /// amount 0.6 gives 16.
+    /// Below maxCooldown.value the extra time is cooldownAmount * skill.cooldown; from it upward
+    /// it is capped at maxCooldown.value * skill.cooldown. With cooldown 10 and max 0.5: amount 0.2
+    /// gives 12, amount 0.6 gives 15.
     /// </summary>
     public void OnCooldownChanged(EffectRunner effectRunner, BaseStat source, float cooldownValue)
     {
         cooldownAmount += cooldownValue;
         if (cooldownAmount < maxCooldown.value)
         {
-            skillCooldownTime = skill.cooldown + (cooldownAmount * maxCooldown.value);
+            skillCooldownTime = skill.cooldown + (cooldownAmount * skill.cooldown);
         }
         else
         {
-            skillCooldownTime = skill.cooldown + (cooldownAmount * skill.cooldown);
+            skillCooldownTime = skill.cooldown + (maxCooldown.value * skill.cooldown);
         }
     }
 
@@ -116,8 +116,19 @@ public class SkillSetter : MonoBehaviour
 
     public void RemoveOldSkillProperties()
     {
-        rangeChecker.EOnTriggerEnter -= NewEnemyInRange;
-        rangeChecker.EOnTriggerExit -= EnemyLeftRange;
+        // SetSkill subscribes these again for the next skill.
+        player.effectSetter.EOnCooldownChanged -= OnCooldownChanged;
+        player.effectSetter.EOnRemoveAllCooldowns -= OnRemoveAllCooldowns;
+        AttackAbilitySetter attackSetter = player.GetComponent<AttackAbilitySetter>();
+        attackSetter.EOnEnableToAttack -= CanUseSkill;
+        attackSetter.EOnUnableToAttack -= CanNotUseSkill;
+        EOnSkillActivated -= player.skillController.RunSkill;
+        player.EOnSpawn -= OnPlayerRespawn;
+        if(rangeChecker != null)
+        {
+            rangeChecker.EOnTriggerEnter -= NewEnemyInRange;
+            rangeChecker.EOnTriggerExit -= EnemyLeftRange;
+        }
         Destroy(rangeObje);
         skillWeapons.Clear();
     }
@@ -340,12 +351,13 @@ public class SkillSetter : MonoBehaviour
     }
 
     /// <summary>
-    /// Respawn drops any running cooldown and restores the default cooldown amount.
+    /// Respawn drops any running cooldown and restores the default cooldown amount and time.
     /// </summary>
     public void OnPlayerRespawn(Spawnable spawnable)
     {
         onCooldown = false;
         cooldownAmount = defaultCooldown.value;
+        skillCooldownTime = skill.cooldown;
         timer = 0;
         canUseSkill = true;
         enemiesInRange.Clear();

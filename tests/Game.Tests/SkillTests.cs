@@ -193,4 +193,55 @@ public class SkillTests
             Assert.DoesNotContain("bar SkillFCooldown: 0.00", session.Show());
         }
     }
+
+    [Fact]
+    public void ASlowedCooldownStopsAtItsMaxAndEndsWithARespawn()
+    {
+        using (Play play = new Play())
+        {
+            Session session = play.Start("wait 1", "type AdminConsole LoadMode_Dev_Test", "wait 3");
+            play.HoldBots();
+            Player human = Play.Human();
+            BaseStat slow = ScriptableObject.CreateInstance<BaseStat>();
+            slow.cooldown = 2f;
+            slow.effectTime = 30f;
+            human.effectSetter.NewEffectPack(new EffectUser(GameScene.Pack(slow), null, null, null, null, null));
+
+            // The Slash's one second grows by at most half of it.
+            session.Execute("key Q");
+            session.Execute("wait 1.3");
+            Assert.True(Setter(human, "Slash").onCooldown);
+            session.Execute("wait 0.7");
+            Assert.False(Setter(human, "Slash").onCooldown);
+
+            human.Die(Bots()[0]);
+            session.Execute("wait 1");
+            session.Execute("key Q");
+            session.Execute("wait 1.3");
+            Assert.False(Setter(human, "Slash").onCooldown);
+        }
+    }
+
+    [Fact]
+    public void ASkillWithoutARangeEvolvesAndItsEvolutionHearsEachCooldownChangeOnce()
+    {
+        using (Play play = new Play())
+        {
+            Session session = play.Start("wait 1");
+            session.scene.slash.rangePrefab = null;
+            foreach (string command in new[] { "type AdminConsole LoadMode_Solo_Arena", "click HelperOk", "wait 2" }) session.Execute(command);
+            Player human = Play.Human();
+            human.KilledEnemy();
+            human.KilledEnemy();
+            session.Execute("wait 0.1");
+            Assert.Same(session.scene.slashEvolved, human.controller.skillSetters[0].skill);
+
+            BaseStat slow = ScriptableObject.CreateInstance<BaseStat>();
+            slow.cooldown = 0.2f;
+            slow.effectTime = 30f;
+            human.effectSetter.NewEffectPack(new EffectUser(GameScene.Pack(slow), null, null, null, null, null));
+            session.Execute("wait 0.1");
+            Assert.Equal(1.2f, human.controller.skillSetters[0].skillCooldownTime, 3);
+        }
+    }
 }
