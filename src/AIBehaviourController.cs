@@ -134,11 +134,11 @@ public class AIBehaviourController : MonoBehaviour
             if (currentBehaviour.aiState == AIState.Attacking ||
                 currentBehaviour.aiState == AIState.AttackingAndChasingTheEnemy)
             {
-                if (currentBehaviour.behaviourLocker.lockType == LockType.UnbreakableUntil_Action)
+                if (currentBehaviour.behaviourLocker?.lockType == LockType.UnbreakableUntil_Action)
                 {
                     controller.player.skillController.EOnSkillUsed -= BreakLock;
                 }
-                else if (currentBehaviour.behaviourLocker.lockType ==
+                else if (currentBehaviour.behaviourLocker?.lockType ==
                          LockType.UnbreakableUntil_CharacterAttackAnimationEnd)
                 {
                     controller.player.skillController.ESkillUsageUnlocked -= BreakLock;
@@ -169,11 +169,11 @@ public class AIBehaviourController : MonoBehaviour
             if (currentBehaviour.aiState == AIState.Attacking ||
                 currentBehaviour.aiState == AIState.AttackingAndChasingTheEnemy)
             {
-                if (currentBehaviour.behaviourLocker.lockType == LockType.UnbreakableUntil_Action)
+                if (currentBehaviour.behaviourLocker?.lockType == LockType.UnbreakableUntil_Action)
                 {
                     controller.player.skillController.EOnSkillUsed += BreakLock;
                 }
-                else if (currentBehaviour.behaviourLocker.lockType ==
+                else if (currentBehaviour.behaviourLocker?.lockType ==
                          LockType.UnbreakableUntil_CharacterAttackAnimationEnd)
                 {
                     controller.player.skillController.ESkillUsageUnlocked += BreakLock;

@@ -13,11 +13,10 @@ public class AILogic_ForEveryPiece : AILogic_DataProducer
             dataCollector.CheckBehaviour(stateData, outerBehaviour, stateData.piecesOnArea[i]);
             if (outerBehaviour.available)
             {
-                break;
+                return;
             }
         }
-        // The fallback pass also runs after a successful first pass. Its first candidate is
-        // offered whatever available says, so the collector decides.
+        // The fallback pass runs only when the first pass found nothing.
         for (int i = 0; i < stateData.piecesOnArea.Count; i++)
         {
             elseCaseDataCollector.CheckBehaviour(stateData, outerBehaviour, stateData.piecesOnArea[i]);

@@ -12,9 +12,9 @@ public class AILogic_GenerateRandomDirection : AILogic_DataProducer
     public override void CheckBehaviour(StateData stateData, AIBehaviour outerBehaviour)
     {
         tryCount = 0;
-        // Loops forever if neither collector ever sets available. After maxTryCount attempts, each
-        // try goes to elseCaseCollector instead.
-        while (!outerBehaviour.available)
+        // The first maxTryCount + 1 tries go to dataCollector, as many more to elseCaseCollector;
+        // if neither sets available by then, the behaviour stays unavailable.
+        while (!outerBehaviour.available && tryCount < 2 * (maxTryCount + 1))
         {
             rand = Random.Range(0f, 360f);
             // Rotating right by 0 to 360 degrees around z gives a unit vector in the XY plane.

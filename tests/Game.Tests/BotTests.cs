@@ -123,6 +123,39 @@ public class BotTests
     }
 
     [Fact]
+    public void FarmerTakesTheSafeWayToAPieceAndStopsLookingWhereNoWayIsSafe()
+    {
+        using (Play play = new Play())
+        {
+            Session session = StartArena(play, "Solo_IO");
+            play.HoldBots();
+            Player farmer = Team(1), human = Play.Human();
+            AIController ai = (AIController)farmer.controller;
+            foreach (Player other in Object.FindObjectsOfType<Player>().Where(p => p != farmer)) other.transform.position = new Vector3(40f, 40f, 0f);
+            Piece[] pieces = Object.FindObjectsOfType<Piece>();
+            foreach (Piece piece in pieces) piece.transform.position = new Vector3(-40f, -40f, 0f);
+            Vector3 at = farmer.transform.position;
+            pieces[0].transform.position = at + new Vector3(4f, 0f, 0f);
+            pieces[1].transform.position = at + new Vector3(0f, -5f, 0f);
+            human.controller.skillSetters.Single(s => s.skill == session.scene.blaze).UseSkill();
+            session.Execute("wait 0.6");
+            SkillObjeController fire = Object.FindObjectsOfType<SkillObjeController>().Single(s => s.name.StartsWith("BlazeObje"));
+
+            // The closer piece lies beyond an enemy's fire, so the farmer goes for the other one.
+            fire.transform.position = at + new Vector3(2f, 0f, 0f);
+            Assert.Equal(pieces[1].transform.position, ai.ai.CheckNewState(ai.stateSetter.GetStateData(0f, 0f)).targetPosition);
+
+            // Standing in the fire, a roaming whose fallback also wants a safe way gives up.
+            fire.transform.position = at;
+            AILogic_GenerateRandomDirection someWay = (AILogic_GenerateRandomDirection)session.scene.farmer.logics.OfType<AILogic_CheckState>().Single().dataCollector;
+            someWay.elseCaseCollector = someWay.dataCollector;
+            AIBehaviour roam = new AIBehaviour();
+            Assert.True(System.Threading.Tasks.Task.Run(() => someWay.CheckBehaviour(ai.stateSetter.GetStateData(0f, 0f), roam)).Wait(5000));
+            Assert.False(roam.available);
+        }
+    }
+
+    [Fact]
     public void InvadersMarchOnThePowerSourceAndStrikeItDown()
     {
         using (Play play = new Play())
@@ -210,6 +243,11 @@ public class BotTests
         controller.BreakLock();
         Assert.True(controller.AttemptToChangeBehaviour(Behaviour(AIState.SearchingEnemy, 0, LockType.Unbreakable)));
         Assert.Equal(AIState.SearchingEnemy, controller.currentBehaviour.aiState);
+
+        // An attack without a locker holds nothing and gives way to the next behaviour.
+        controller.BreakLock();
+        Assert.True(controller.AttemptToChangeBehaviour(new AIBehaviour { aiState = AIState.Attacking }));
+        Assert.True(controller.AttemptToChangeBehaviour(Behaviour(AIState.Idle, 0, LockType.Unbreakable)));
     }
 
     private static AIBehaviour Behaviour(AIState state, int priority, LockType lockType, params AIState[] specialStates)
