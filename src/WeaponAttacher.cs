@@ -39,11 +39,14 @@ public class WeaponAttacher:MonoBehaviour
             {
                 playerType = playerTypes.teams[i].players[j];
                 player = players[i][j];
-                // Weapons are matched by StringVariable reference. A missing weapon is only
-                // logged, and index -1 then throws on the next access.
+                // Weapons are matched by StringVariable reference. A player whose weapon is missing
+                // is logged and left without one.
                 playerWeaponIndex = weapons.FindIndex(o => o.type == playerType.weapon);
                 if(playerWeaponIndex==-1)
+                {
                     Debug.Log("<color=red>HATA: Weapon Couldnt Find</color>");
+                    continue;
+                }
                 
                 weaponData = weapons[playerWeaponIndex];
 
@@ -51,9 +54,8 @@ public class WeaponAttacher:MonoBehaviour
                 if (bodyPartAttacher == null)
                 {
                     Debug.Log("<color=red>bodyPartAttacher null</color>");
-                    // This returns, not continues, so all remaining players are left without
-                    // weapons.
-                    return;
+                    // Only this player is left without a weapon; the others still get theirs.
+                    continue;
                 }
                 
                 bodyPartAttacher.bodyPartData = weaponData;
@@ -94,11 +96,14 @@ public class WeaponAttacher:MonoBehaviour
                 for (int j = 0; j < playerType.activeSkillPacks[packIndex].activeSkillNames.Count; j++)
                 {
                     // Skills are matched by name value, not by reference. A missing name is
-                    // logged, and index -1 then throws.
+                    // logged and skipped.
                     int playerSkillIndex = weaponData.skills.FindIndex(o =>
                         o.skillName.value == playerType.activeSkillPacks[packIndex].activeSkillNames[j].value);
                     if (playerSkillIndex == -1)
+                    {
                         Debug.Log("<color=red>HATA: Skill Couldnt Found For Weapon</color>");
+                        continue;
+                    }
                     
                     foundedActiveSkills.Add(weaponData.skills[playerSkillIndex]);
                 }

@@ -53,4 +53,28 @@ public class MatchTests
             Assert.DoesNotContain("Exception", play.output.ToString());
         }
     }
+
+    [Fact]
+    public void APlayerWithoutItsWeaponOrASkillOfItsPackLeavesTheOthersArmed()
+    {
+        using (Play play = new Play())
+        {
+            Session session = play.Start("wait 1");
+            GameScene scene = session.scene;
+            PlayerTypes arena = scene.game.gameModes[0].playerTypes;
+            arena.teams[1].players[0].weapon = Content.Text("Axe");
+            ActiveSkillsPack pack = Content.Asset<ActiveSkillsPack>("NovaPack");
+            pack.activeSkillNames.AddRange(new[] { Content.Text("Nova"), scene.slash.skillName });
+            arena.teams[2].players[0].activeSkillPacks = new System.Collections.Generic.List<ActiveSkillsPack> { pack };
+            session.Execute("type AdminConsole LoadMode_Solo_Arena");
+            session.Execute("click HelperOk");
+            play.HoldBots();
+            session.Execute("wait 2");
+
+            Player[] players = Object.FindObjectsOfType<Player>();
+            Assert.Empty(players.Single(p => p.teamNo == 1).skills);
+            Assert.Equal(new[] { scene.slash }, players.Single(p => p.teamNo == 2).skills);
+            Assert.All(players.Where(p => p.teamNo > 3), p => Assert.Equal(scene.slash, p.skills[0]));
+        }
+    }
 }
