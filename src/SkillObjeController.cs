@@ -94,8 +94,7 @@ public class SkillObjeController : MonoBehaviour
     }
     else if(skillBehaviourWhenPlayerDie == SkillBehaviourWhenPlayerDie.DestroyObject)
     {
-      // This path notifies the die listeners once here and again through OnDisable.
-      if(EOnSkillObjeDie != null) EOnSkillObjeDie(this);
+      // The die listeners hear of it through OnDisable, only when the object was active.
       gameObject.SetActive(false);
     }
   }

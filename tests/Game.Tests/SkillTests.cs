@@ -244,4 +244,27 @@ public class SkillTests
             Assert.Equal(1.2f, human.controller.skillSetters[0].skillCooldownTime, 3);
         }
     }
+
+    [Fact]
+    public void SkillObjectsGoneWithTheirDeadUserReturnToThePoolOnce()
+    {
+        using (Play play = new Play())
+        {
+            Session session = Match(play);
+            Player human = Play.Human();
+            foreach (SkillSetter setter in human.controller.skillSetters)
+            {
+                setter.pooler.deactiveSkillObjects.ForEach(o => o.skillBehaviourWhenPlayerDie = SkillBehaviourWhenPlayerDie.DestroyObject);
+            }
+            session.Execute("key E");
+            session.Execute("wait 0.6");
+            SkillObjePooler fires = Setter(human, "Blaze").pooler;
+            Assert.Single(fires.activeSkillObjects);
+
+            human.Die(Bots()[0]);
+            session.Execute("wait 0.1");
+            Assert.False(fires.deactiveSkillObjects[0].gameObject.activeSelf);
+            Assert.All(human.controller.skillSetters, s => Assert.Equal(s.skill.poolerObjectCount, s.pooler.deactiveSkillObjects.Count));
+        }
+    }
 }
