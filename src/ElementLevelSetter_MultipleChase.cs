@@ -46,8 +46,10 @@ public class ElementLevelSetter_MultipleChase : MonoBehaviour
             float totalPoint = chasingElementPoints[chasingElementIndex].elementPoint;
             int currentLevel = chasingElementPoints[chasingElementIndex].elementLevel;
             int levelDataElementIndex = data.levelDatas.FindIndex(i => i.elementName == type);
-            // Level n uses entry n-1 of the element's levelPoints; past the last entry this index
-            // throws.
+            // Level n uses entry n-1 of the element's levelPoints; past the last entry the element
+            // is at its final level and gains no more.
+            if(currentLevel > data.levelDatas[levelDataElementIndex].levelPoints.Count)
+                return;
             int elementLevelPoint = data.levelDatas[levelDataElementIndex].levelPoints[currentLevel - 1];
             
             // Level-up needs strictly more than the threshold, and the event fires before the

@@ -27,4 +27,26 @@ public class LevelTests
             Assert.True(session.scene.content.fire == human.GetComponent<ElementLevelUpStatSetter>().currentElement);
         }
     }
+
+    [Fact]
+    public void AnElementAtItsFinalLevelTakesMorePointsWithoutLevellingUp()
+    {
+        Engine.Reset();
+        StringVariable fire = Content.Text("Fire");
+        Skill flame = Content.Asset<Skill>("Flame");
+        flame.skillElementType = fire;
+        ElementLevelSetter_MultipleChase chase = new GameObject("Chaser").AddComponent<ElementLevelSetter_MultipleChase>();
+        chase.data = Content.Asset<ElementsLevelData>("Levels");
+        chase.data.levelDatas.Add(new LevelData { elementName = fire, levelPoints = new System.Collections.Generic.List<int> { 1 } });
+        chase.sameElementCoef = Content.Asset<IntVariable>("Coef");
+        chase.sameElementCoef.value = 2;
+        int ups = 0;
+        chase.EOnElementLevelUp += () => ups++;
+        chase.SetPoints(new System.Collections.Generic.List<Skill> { flame });
+
+        chase.GainElementPoint(fire, null);
+        chase.GainElementPoint(fire, null);
+        Assert.Equal(1, ups);
+        Assert.Equal(2, chase.chasingElementPoints[0].elementLevel);
+    }
 }
