@@ -36,10 +36,9 @@ public class EnviorementSetter : ScriptableObject
 
     public void SpawnSet(StringVariable packName)
     {
-        // A pack name not found gives -1, and since any count is above -1 the checks below then
-        // index with -1.
+        // A pack name not found gives -1, and the list is then left alone.
         setIndex = GetSetIndex(packName.value);
-        if (sets.Count > setIndex)
+        if (setIndex != -1)
         {
             // Activates the objects of the current part, then moves to the next part; calling once
             // more than there are parts indexes past the end.
@@ -49,9 +48,9 @@ public class EnviorementSetter : ScriptableObject
             }
             sets[setIndex].currentSetNo++;
         }
-        // The drop set uses the same index as the environment set, so the two lists are expected
-        // to share pack order.
-        if (dropSets.Count > setIndex)
+        // The drop set is found by the same pack name among the drop packs.
+        setIndex = dropSets.FindIndex(dropSet => dropSet.packName.value == packName.value);
+        if (setIndex != -1)
         {
             for (int i = 0; i < dropSets[setIndex].parts[dropSets[setIndex].currentSetNo].setObjects.Count; i++)
             {

@@ -407,7 +407,6 @@ public partial class GameScene
         globalStateManager.instantBufferDropType = hasteDrop.dropItem.collectableType;
         GameObject world = arena.enviorementSetter.enviorementObject;
         ModeEnviorement enviorement = world.GetComponent<ModeEnviorement>();
-        // Laid with the second environment pack.
         enviorement.enviorementDropPacks.Add(new EnviorementDropPack
         {
             packName = Content.Text("Remedies"), random = true, parentObje = Child(world, "Remedies"),

@@ -76,8 +76,9 @@ public partial class GameScene
         BuildMatchBackPack();
 
         Listen(setGame, dropPooler.DisableAll);
-        // Every pack of the mode's world is laid at once.
+        // Every pack of the mode's world, and each of its drop packs, is laid at once.
         Listen(spawnEnviorement, () => enviorementInterface.modeEnviorement.enviorementSpawnPacks.ForEach(pack => enviorementInterface.SpawnEnviorementSet(pack.packName)));
+        Listen(spawnEnviorement, () => enviorementInterface.modeEnviorement.enviorementDropPacks.ForEach(pack => enviorementInterface.SpawnEnviorementSet(pack.packName)));
         Listen(matchStarted, dropPooler.Point);
         Listen(pieceReadyToSpawn, enviorementInterface.SpawnEnviorementObje);
         Listen(spawnLodeAfter15Seconds, enviorementInterface.SpawnEnviorementObjeAfter15Seconds);
@@ -167,7 +168,6 @@ public partial class GameScene
         }
         if (gold > 0)
         {
-            // Spawned with the first environment pack.
             enviorement.enviorementDropPacks.Add(new EnviorementDropPack
             {
                 packName = lootPack, parentObje = Child(arena, "LootDrops"), dropData = new List<DropData> { goldDrop },

@@ -61,6 +61,20 @@ public class WorldTests
     }
 
     [Fact]
+    public void EachDropPackOfTheWorldIsLaidByItsOwnName()
+    {
+        using (Play play = new Play())
+        {
+            Session session = StartMatch(play, "Solo_Arena");
+            GlobalStateManager state = session.scene.globalStateManager;
+
+            Assert.Equal(4, Object.FindObjectsOfType<Drop>().Count(d => d.enviorementObje));
+            Assert.Equal(2, state.healerDrops.Count + state.instantBufferDrops.Count);
+            Assert.DoesNotContain("Exception", play.output.ToString());
+        }
+    }
+
+    [Fact]
     public void BotLootIsPickedUpUsedAndCarriedOutOfTheMatch()
     {
         using (Play play = new Play())
