@@ -14,7 +14,9 @@ public class TimerSetter : MonoBehaviour
     gameEnded = false;
     timerText.text = time.ToString();
     this.time = time;
-    // The first tick happens one second after the start value is shown.
+    // The first tick happens one second after the start value is shown; a tick still pending
+    // from an earlier start is dropped.
+    CancelInvoke("DecreaseTimer");
     Invoke("DecreaseTimer", 1f);
   }
 

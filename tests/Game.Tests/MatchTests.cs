@@ -53,4 +53,21 @@ public class MatchTests
             Assert.DoesNotContain("Exception", play.output.ToString());
         }
     }
+
+    [Fact]
+    public void AMatchBegunRightAfterAnEarlyEndCountsItsTimeOnce()
+    {
+        using (Play play = new Play())
+        {
+            Session session = play.Start("wait 1", "type AdminConsole LoadMode_Solo_Arena", "click HelperOk", "wait 1.5");
+            Play.HumanKillsTheOthers();
+            // The last one standing ends the match a little later, between two of the timer's ticks.
+            session.Execute("wait 4.1");
+            session.Execute("click BackToMenu");
+            session.Execute("type AdminConsole LoadMode_Solo_Arena");
+            session.Execute("wait 3.05");
+
+            Assert.Contains("text Timer: 177", session.Show());
+        }
+    }
 }
