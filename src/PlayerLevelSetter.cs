@@ -27,9 +27,9 @@ public class PlayerLevelSetter : MonoBehaviour
     public void ScoreGained(float score)
     {
         levelScore+=score;
-        // Once currentLevel equals the requirement count, no further level-ups happen, but score
+        // Once currentLevel passes the requirement count, no further level-ups happen, but score
         // still builds up.
-        if(currentLevel!=levelRequirements.Count)
+        if(currentLevel<=levelRequirements.Count)
         CheckLevelUp();
     }
     /// <summary>
@@ -44,7 +44,7 @@ public class PlayerLevelSetter : MonoBehaviour
         {
             levelScore-=levelRequirements[currentLevel-1].value;
             LevelUp();
-            if(currentLevel!=levelRequirements.Count)
+            if(currentLevel<=levelRequirements.Count)
             CheckLevelUp();
         }
     }

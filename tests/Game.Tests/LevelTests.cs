@@ -27,4 +27,22 @@ public class LevelTests
             Assert.True(session.scene.content.fire == human.GetComponent<ElementLevelUpStatSetter>().currentElement);
         }
     }
+
+    [Fact]
+    public void TheLastRequirementPassedLiftsThePlayerToTheTopLevel()
+    {
+        using (Play play = new Play())
+        {
+            Session session = play.Start("wait 1", "type AdminConsole LoadMode_Solo_Arena", "click HelperOk", "wait 2");
+            Player human = Play.Human();
+            // Ten kills of 10 points pass the mode's requirements of 10, 30 and 60.
+            for (int i = 0; i < 10; i++)
+            {
+                human.KilledEnemy();
+            }
+            session.Execute("wait 0.1");
+            Assert.Equal(4, human.GetComponent<PlayerLevelSetter>().currentLevel);
+            Assert.Equal(0f, human.GetComponent<PlayerLevelSetter>().levelScore);
+        }
+    }
 }
