@@ -73,23 +73,22 @@ public class ScoreSetter : MonoBehaviour
         scores = new List<Score>();
         for (var i = 0; i < chasingTeams.Length; i++)
         {
-            // The inner count reads players[chasingTeams[i]] but the body indexes players[i], so
-            // the two match only when chasingTeams[i] equals i.
+            // chasingTeams[i] is the team's index in players and in teamLifes.
             for (var j = 0; j < players[chasingTeams[i]].Count; j++)
             {
                 // Teams past the end of teamLifes, or all teams when playerLifes is null, get a
                 // Score built without a life count.
-                if (playerLifes != null && i < playerLifes.teamLifes.Length) 
+                if (playerLifes != null && chasingTeams[i] < playerLifes.teamLifes.Length) 
                 {
-                    scores.Add(new Score(players[i][j], playerLifes.teamLifes[i]));
+                    scores.Add(new Score(players[chasingTeams[i]][j], playerLifes.teamLifes[chasingTeams[i]]));
                 }
                 else
                 {
-                    scores.Add(new Score(players[i][j]));
+                    scores.Add(new Score(players[chasingTeams[i]][j]));
                 }
-                players[i][j].EOnSpawn += OnPlayerRespawn;
-                players[i][j].EOnPieceCollected += PieceCollected;
-                players[i][j].EOnLodeDestroyed += OnLodeDestroyed;
+                players[chasingTeams[i]][j].EOnSpawn += OnPlayerRespawn;
+                players[chasingTeams[i]][j].EOnPieceCollected += PieceCollected;
+                players[chasingTeams[i]][j].EOnLodeDestroyed += OnLodeDestroyed;
             }
         }
     }
@@ -153,13 +152,16 @@ public class ScoreSetter : MonoBehaviour
             {
                 break;
             }
-            // The last text shows the human's own row when their zero-based rank is 5 or more;
-            // otherwise it shows the next rank in order.
+            // The last text shows the human's own row when their zero-based rank is 5 or more,
+            // empty when that rank has no reward; otherwise it shows the next rank in order.
             if (i == rewardTexts.Length - 1)
             {
-                if (humanRank >= 5)
+                if (humanRank >= reward.data.Count)
                 {
-                    // humanRank must be less than reward.data.Count here, or this indexing throws.
+                    rewardTexts[i].text = string.Empty;
+                }
+                else if (humanRank >= 5)
+                {
                     SetRankReward(reward.data[humanRank], i);
                 }
                 else
@@ -257,7 +259,7 @@ public class ScoreSetter : MonoBehaviour
                 }
                 else if (activeTable.activeFields[i] == totalKillField)
                 {
-                    rt.SetAlive(texts[offset++]);
+                    rt.SetTotalKill(texts[offset++]);
                 }
                 else if (activeTable.activeFields[i] == remainLife)
                 {
