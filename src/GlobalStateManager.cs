@@ -308,10 +308,11 @@ public class GlobalStateManager : MonoBehaviour
     /// </summary>
     public void OnDropActivated(Drop source) {
         if (source.dropData.dropItem.itemType == InventoryItemType.InstantBuffer) { // Instant Buffer
-            // A healer drop that is already listed falls through to the else branch. The
-            // "!Contains" on the else branch keeps it from being added there as well.
-            if (source.dropData.dropItem.collectableType == instantHealerDropType && !healerDrops.Contains(source)) {
-                healerDrops.Add(source);
+            // A healer drop that is already listed stays in the healer list alone.
+            if (source.dropData.dropItem.collectableType == instantHealerDropType) {
+                if (!healerDrops.Contains(source)) {
+                    healerDrops.Add(source);
+                }
             }
             else if (!instantBufferDrops.Contains(source)) {
                 instantBufferDrops.Add(source);
@@ -331,8 +332,10 @@ public class GlobalStateManager : MonoBehaviour
                 storableBlueDrops.Add(source);
             }
             else if (source.dropData.dropItem.displayColor == yellowColor) {
-                if (source.dropData.dropItem.collectableType == goldDropType && !goldDrops.Contains(source)) {
-                    goldDrops.Add(source);
+                if (source.dropData.dropItem.collectableType == goldDropType) {
+                    if (!goldDrops.Contains(source)) {
+                        goldDrops.Add(source);
+                    }
                 }
                 else if (!storableYellowDrops.Contains(source)) {
                     storableYellowDrops.Add(source);
