@@ -105,6 +105,7 @@ public class AchievementListener_IOHR : AchievementListener
     /// </summary>
     public override void OnGameEnd()
     {
+        dieTime = Time.time;
         CheckWithoutDie();
         CheckRank();
         UnregisterPlayer();
@@ -127,8 +128,7 @@ public class AchievementListener_IOHR : AchievementListener
     }
 
     /// <summary>
-    /// At game end dieTime is still 0 from ClearStats, so lifeTime is negative and the 90-second
-    /// condition cannot fire there.
+    /// dieTime is stamped at a death and at game end, so lifeTime covers the life being checked.
     /// </summary>
     void CheckWithoutDie()
     {
