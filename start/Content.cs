@@ -92,7 +92,7 @@ public class Content
         // A mode's roots are the conditions its achievement listener raises: the arena's listener
         // counts none, and the ranked match is an arena match.
         achievementData = Asset<AchievementData>("AchievementData");
-        string[][] roots = { new string[0], new[] { "Kills", "Wins" }, new[] { "Kills", "Wins", "Lodes", "FiveLodes" }, new[] { "Wins" }, new[] { "Kills", "Wins" } };
+        string[][] roots = { new string[0], new[] { "Kills", "Wins" }, new[] { "Kills", "Wins", "Lodes", "FiveLodes" }, new[] { "Wins" }, new[] { "Kills", "Wins", "Survive" } };
         string[] modes = { "Solo_Arena", "Solo_IO", "Solo_Mining", "Boss_HRS", "Team_IOHR" };
         for (int i = 0; i < modes.Length; i++)
         {

@@ -52,7 +52,8 @@ public partial class GameScene
             { "Kills", (3, "Kill 3 enemies", 100, 5, "Kill 5 more enemies", c.champion) },
             { "Wins", (1, "Win a match", 50, 3, "Win 3 more matches", c.rookie) },
             { "Lodes", (1, "Destroy a lode", 50, 5, "Destroy 5 more lodes", c.rookie) },
-            { "FiveLodes", (1, "Destroy 5 lodes in one life", 100, 2, "Do it twice more", c.champion) }
+            { "FiveLodes", (1, "Destroy 5 lodes in one life", 100, 2, "Do it twice more", c.champion) },
+            { "Survive", (1, "Stay alive for 90 seconds", 50, 3, "Do it 3 more times", c.rookie) }
         };
         foreach (ModeAchievements mode in c.achievementData.modes)
         {
@@ -211,6 +212,7 @@ public partial class GameScene
         AchievementListener_IOHR iohr = Content.Asset<AchievementListener_IOHR>("TeamIOHRAchievements");
         iohr.killEnemy = RootType(4, "Kills");
         iohr.finishTheGameAtFirstPlace = RootType(4, "Wins");
+        iohr.doNotDieFor90Seconds = RootType(4, "Survive");
         modeAchievementListeners.AddRange(new AchievementListener[] { Content.Asset<AchievementListener_Arena>("SoloArenaAchievements"), io, mining, hrs, iohr });
         foreach (AchievementListener listener in modeAchievementListeners)
         {

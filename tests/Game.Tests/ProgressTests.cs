@@ -70,6 +70,22 @@ public class ProgressTests
     }
 
     [Fact]
+    public void AnInvasionLifeStillRunningPast90SecondsAtTheEndCountsAsSurvived()
+    {
+        using (Play play = new Play())
+        {
+            Session session = play.Start("wait 1", "type AdminConsole LoadMode_Team_IOHR", "click HelperOk", "wait 1");
+            play.HoldBots();
+            session.Execute("wait 95");
+            // What the rule's timer raises at 180 s.
+            session.scene.timeIsUp.Raise();
+            session.Execute("wait 2");
+
+            Assert.Equal(1, play.Content.achievementData.modes[4].roots[2].currentScore);
+        }
+    }
+
+    [Fact]
     public void EmbargoHoldsTheLevelUntilItsEventAndTheLastLevelCapsIt()
     {
         using (Play play = new Play())
