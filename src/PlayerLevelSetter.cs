@@ -4,7 +4,7 @@ using UnityEngine;
 /// Turns score from pieces, kills and lodes into levels. levelRequirements[n-1] is the score needed
 /// to leave level n.
 /// </summary>
-[SerializeField]
+[System.Serializable]
 public class PlayerLevelSetter : MonoBehaviour
 {
     [ReadOnly]

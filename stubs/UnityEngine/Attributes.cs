@@ -3,7 +3,7 @@ using System;
 
 namespace UnityEngine
 {
-    [AttributeUsage(AttributeTargets.Field | AttributeTargets.Class)]
+    [AttributeUsage(AttributeTargets.Field)]
     public sealed class SerializeField : Attribute { }
 
     public abstract class PropertyAttribute : Attribute { }
