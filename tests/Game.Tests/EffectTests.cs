@@ -26,7 +26,19 @@ public class EffectTests
     /// <summary>Lands an effect pack from source on target, as a skill object's effector does.</summary>
     private static void Hit(Player target, Player source, Effect effect)
     {
-        target.effectSetter.NewEffectPack(new EffectUserPooler().GetEffectUser().SetEffectUser(GameScene.Pack(effect), null, source, null, null, null));
+        Hit(target, source, GameScene.Pack(effect));
+    }
+
+    private static void Hit(Player target, Player source, EffectPack pack)
+    {
+        target.effectSetter.NewEffectPack(new EffectUserPooler().GetEffectUser().SetEffectUser(pack, null, source, null, null, null));
+    }
+
+    private static T Timed<T>(T effect, float time) where T : Effect
+    {
+        effect.effectTime = time;
+        effect.removeEffetsAfterEffectTime = true;
+        return effect;
     }
 
     /// <summary>A lasting change to the player's own base stats.</summary>
@@ -387,12 +399,10 @@ public class EffectTests
             Session session = Match(play);
             Player human = Play.Human(), bot = Bot();
             Gain(bot, s => s.criticalChance = -1f);
-            DamageReflector thorns = Content.Asset<DamageReflector>("Thorns");
+            DamageReflector thorns = Timed(Content.Asset<DamageReflector>("Thorns"), 1f);
             thorns.damageSituation = DamageSituation.takeRemainFromReflected;
             thorns.reflectChance = 1f;
             thorns.reflectAmount = 0.5f;
-            thorns.effectTime = 1f;
-            thorns.removeEffetsAfterEffectTime = true;
             human.effectSetter.NewEffect(thorns, human, null);
             session.Execute("wait 1.5");
             Assert.Equal(90f, Struck(session, human, bot));
@@ -413,12 +423,10 @@ public class EffectTests
         {
             Session session = Match(play);
             Player human = Play.Human();
-            Healer regen = Content.Asset<Healer>("Regen");
+            Healer regen = Timed(Content.Asset<Healer>("Regen"), 5.5f);
             regen.healUsageType = HealUsageType.healthRegen;
             regen.healType = HealType.percentageOfRemain;
             regen.percentageHealAmount = 0.1f;
-            regen.effectTime = 5.5f;
-            regen.removeEffetsAfterEffectTime = true;
             human.healthSetter.SetHealth(-50f);
             human.effectSetter.NewEffect(regen, human, null);
             session.Execute("wait 5.2");
@@ -455,11 +463,6 @@ public class EffectTests
 
     // Runners of one effect side by side: copies, removals, and parents with children of their own.
 
-    private static void Hit(Player target, Player source, EffectPack pack)
-    {
-        target.effectSetter.NewEffectPack(new EffectUserPooler().GetEffectUser().SetEffectUser(pack, null, source, null, null, null));
-    }
-
     /// <summary>A pack of one sequence for each effect: they run side by side.</summary>
     private static EffectPack Sequences(params Effect[] effects)
     {
@@ -469,13 +472,6 @@ public class EffectTests
             pack.sequences.Add(new EffectSequence { effects = new List<Effect> { effect } });
         }
         return pack;
-    }
-
-    private static T Timed<T>(T effect, float time) where T : Effect
-    {
-        effect.effectTime = time;
-        effect.removeEffetsAfterEffectTime = true;
-        return effect;
     }
 
     /// <summary>
