@@ -185,7 +185,7 @@ public class EffectSetter : MonoBehaviour
 
     /// <summary>
     /// A standalone runner with no EffectUser, no parent and a sequence count of 0. Unlike
-    /// NewEffectPack, it skips the dodge roll and does not subscribe OnEffectRunnerDestroy.
+    /// NewEffectPack, it skips the dodge roll; it leaves runners when it ends, as theirs do.
     /// </summary>
     public void NewEffect(Effect effect, Player effectorPlayer, Effector effectSource) // Single effect runner
     {
@@ -193,6 +193,7 @@ public class EffectSetter : MonoBehaviour
 
         runner = effectRunnerPooler.GetEffectRunner();
         runner.SetEffectRunner(effect, this, effectorPlayer, effectSource, null, null, 0);
+        runner.EOnEffectDestroy += OnEffectRunnerDestroy;
         runners.Add(runner);
         runner.Run();
     }

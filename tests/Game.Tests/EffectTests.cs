@@ -492,19 +492,28 @@ public class EffectTests
     }
 
     [Fact]
-    public void TwoCopiesOfANonStackingBuffArrivingTogetherApplyOnce()
+    public void TwoCopiesOfANonStackingBuffArrivingTogetherApplyOnceAndACopyAfterTheEndApplies()
     {
         using (Play play = new Play())
         {
             Session session = Match(play);
             Player human = Play.Human();
+            AttackRateSetter rate = human.GetComponent<AttackRateSetter>();
             Buff focus = Timed(Content.Asset<Buff>("Focus"), 3f);
             focus.attackRate = 0.5f;
             focus.ifThereIsSameEffectDontApply = true;
             human.effectSetter.NewEffect(focus, human, null);
             human.effectSetter.NewEffect(focus, human, null);
             session.Execute("wait 0.1");
-            Assert.Equal(1.5f, human.GetComponent<AttackRateSetter>().attackRate);
+            Assert.Equal(1.5f, rate.attackRate);
+
+            // An ended copy no longer counts, whichever runner the next copy is given.
+            human.effectSetter.NewEffect(Timed(Content.Asset<Buff>("Spark"), 1f), human, null);
+            session.Execute("wait 3.5");
+            Assert.Equal(1f, rate.attackRate);
+            human.effectSetter.NewEffect(focus, human, null);
+            session.Execute("wait 0.1");
+            Assert.Equal(1.5f, rate.attackRate);
         }
     }
 
