@@ -22,7 +22,7 @@ public class BackPackFiller : BackPackIO
     void SetHashList()
     {
         // The stored object must be TypeAndCountData or the cast throws.
-        countableData = (TypeAndCountData)(FileIO.ReadData(backPackPath));
+        countableData = (TypeAndCountData)FileIO.ReadData(backPackPath);
     }
 
     public void FillBackPackData()

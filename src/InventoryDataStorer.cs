@@ -16,7 +16,7 @@ public class InventoryDataStorer : InventoryIO
     {
         skinData = new HashData();
 
-        skinData.typeAndNames = new System.Collections.Generic.List<TypeAndName>();
+        skinData.typeAndNames = new List<TypeAndName>();
         
         for (int i = 0; i < playerInventory.skinRoots.Count; i++)
         {
@@ -34,7 +34,7 @@ public class InventoryDataStorer : InventoryIO
     public void StoreTitleData()
     {
         titleData = new HashData_String();
-        titleData.data = new System.Collections.Generic.List<string>();
+        titleData.data = new List<string>();
 
         for (int i = 0; i < playerInventory.titles.Count; i++)
         {
@@ -49,7 +49,7 @@ public class InventoryDataStorer : InventoryIO
     public void StoreCountableData()
     {
         countableData = new TypeAndCountData();
-        countableData.typeAndCountData = new System.Collections.Generic.List<TypeAndCount>();
+        countableData.typeAndCountData = new List<TypeAndCount>();
 
         for (int i = 0; i < playerInventory.countables.Count; i++)
         {

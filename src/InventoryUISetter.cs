@@ -41,7 +41,7 @@ public class InventoryUISetter : MonoBehaviour
     {
         for (int i = 0; i < minRowCount; i++)
         {
-            GameObject obj = Instantiate(rowObject, parentObject.transform);
+            Instantiate(rowObject, parentObject.transform);
         }
     }
 
@@ -59,7 +59,7 @@ public class InventoryUISetter : MonoBehaviour
             // Adds one row more than needed, e.g. 3 missing slots with 4 columns gives 0+1 row.
             for (int i = 0; i < (-diff / columnCount) + 1; i++)
             {
-                GameObject obj = Instantiate(rowObject, parentObject.transform);
+                Instantiate(rowObject, parentObject.transform);
             }
             existsSlots = parentObject.GetComponentsInChildren<InventorySlot>();
         }

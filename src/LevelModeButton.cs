@@ -14,7 +14,7 @@ public class LevelModeButton : MonoBehaviour
     
     private void OnEnable()
     {
-        if((int)mainLevelSetter.currentLevel >= necessaryLevel)
+        if(mainLevelSetter.currentLevel >= necessaryLevel)
         {
             // The image colour is set by hand to match the button's normal or disabled tint.
             buttonImage.color = modeButton.colors.normalColor;

@@ -38,9 +38,7 @@ public class PlayerProfileSetter : MonoBehaviour
     {
         if (player != null && player.playerType == botType)
         {
-            var name = playerProfile.name;
-
-            EOnPutbackName?.Invoke(name);
+            EOnPutbackName?.Invoke(playerProfile.name);
         }
 
     }
