@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 
 /// <summary>
-/// Stored shop list: one type and id pair per item.
+/// A stored list of type and name pairs: the shop's items by id, or the owned skins by name.
 /// </summary>
 [Serializable]
 public class HashData
