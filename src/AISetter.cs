@@ -15,23 +15,21 @@ public abstract class AISetter : ScriptableObject
     /// </summary>
     protected AIUser GetRandomAI()
     {
-        int i = this.botAiRates[this.botAiRates.Count - 1].rate;
+        int totalRate = botAiRates[botAiRates.Count - 1].rate;
         // The +1 makes the top threshold reachable, since int Random.Range leaves out its max.
-        int a = UnityEngine.Random.Range(0, i + 1);
-        for (int j = 0; j < this.botAiRates.Count; j++)
+        int roll = UnityEngine.Random.Range(0, totalRate + 1);
+        for (int j = 0; j < botAiRates.Count; j++)
         {
             if (j == 0)
             {
-                if (a <= this.botAiRates[j].rate)
+                if (roll <= botAiRates[j].rate)
                 {
-                    AIUser result = new AIUser(this.botAiRates[j].ai);
-                    return result;
+                    return new AIUser(botAiRates[j].ai);
                 }
             }
-            else if (this.botAiRates[j - 1].rate < a && a <= this.botAiRates[j].rate)
+            else if (botAiRates[j - 1].rate < roll && roll <= botAiRates[j].rate)
             {
-                AIUser result = new AIUser(this.botAiRates[j].ai);
-                return result;
+                return new AIUser(botAiRates[j].ai);
             }
         }
         Debug.Log("HATA: GetAIByRate()");
