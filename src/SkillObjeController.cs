@@ -80,7 +80,7 @@ public class SkillObjeController : MonoBehaviour
   public void SetEffectors()
   {
     effectors = GetComponentsInChildren<Effector>();
-    for(int a = 0; a < effectors.Length; a = a+1)
+    for(int a = 0; a < effectors.Length; a++)
     {
       effectors[a].SetEffector(player, null, null);
     }

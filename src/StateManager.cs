@@ -181,7 +181,6 @@ public class SkillStateData
         {
             newEnemiesInRange.Add(enemiesInRange[i]);
         }
-        SkillStateData newSkillState = new SkillStateData(skillSetter, newEnemiesInRange);
-        return newSkillState;
+        return new SkillStateData(skillSetter, newEnemiesInRange);
     }
 }
