@@ -7,12 +7,12 @@ using System.Collections.Generic;
 /// </summary>
 public abstract class AILogic : ScriptableObject
 {
-    public virtual void CheckBehaviour(StateData stateData, AIBehaviour outterBehaviour)
+    public virtual void CheckBehaviour(StateData stateData, AIBehaviour outerBehaviour)
     {
         Debug.Log("<color=red>ERROR: There is no function definition for AILogic you used</color>");
     }
 
-    public virtual void CheckBehaviour(StateData stateData, AIBehaviour outterBehaviour, int no)
+    public virtual void CheckBehaviour(StateData stateData, AIBehaviour outerBehaviour, int no)
     {
         Debug.Log("<color=red>ERROR: There is no function definition for AILogic you used</color>");
     }
@@ -66,11 +66,11 @@ public abstract class AILogic : ScriptableObject
 [CreateAssetMenu(menuName = "IOUtils/AI/Logics/LogicBase")]
 public class AILogic_Base : AILogic_DataProducer
 {
-    public override void CheckBehaviour(StateData stateData, AIBehaviour outterBehaviour)
+    public override void CheckBehaviour(StateData stateData, AIBehaviour outerBehaviour)
     {
         if (dataCollector != null)
         {
-            dataCollector.CheckBehaviour(stateData, outterBehaviour);
+            dataCollector.CheckBehaviour(stateData, outerBehaviour);
         }
     }
 }

@@ -164,13 +164,13 @@ public class SkillSetter : MonoBehaviour
 
     public delegate void DOnSkillEffectorRaised(SkillEffectPack pack);
     public event DOnSkillEffectorRaised EOnSkillEffectorRaised;
-    public delegate void DOnEnemyInSkillRange(Skill ss,Player player);
+    public delegate void DOnEnemyInSkillRange(Skill skill,Player player);
     public event DOnEnemyInSkillRange EOnEnemyInSkillRange;
-    public delegate void DOnEnemyLeftSkillRange(Skill ss,Player player);
+    public delegate void DOnEnemyLeftSkillRange(Skill skill,Player player);
     public event DOnEnemyLeftSkillRange EOnEnemyLeftSkillRange;
-    public delegate void DOnEnemyBuildInRange(Skill ss,TargetBuild build);
+    public delegate void DOnEnemyBuildInRange(Skill skill,TargetBuild build);
     public event DOnEnemyBuildInRange EOnEnemyBuildInRange;
-    public delegate void DOnEnemyBuildLeftRange(Skill ss,TargetBuild build);
+    public delegate void DOnEnemyBuildLeftRange(Skill skill,TargetBuild build);
     public event DOnEnemyBuildLeftRange EOnEnemyBuildLeftRange;
 
     /// <summary>
