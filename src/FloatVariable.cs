@@ -1,25 +1,31 @@
-using System;
-using System.Collections.Generic;
 using UnityEngine;
 
-[CreateAssetMenu(menuName = "IOUtils/Events/FloatVariable")]
-public class GameEvent_FloatVariable : GameEvent<FloatVariable>
+[CreateAssetMenu(menuName = "IOUtils/Variables/FloatVariable")]
+public class FloatVariable : Variable
 {
+  public float defaultValue;
+  public float value;
 
-    /// <summary>
-    /// Each asset owns its own listener list for FloatVariable payloads.
-    /// </summary>
-    public GameEvent_FloatVariable()
-    {
-        listeners = new List<GameEventListener<FloatVariable>>();
-    }
+  public FloatVariable(float value)
+  {
+    this.value = value;
+  }
 
-    public override void Raise(FloatVariable item)
-    {
-        // The same FloatVariable reference is handed to each listener in order.
-        for (int i = 0; i < listeners.Count; i++)
-            listeners[i].OnEventRaised(item);
-    }
+  public override void SetDefault()
+  {
+    value = defaultValue;
+  }
+
+  public static implicit operator float(FloatVariable reference)
+  {
+    return reference.value;
+  }
+
+  /// <summary>
+  /// Each implicit conversion from a float builds a new instance.
+  /// </summary>
+  public static implicit operator FloatVariable(float value)
+  {
+    return new FloatVariable(value);
+  }
 }
-
-[Serializable] public class UnityEvent_FloatVariable : UnityEngine.Events.UnityEvent<FloatVariable> { };

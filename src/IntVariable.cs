@@ -1,25 +1,29 @@
-using System;
-using System.Collections.Generic;
 using UnityEngine;
 
-[CreateAssetMenu(menuName = "IOUtils/Events/IntVariable")]
-public class GameEvent_IntVariable : GameEvent<IntVariable>
+[CreateAssetMenu(menuName = "IOUtils/Variables/IntVariable")]
+public class IntVariable : Variable
 {
+  [SerializeField] public IntVariable defaultValue;
+  public int value;
 
-    /// <summary>
-    /// Each asset owns its own listener list for IntVariable payloads.
-    /// </summary>
-    public GameEvent_IntVariable()
-    {
-        listeners = new List<GameEventListener<IntVariable>>();
-    }
+  public IntVariable(int value)
+  {
+    this.value = value;
+  }
 
-    public override void Raise(IntVariable item)
-    {
-        // The same IntVariable reference goes to each listener in turn.
-        for (int i = 0; i < listeners.Count; i++)
-            listeners[i].OnEventRaised(item);
-    }
+  public override void SetDefault()
+  {
+    // defaultValue has to be assigned, because its value is read from it directly.
+    value = defaultValue.value;
+  }
+
+  public static implicit operator int(IntVariable reference)
+  {
+    return reference.value;
+  }
+
+  public static implicit operator IntVariable(int value)
+  {
+    return new IntVariable(value);
+  }
 }
-
-[Serializable] public class UnityEvent_IntVariable : UnityEngine.Events.UnityEvent<IntVariable> { };

@@ -1,25 +1,34 @@
-using System;
-using System.Collections.Generic;
 using UnityEngine;
 
-[CreateAssetMenu(menuName = "IOUtils/Events/StringVariable")]
-public class GameEvent_StringVariable : GameEvent<StringVariable>
+[CreateAssetMenu(menuName = "IOUtils/Variables/StringVariable")]
+[System.Serializable]
+public class StringVariable : Variable
 {
+  [SerializeField] public string defaultValue;
+  [SerializeField] public string value;
+  public StringVariable(string value)
+  {
+    this.value = value;
+  }
+  public static implicit operator string(StringVariable reference)
+  {
+    return reference.value;
+  }
+  public static implicit operator StringVariable(string value)
+  {
+    return new StringVariable(value);
+  }
 
-    /// <summary>
-    /// Each asset owns its own listener list for StringVariable payloads.
-    /// </summary>
-    public GameEvent_StringVariable()
-    {
-        listeners = new List<GameEventListener<StringVariable>>();
-    }
+  public override void SetDefault()
+  {
+    value = defaultValue;
+  }
 
-    public override void Raise(StringVariable item)
-    {
-        // The same StringVariable reference is handed to each listener in order.
-        for (int i = 0; i < listeners.Count; i++)
-            listeners[i].OnEventRaised(item);
-    }
+  /// <summary>
+  /// Compares the stored strings rather than the references; neither argument may be null.
+  /// </summary>
+  public static bool EqualsByValue(StringVariable v1, StringVariable v2)
+  {
+    return v1.value == v2.value;
+  }
 }
-
-[Serializable] public class UnityEvent_StringVariable : UnityEngine.Events.UnityEvent<StringVariable> { };
