@@ -41,7 +41,7 @@ public class EnviorementSetterInterface : MonoBehaviour
 
     public void SpawnEnviorementSet(StringVariable setName)
     {
-        enviorementSetter.SpawnSet(setName); ;
+        enviorementSetter.SpawnSet(setName);
     }
 
     public void DontSpawnObjeAnymore(string objeName)

@@ -251,7 +251,7 @@ public class Game : MonoBehaviour
 
         if (playerTypes.teams[i].players[j].useMobName)
         {
-            profile.name = (string)playerTypes.teams[i].players[j].mobName;
+            profile.name = playerTypes.teams[i].players[j].mobName;
         }
         else
         {
