@@ -4,7 +4,7 @@ using UnityEngine;
 public class TeamPlayerLifes : ScriptableObject
 {
     /// <summary>
-    /// Presumably indexed by team number.
+    /// One life count per team, indexed by team number.
     /// </summary>
     public int[] teamLifes;
 }
