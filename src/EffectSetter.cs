@@ -960,16 +960,16 @@ public class EffectSetter : MonoBehaviour
                 // been applied. So when two copies arrive together, the first one applies.
                 if (effectRunner.effect.ifThereIsSameEffectDontApply)
                 {
-                    bool dontApply = true;
+                    bool apply = true;
                     for (int i = 0; i < runners.Count; i++)
                     {
                         if(runners[i].effect == effectRunner.effect && runners[i] != effectRunner && runners[i].effected)
                         {
-                            dontApply = false;
+                            apply = false;
                             break;
                         }
                     }
-                    if (dontApply)
+                    if (apply)
                     {
                         effectRunner.ApplyEffect();
                     }
@@ -983,17 +983,17 @@ public class EffectSetter : MonoBehaviour
                 }
                 else if (effectRunner.effect.ifThereIsSameEffectBySameEffectorDontApply)
                 {
-                    bool dontApply = true;
+                    bool apply = true;
                     for (int i = 0; i < runners.Count; i++)
                     {
                         if (runners[i].effect == effectRunner.effect && runners[i].effectorPlayer == effectRunner.effectorPlayer
                             && runners[i] != effectRunner && runners[i].effected)
                         {
-                            dontApply = false;
+                            apply = false;
                             break;
                         }
                     }
-                    if (dontApply)
+                    if (apply)
                     {
                         effectRunner.ApplyEffect();
                     }
