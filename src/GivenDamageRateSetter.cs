@@ -42,7 +42,7 @@ public class GivenDamageRateSetter : MonoBehaviour {
         givenDamageRate += rate;
     }
 
-    public void RemoveDefenseUp(EffectRunner effectRunner) {
+    public void RemoveGivenDamageUp(EffectRunner effectRunner) {
         for(int i = 0; i < positiveBuffs.Count; ++i){
             // Permanent buffs are kept. Only temporary ones are asked to be removed.
             if(!positiveBuffs[i].effect.permanent){
@@ -51,7 +51,7 @@ public class GivenDamageRateSetter : MonoBehaviour {
         }
     }
 
-    public void RemoveDefenseDown(EffectRunner effectRunner) {
+    public void RemoveGivenDamageDown(EffectRunner effectRunner) {
         for(int i = 0; i < negativeBuffs.Count; ++i){
             if(!negativeBuffs[i].effect.permanent){
                 effectSetter.OnRemoveEffect(negativeBuffs[i]);

@@ -60,7 +60,7 @@ public class TakenDamageRateSetter : MonoBehaviour
     /// Nothing in this class subscribes these to an event, so they run only when called from
     /// elsewhere.
     /// </summary>
-    public void RemoveDefenseUp(EffectRunner effectRunner)
+    public void RemoveTakenDamageUp(EffectRunner effectRunner)
     {
         for (int a = 0; a < positiveBuffs.Count; a++)
         {
@@ -71,7 +71,7 @@ public class TakenDamageRateSetter : MonoBehaviour
         }
     }
     
-    public void RemoveDefenseDown(EffectRunner effectRunner)
+    public void RemoveTakenDamageDown(EffectRunner effectRunner)
     {
         for (int a = 0; a < negativeBuffs.Count; a++)
         {
