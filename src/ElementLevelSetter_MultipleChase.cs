@@ -42,7 +42,7 @@ public class ElementLevelSetter_MultipleChase : MonoBehaviour
         {
             // Points gained are sameElementCoef times the size coefficient, for example coef 2
             // with a mid piece gives 4.
-            chasingElementPoints[chasingElementIndex].elementPoint += (int)sameElementCoef * sizeCoef;
+            chasingElementPoints[chasingElementIndex].elementPoint += sameElementCoef * sizeCoef;
             float totalPoint = chasingElementPoints[chasingElementIndex].elementPoint;
             int currentLevel = chasingElementPoints[chasingElementIndex].elementLevel;
             int levelDataElementIndex = data.levelDatas.FindIndex(i => i.elementName == type);

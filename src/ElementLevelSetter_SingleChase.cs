@@ -57,7 +57,7 @@ public class ElementLevelSetter_SingleChase : MonoBehaviour
         if(type != chasingElementPoint.elementName || maxLevel)
             return;
         sizeCoef = GetSizeCoef(size);
-        chasingElementPoint.elementPoint += (int)sameElementCoef * sizeCoef;
+        chasingElementPoint.elementPoint += sameElementCoef * sizeCoef;
         // Reaching the threshold exactly is enough here; for example threshold 10 with 8 points
         // plus 2 levels up with 0 left.
         if(chasingElementPoint.elementPoint >= data.levelDatas[levelDataElementIndex].levelPoints[chasingElementPoint.elementLevel - 1])
