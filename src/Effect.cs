@@ -15,8 +15,7 @@ public abstract class Effect : ScriptableObject
     public float effectTime;
 
     [Tooltip("Like heal and damagers they musn't be remove and they remove after usage")]
-    public bool instantEffect
-        ;
+    public bool instantEffect;
     public bool removeEffetsAfterEffectTime;
     public bool removeEffectOnExitArea;
     public bool removeEffectOnSkillObjeDie;

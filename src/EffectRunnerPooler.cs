@@ -4,7 +4,7 @@ using UnityEngine;
 public class EffectRunnerPooler : MonoBehaviour
 {
     /// <summary>
-    /// Spelled as declared. Runners here wait for reuse; active ones are those handed out.
+    /// Runners here wait for reuse; active ones are those handed out.
     /// </summary>
     public List<EffectRunner> pasiveEffectRunners;
     public List<EffectRunner> activeEffectRunners;

@@ -153,8 +153,8 @@ public class SpeedRateSetter : MonoBehaviour
 
     public void OnPlayerSpawned(IOUtils.Spawnable spawnable)
     {
-        // Uses the FloatVariable itself rather than .value, unlike the other setters; this depends
-        // on a conversion that is not shown.
+        // Uses the FloatVariable itself rather than .value, unlike the other setters; its implicit
+        // conversion to float gives the same value.
         speedRate = defaultSpeedRate;
         positiveBuffs.Clear();
         negativeBuffs.Clear();
