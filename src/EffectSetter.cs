@@ -373,20 +373,20 @@ public class EffectSetter : MonoBehaviour
         EOnBaseHealthChanged(effectRunner, source, value);
     }
 
-    public delegate void DOnBaseSpeedChanged(EffectRunner effectRunner, BaseStat source, float health);
+    public delegate void DOnBaseSpeedChanged(EffectRunner effectRunner, BaseStat source, float speed);
     public event DOnBaseSpeedChanged EOnBaseSpeedChanged;
     public void BaseSpeedChanged(EffectRunner effectRunner, BaseStat source, float value)
     {
         EOnBaseSpeedChanged(effectRunner, source, value);
     }
-    public delegate void DOnBaseDamageChanged(EffectRunner effectRunner, BaseStat source, float health);
+    public delegate void DOnBaseDamageChanged(EffectRunner effectRunner, BaseStat source, float damage);
     public event DOnBaseDamageChanged EOnBaseDamageChanged;
     public void BaseDamageChanged(EffectRunner effectRunner, BaseStat source, float value)
     {
         EOnBaseDamageChanged(effectRunner, source, value);
     }
 
-    public delegate void DOnBaseDefenseChanged(EffectRunner effectRunner, BaseStat source, float health);
+    public delegate void DOnBaseDefenseChanged(EffectRunner effectRunner, BaseStat source, float defense);
     public event DOnBaseDefenseChanged EOnBaseDefenseChanged;
     public void BaseDefenseChanged(EffectRunner effectRunner, BaseStat source, float value)
     {
