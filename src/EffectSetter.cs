@@ -551,11 +551,7 @@ public class EffectSetter : MonoBehaviour
     }
 
     public delegate void DOnRemoveHealDown(EffectRunner effectRunner);
-    /// <summary>
-    /// This event is declared with the speed-down delegate type. Its signature matches
-    /// DOnRemoveHealDown, so subscribers see the same single runner argument.
-    /// </summary>
-    public event DOnRemoveSpeedDown EOnRemoveHealDown;
+    public event DOnRemoveHealDown EOnRemoveHealDown;
     public void RemoveHealDown(EffectRunner effectRunner)
     {
         EOnRemoveHealDown(effectRunner);
@@ -563,7 +559,7 @@ public class EffectSetter : MonoBehaviour
 
 
     public delegate void DOnRemoveHealUp(EffectRunner effectRunner);
-    public event DOnRemoveSpeedUp EOnRemoveHealUp;
+    public event DOnRemoveHealUp EOnRemoveHealUp;
     public void RemoveHealUp(EffectRunner effectRunner)
     {
         EOnRemoveHealUp(effectRunner);
