@@ -373,20 +373,20 @@ public class EffectSetter : MonoBehaviour
         EOnBaseHealthChanged(effectRunner, source, value);
     }
 
-    public delegate void DOnBaseSpeedChanged(EffectRunner effectRunner, BaseStat source, float health);
+    public delegate void DOnBaseSpeedChanged(EffectRunner effectRunner, BaseStat source, float speed);
     public event DOnBaseSpeedChanged EOnBaseSpeedChanged;
     public void BaseSpeedChanged(EffectRunner effectRunner, BaseStat source, float value)
     {
         EOnBaseSpeedChanged(effectRunner, source, value);
     }
-    public delegate void DOnBaseDamageChanged(EffectRunner effectRunner, BaseStat source, float health);
+    public delegate void DOnBaseDamageChanged(EffectRunner effectRunner, BaseStat source, float damage);
     public event DOnBaseDamageChanged EOnBaseDamageChanged;
     public void BaseDamageChanged(EffectRunner effectRunner, BaseStat source, float value)
     {
         EOnBaseDamageChanged(effectRunner, source, value);
     }
 
-    public delegate void DOnBaseDefenseChanged(EffectRunner effectRunner, BaseStat source, float health);
+    public delegate void DOnBaseDefenseChanged(EffectRunner effectRunner, BaseStat source, float defense);
     public event DOnBaseDefenseChanged EOnBaseDefenseChanged;
     public void BaseDefenseChanged(EffectRunner effectRunner, BaseStat source, float value)
     {
@@ -551,11 +551,7 @@ public class EffectSetter : MonoBehaviour
     }
 
     public delegate void DOnRemoveHealDown(EffectRunner effectRunner);
-    /// <summary>
-    /// This event is declared with the speed-down delegate type. Its signature matches
-    /// DOnRemoveHealDown, so subscribers see the same single runner argument.
-    /// </summary>
-    public event DOnRemoveSpeedDown EOnRemoveHealDown;
+    public event DOnRemoveHealDown EOnRemoveHealDown;
     public void RemoveHealDown(EffectRunner effectRunner)
     {
         EOnRemoveHealDown(effectRunner);
@@ -563,7 +559,7 @@ public class EffectSetter : MonoBehaviour
 
 
     public delegate void DOnRemoveHealUp(EffectRunner effectRunner);
-    public event DOnRemoveSpeedUp EOnRemoveHealUp;
+    public event DOnRemoveHealUp EOnRemoveHealUp;
     public void RemoveHealUp(EffectRunner effectRunner)
     {
         EOnRemoveHealUp(effectRunner);
@@ -960,16 +956,16 @@ public class EffectSetter : MonoBehaviour
                 // been applied. So when two copies arrive together, the first one applies.
                 if (effectRunner.effect.ifThereIsSameEffectDontApply)
                 {
-                    bool dontApply = true;
+                    bool apply = true;
                     for (int i = 0; i < runners.Count; i++)
                     {
                         if(runners[i].effect == effectRunner.effect && runners[i] != effectRunner && runners[i].effected)
                         {
-                            dontApply = false;
+                            apply = false;
                             break;
                         }
                     }
-                    if (dontApply)
+                    if (apply)
                     {
                         effectRunner.ApplyEffect();
                     }
@@ -983,17 +979,17 @@ public class EffectSetter : MonoBehaviour
                 }
                 else if (effectRunner.effect.ifThereIsSameEffectBySameEffectorDontApply)
                 {
-                    bool dontApply = true;
+                    bool apply = true;
                     for (int i = 0; i < runners.Count; i++)
                     {
                         if (runners[i].effect == effectRunner.effect && runners[i].effectorPlayer == effectRunner.effectorPlayer
                             && runners[i] != effectRunner && runners[i].effected)
                         {
-                            dontApply = false;
+                            apply = false;
                             break;
                         }
                     }
-                    if (dontApply)
+                    if (apply)
                     {
                         effectRunner.ApplyEffect();
                     }
