@@ -79,8 +79,10 @@ public class EnviorementSetterInterface : MonoBehaviour
 
     public void DestroyEnviorements()
     {
-        // Cleared so the next environment spawns every object again.
+        // Cleared so the next environment spawns every object again, and the pending respawns end
+        // with this world.
         dontSpawnObjects.Clear();
+        StopAllCoroutines();
         Destroy(enviorementTransform);
         enviorementSetter.DestroyEnviorements();
     }

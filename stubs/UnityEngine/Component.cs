@@ -52,6 +52,7 @@ namespace UnityEngine
         public Coroutine StartCoroutine(string methodName) { return StartCoroutine((IEnumerator)Engine.FindMethod(GetType(), methodName).Invoke(this, null)); }
         public void StopCoroutine(Coroutine routine) { Engine.StopCoroutine(this, routine); }
         public void StopCoroutine(IEnumerator routine) { Engine.StopCoroutine(this, routine); }
+        public void StopAllCoroutines() { Engine.StopCoroutines(this); }
 
         public void Invoke(string methodName, float time) { Engine.Invoke(this, methodName, time); }
         public void CancelInvoke() { Engine.CancelInvoke(this, null); }

@@ -211,6 +211,22 @@ public class WorldTests
     }
 
     [Fact]
+    public void ALodeBrokenJustBeforeTheEndIsNotLaidInTheNextMatchsWorld()
+    {
+        using (Play play = new Play())
+        {
+            Session session = StartMatch(play, "Solo_Mining");
+            Strike(Object.FindObjectOfType<Lode>().healthSetter, Bots()[0]);
+            session.scene.timeIsUp.Raise();
+            session.Execute("wait 1");
+            session.Execute("click BackToMenu");
+            LoadMode(play, session, "Solo_IO");
+            session.Execute("wait 15");
+            Assert.DoesNotContain("Exception", play.output.ToString());
+        }
+    }
+
+    [Fact]
     public void DeathThrowsDropOnDieLootForgetsRemoveOnDieAndKeepsTheCarriedPack()
     {
         using (Play play = new Play())
